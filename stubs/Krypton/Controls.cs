@@ -1,0 +1,631 @@
+// Stand-in for ComponentFactory.Krypton.Toolkit (not served by any registry): the controls that the
+// project uses, each on the plain Windows Forms control it stands for, with the members the project calls.
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ComponentFactory.Krypton.Toolkit
+{
+	/// <summary>Text and image of a control, kept in the control's own Text and Image.</summary>
+	public class ContentValues
+	{
+		readonly Control owner;
+		readonly Func<Image> getImage;
+		readonly Action<Image> setImage;
+		internal ContentValues(Control owner, Func<Image> getImage, Action<Image> setImage)
+		{
+			this.owner = owner; this.getImage = getImage; this.setImage = setImage;
+		}
+		public string Text { get { return owner.Text; } set { owner.Text = value; } }
+		public string ExtraText { get; set; }
+		public Image Image { get { return getImage(); } set { setImage(value); } }
+	}
+
+	public class ButtonValues : ContentValues
+	{
+		internal ButtonValues(ButtonBase owner) : base(owner, () => owner.Image, v => owner.Image = v) { }
+		public ImageStates ImageStates { get; } = new ImageStates();
+	}
+
+	public class ImageStates
+	{
+		public Image ImageCheckedNormal { get; set; }
+		public Image ImageCheckedPressed { get; set; }
+		public Image ImageCheckedTracking { get; set; }
+	}
+
+	static class Look
+	{
+		internal static KryptonPalette Palette { get { return KryptonManager.CurrentGlobalPalette; } }
+
+		/// <summary>Font and colour of a text state onto a control, where they are set.</summary>
+		internal static void Text(Control c, PaletteText t, Color color)
+		{
+			if (t.Font != null) c.Font = t.Font;
+			if (color.IsEmpty) color = t.Color1;
+			if (!color.IsEmpty) c.ForeColor = color;
+		}
+	}
+
+	public class KryptonLabel : Label
+	{
+		public KryptonLabel()
+		{
+			StateCommon = new PaletteContent(Apply);
+			StateNormal = new PaletteContent(Apply);
+			Values = new ContentValues(this, () => Image, v => Image = v);
+			AutoSize = true;
+		}
+		public LabelStyle LabelStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public ContentValues Values { get; }
+		public PaletteContent StateCommon { get; }
+		public PaletteContent StateNormal { get; }
+
+		void Apply()
+		{
+			Look.Text(this, StateCommon.ShortText, StateNormal.ShortText.Color1);
+			if (StateCommon.Padding.HasValue) Padding = StateCommon.Padding.Value;
+			if (AutoSize) Size = PreferredSize;
+			Invalidate();
+		}
+
+		public override Size GetPreferredSize(Size proposed)
+		{
+			Size s = TextRenderer.MeasureText(Text, Font);
+			if (Image != null) s = new Size(s.Width + Image.Width + 2, Math.Max(s.Height, Image.Height));
+			return s + Padding.Size;
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			Rectangle r = ClientRectangle;
+			r = new Rectangle(r.X + Padding.Left, r.Y + Padding.Top, r.Width - Padding.Horizontal, r.Height - Padding.Vertical);
+			if (Image != null)
+			{
+				e.Graphics.DrawImage(Image, r.X, r.Y + (r.Height - Image.Height) / 2, Image.Width, Image.Height);
+				r = new Rectangle(r.X + Image.Width + 2, r.Y, r.Width - Image.Width - 2, r.Height);
+			}
+			TextRenderer.DrawText(e.Graphics, Text, Font, r, Enabled ? ForeColor : SystemColors.GrayText,
+				StateCommon.ShortText.Flags(PaletteRelativeAlign.Near, PaletteRelativeAlign.Center));
+		}
+	}
+
+	public class KryptonLinkLabel : LinkLabel
+	{
+		public KryptonLinkLabel()
+		{
+			StateCommon = new PaletteContent(Apply);
+			StateDisabled = new PaletteContent(Apply);
+			OverrideFocus = new PaletteContent(Apply);
+			OverrideNotVisited = new PaletteContent(Apply);
+			OverrideVisited = new PaletteContent(Apply);
+			Values = new ContentValues(this, () => Image, v => Image = v);
+			AutoSize = true;
+		}
+		public LabelStyle LabelStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public ContentValues Values { get; }
+		public new KryptonLinkBehavior LinkBehavior
+		{
+			get { return KryptonLinkBehavior.AlwaysUnderline; }
+			set { base.LinkBehavior = System.Windows.Forms.LinkBehavior.AlwaysUnderline; }
+		}
+		public PaletteContent StateCommon { get; }
+		public PaletteContent StateDisabled { get; }
+		public PaletteContent OverrideFocus { get; }
+		public PaletteContent OverrideNotVisited { get; }
+		public PaletteContent OverrideVisited { get; }
+
+		void Apply()
+		{
+			if (StateCommon.ShortText.Font != null) Font = StateCommon.ShortText.Font;
+			Color c = OverrideNotVisited.ShortText.Color1.IsEmpty ? StateCommon.ShortText.Color1 : OverrideNotVisited.ShortText.Color1;
+			if (!c.IsEmpty) LinkColor = c;
+			if (!OverrideVisited.ShortText.Color1.IsEmpty) VisitedLinkColor = OverrideVisited.ShortText.Color1;
+			if (!OverrideFocus.ShortText.Color1.IsEmpty) ActiveLinkColor = OverrideFocus.ShortText.Color1;
+			if (!StateDisabled.ShortText.Color1.IsEmpty) DisabledLinkColor = StateDisabled.ShortText.Color1;
+		}
+	}
+
+	public class KryptonCheckBox : CheckBox
+	{
+		public KryptonCheckBox()
+		{
+			StateCommon = new PaletteContent(Apply);
+			Values = new ContentValues(this, () => Image, v => Image = v);
+			TextImageRelation = TextImageRelation.ImageBeforeText;
+			AutoSize = true;
+		}
+		public LabelStyle LabelStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public ContentValues Values { get; }
+		public PaletteContent StateCommon { get; }
+		void Apply() { Look.Text(this, StateCommon.ShortText, Color.Empty); }
+	}
+
+	public class KryptonRadioButton : RadioButton
+	{
+		public KryptonRadioButton()
+		{
+			StateCommon = new PaletteContent(Apply);
+			Values = new ContentValues(this, () => Image, v => Image = v);
+			TextImageRelation = TextImageRelation.ImageBeforeText;
+			AutoSize = true;
+		}
+		public LabelStyle LabelStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public ContentValues Values { get; }
+		public PaletteContent StateCommon { get; }
+		void Apply() { Look.Text(this, StateCommon.ShortText, Color.Empty); }
+	}
+
+	public class KryptonButton : Button
+	{
+		public KryptonButton()
+		{
+			StateCommon = new PaletteTriple(Apply);
+			StateTracking = new PaletteTriple(Apply);
+			Values = new ButtonValues(this);
+			TextImageRelation = TextImageRelation.ImageBeforeText;
+		}
+		public ButtonStyle ButtonStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public ButtonValues Values { get; }
+		public PaletteTriple StateCommon { get; }
+		public PaletteTriple StateTracking { get; }
+
+		void Apply()
+		{
+			PaletteTriple s = StateCommon;
+			Look.Text(this, s.Content.ShortText, Color.Empty);
+			if (s.Content.Padding.HasValue) Padding = s.Content.Padding.Value;
+			if (s.Content.Image.ImageH.HasValue)
+				ImageAlign = PaletteText.Align(s.Content.Image.ImageH.Value, s.Content.Image.ImageV ?? PaletteRelativeAlign.Center);
+			bool noBack = s.Back.Draw == InheritBool.False, noBorder = s.Border.Draw == InheritBool.False;
+			if (noBack || noBorder || !s.Back.Color1.IsEmpty || !s.Border.Color1.IsEmpty)
+			{
+				FlatStyle = FlatStyle.Flat;
+				UseVisualStyleBackColor = false;
+				BackColor = noBack ? Color.Transparent : s.Back.Color1;
+				FlatAppearance.BorderSize = noBorder || s.Border.DrawBorders == PaletteDrawBorders.None ? 0 : 1;
+				if (!s.Border.Color1.IsEmpty) FlatAppearance.BorderColor = s.Border.Color1;
+			}
+		}
+	}
+
+	/// <summary>Button specs shown as small flat buttons on the control that owns them.</summary>
+	public class ButtonSpecCollection<T> : Collection<T> where T : ButtonSpecAny
+	{
+		readonly Control owner;
+		readonly DockStyle dock;
+		internal ButtonSpecCollection(Control owner, DockStyle dock) { this.owner = owner; this.dock = dock; }
+		public void AddRange(T[] specs) { foreach (T s in specs) Add(s); }
+		protected override void InsertItem(int index, T spec)
+		{
+			base.InsertItem(index, spec);
+			spec.Attach(owner, dock);
+		}
+	}
+
+	public class ButtonSpecAny : Component
+	{
+		internal readonly Button Button = new Button { FlatStyle = FlatStyle.Flat, AutoSize = true,
+			AutoSizeMode = AutoSizeMode.GrowAndShrink, Margin = Padding.Empty, Padding = Padding.Empty,
+			TextImageRelation = TextImageRelation.ImageBeforeText, TabStop = false,
+			BackColor = Color.Transparent, UseVisualStyleBackColor = false };
+		string text = "";
+		bool visible = true;
+
+		public ButtonSpecAny()
+		{
+			Button.FlatAppearance.BorderSize = 0;
+			Button.Click += (s, e) => { if (Click != null) Click(this, e); };
+		}
+		public event EventHandler Click;
+		public PaletteRelativeEdgeAlign Edge { get; set; }
+		public PaletteButtonOrientation Orientation { get; set; }
+		public PaletteButtonStyle Style { get; set; }
+		public string ExtraText { get; set; }
+		public string UniqueName { get; set; }
+		public object Tag { get; set; }
+		public object Owner { get; private set; }
+		public string Text { get { return text; } set { text = value ?? ""; Show(); } }
+		public Image Image { get { return Button.Image; } set { Button.Image = value; Show(); } }
+		public bool Visible { get { return visible; } set { visible = value; Button.Visible = value; } }
+
+		internal virtual void Show() { Button.Text = text; }
+
+		internal void Attach(Control owner, DockStyle dock)
+		{
+			Owner = owner;
+			Button.Dock = dock;
+			owner.Controls.Add(Button);
+		}
+	}
+
+	public class ButtonSpecHeaderGroup : ButtonSpecAny
+	{
+		PaletteButtonSpecStyle? type;
+		public PaletteButtonSpecStyle Type { get { return type ?? default(PaletteButtonSpecStyle); } set { type = value; Show(); } }
+		public ButtonCheckState Checked { get; set; }
+		public ButtonEnabled Enabled { get; set; }
+		public ViewBase GetView() { return new ViewBase(() => Button.Bounds); }
+
+		internal override void Show()
+		{
+			base.Show();
+			if (Button.Text == "" && Image == null && type.HasValue)
+				Button.Text = type == PaletteButtonSpecStyle.ArrowUp ? "\u25B2" : "\u25BC";
+		}
+	}
+
+	public class KryptonTextBox : TextBox
+	{
+		public KryptonTextBox()
+		{
+			StateCommon = new PaletteTriple(Apply);
+			ButtonSpecs = new ButtonSpecCollection<ButtonSpecAny>(this, DockStyle.Right);
+		}
+		public ButtonSpecCollection<ButtonSpecAny> ButtonSpecs { get; }
+		public InputControlStyle InputControlStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public PaletteTriple StateCommon { get; }
+		public TextBox TextBox { get { return this; } }
+		public bool IsActive { get { return Focused; } }
+		void Apply() { if (StateCommon.Content.Font != null) Font = StateCommon.Content.Font; }
+	}
+
+	public class KryptonComboBox : ComboBox
+	{
+		public KryptonComboBox() { StateCommon = new PaletteComboBox(Apply); }
+		public ComboBox ComboBox { get { return this; } }
+		public PaletteBackStyle DropBackStyle { get; set; }
+		public ButtonStyle DropButtonStyle { get; set; }
+		public ButtonStyle ItemStyle { get; set; }
+		public InputControlStyle InputControlStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public PaletteComboBox StateCommon { get; }
+		void Apply() { Look.Text(this, StateCommon.ComboBox.Content, Color.Empty); }
+	}
+
+	public class KryptonNumericUpDown : NumericUpDown
+	{
+		public InputControlStyle InputControlStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public ButtonStyle UpDownButtonStyle { get; set; }
+	}
+
+	public class DateTimePickerImages
+	{
+		public Image Common { get; set; }
+	}
+
+	public class KryptonDateTimePicker : DateTimePicker
+	{
+		readonly ViewManager views;
+		bool lastChecked;
+
+		public KryptonDateTimePicker()
+		{
+			StateCommon = new PaletteTriple(Apply);
+			ViewBase root = new ViewBase(() => ClientRectangle);
+			root.Children.Add(new ViewDrawDateTimeButton(this));
+			views = new ViewManager(root);
+			lastChecked = base.Checked;
+		}
+		public ButtonStyle CalendarDayOfWeekStyle { get; set; }
+		public ButtonStyle CalendarDayStyle { get; set; }
+		public HeaderStyle CalendarHeaderStyle { get; set; }
+		public bool CalendarShowTodayCircle { get; set; }
+		public DateTime CalendarTodayDate { get; set; } = DateTime.Today;
+		public ButtonStyle DropButtonStyle { get; set; }
+		public ButtonStyle UpDownButtonStyle { get; set; }
+		public DateTimePickerImages Images { get; } = new DateTimePickerImages();
+		public InputControlStyle InputControlStyle { get; set; }
+		public PaletteTriple StateCommon { get; }
+		public event EventHandler CheckedChanged;
+
+		public new bool Checked
+		{
+			get { return base.Checked; }
+			set { base.Checked = value; NoteChecked(); }
+		}
+
+		public ViewManager GetViewManager() { return views; }
+
+		protected virtual void OnCheckedChanged(EventArgs e) { if (CheckedChanged != null) CheckedChanged(this, e); }
+
+		protected override void OnValueChanged(EventArgs e)
+		{
+			base.OnValueChanged(e);
+			NoteChecked();
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			NoteChecked();
+		}
+
+		void NoteChecked()
+		{
+			if (base.Checked == lastChecked) return;
+			lastChecked = base.Checked;
+			OnCheckedChanged(EventArgs.Empty);
+		}
+
+		/// <summary>A press or release of the drop-down button at a point inside it.</summary>
+		internal void PressButton(Rectangle button, Point pt, MouseButtons mb, bool down)
+		{
+			MouseEventArgs e = new MouseEventArgs(mb, 1, button.X + pt.X, button.Y + pt.Y, 0);
+			if (down) OnMouseDown(e); else OnMouseUp(e);
+		}
+
+		void Apply() { if (StateCommon.Content.Font != null) Font = StateCommon.Content.Font; }
+	}
+
+	public class KryptonPanel : Panel, ISupportInitialize
+	{
+		PaletteBackStyle backStyle = PaletteBackStyle.PanelClient;
+		public KryptonPanel()
+		{
+			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+			StateCommon = new PaletteBack(Apply);
+			Apply();
+		}
+		public PaletteMode PaletteMode { get; set; }
+		public PaletteBackStyle PanelBackStyle { get { return backStyle; } set { backStyle = value; Apply(); } }
+		public PaletteBack StateCommon { get; }
+		void Apply()
+		{
+			BackColor = StateCommon.Color1.IsEmpty ? Look.Palette.GetBackColor1(backStyle, PaletteState.Normal) : StateCommon.Color1;
+		}
+		void ISupportInitialize.BeginInit() { }
+		void ISupportInitialize.EndInit() { }
+	}
+
+	/// <summary>A bordered group: the border is the padding around the inner panel.</summary>
+	public class KryptonGroup : Control, ISupportInitialize
+	{
+		internal readonly PaletteTriple State;
+		PaletteBackStyle backStyle = PaletteBackStyle.ControlClient;
+		PaletteBorderStyle borderStyle = PaletteBorderStyle.ControlClient;
+
+		public KryptonGroup()
+		{
+			SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw, true);
+			State = NewState();
+			Panel = new KryptonPanel { Dock = DockStyle.Fill };
+			Controls.Add(Panel);
+			Apply();
+		}
+		internal virtual PaletteTriple NewState() { return new PaletteTriple(Apply); }
+		public KryptonPanel Panel { get; }
+		public PaletteMode PaletteMode { get; set; }
+		public PaletteBackStyle GroupBackStyle { get { return backStyle; } set { backStyle = value; Apply(); } }
+		public PaletteBorderStyle GroupBorderStyle { get { return borderStyle; } set { borderStyle = value; Apply(); } }
+		public PaletteTriple StateCommon { get { return State; } }
+
+		/// <summary>Room above the panel, taken by a header.</summary>
+		internal virtual int Top0 { get { return 0; } }
+
+		internal void Apply()
+		{
+			if (Panel == null) return;
+			PaletteBorder b = State.Border;
+			BackColor = b.Color1.IsEmpty ? Look.Palette.GetBorderColor1(borderStyle, PaletteState.Normal) : b.Color1;
+			Padding sides = b.Sides(b.Width);
+			Padding = new Padding(sides.Left, sides.Top + Top0, sides.Right, sides.Bottom);
+			Panel.BackColor = State.Back.Draw == InheritBool.False ? Color.Transparent
+				: State.Back.Color1.IsEmpty ? Look.Palette.GetBackColor1(backStyle, PaletteState.Normal) : State.Back.Color1;
+			PerformLayout();
+			Invalidate();
+		}
+		public override Rectangle DisplayRectangle
+		{
+			get
+			{
+				Rectangle r = ClientRectangle;
+				return new Rectangle(Padding.Left, Padding.Top, r.Width - Padding.Horizontal, r.Height - Padding.Vertical);
+			}
+		}
+		void ISupportInitialize.BeginInit() { }
+		void ISupportInitialize.EndInit() { }
+	}
+
+	public class HeaderValues
+	{
+		readonly Control owner;
+		string heading = "", description = "";
+		Image image;
+		internal HeaderValues(Control owner) { this.owner = owner; }
+		public string Heading { get { return heading; } set { heading = value ?? ""; Changed(); } }
+		public string Description { get { return description; } set { description = value ?? ""; Changed(); } }
+		public Image Image { get { return image; } set { image = value; Changed(); } }
+		void Changed() { if (owner != null) owner.Invalidate(); }
+	}
+
+	/// <summary>A group with a header above its panel; collapsed, only the header shows.</summary>
+	public class KryptonHeaderGroup : KryptonGroup
+	{
+		const int HeaderHeight = 29;
+		bool collapsed;
+		int expandedHeight;
+
+		public KryptonHeaderGroup()
+		{
+			ButtonSpecs = new ButtonSpecCollection<ButtonSpecHeaderGroup>(this, DockStyle.None);
+			ValuesPrimary = new HeaderValues(this);
+			ValuesSecondary = new HeaderValues(this);
+			Apply();
+		}
+		internal override PaletteTriple NewState() { return new PaletteHeaderGroup(Apply); }
+		internal override int Top0 { get { return HeaderHeight; } }
+		public new PaletteHeaderGroup StateCommon { get { return (PaletteHeaderGroup)State; } }
+		public ButtonSpecCollection<ButtonSpecHeaderGroup> ButtonSpecs { get; }
+		public HeaderValues ValuesPrimary { get; }
+		public HeaderValues ValuesSecondary { get; }
+		public bool AutoCollapseArrow { get; set; }
+		public HeaderGroupCollapsedTarget CollapseTarget { get; set; }
+		public HeaderStyle HeaderStylePrimary { get; set; }
+		public HeaderStyle HeaderStyleSecondary { get; set; }
+		public bool HeaderVisibleSecondary { get; set; }
+
+		public bool Collapsed
+		{
+			get { return collapsed; }
+			set
+			{
+				if (value == collapsed) return;
+				collapsed = value;
+				if (collapsed) expandedHeight = Height;
+				Panel.Visible = !collapsed;
+				Height = collapsed ? CollapsedHeight : expandedHeight;
+			}
+		}
+
+		int CollapsedHeight { get { return Padding.Top + Padding.Bottom; } }
+
+		public override Size GetPreferredSize(Size proposed)
+		{
+			return collapsed ? new Size(Width, CollapsedHeight) : base.GetPreferredSize(proposed);
+		}
+
+		Rectangle HeaderRect
+		{
+			get { return new Rectangle(Padding.Left, Padding.Top - HeaderHeight, Width - Padding.Horizontal, HeaderHeight); }
+		}
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			if (ButtonSpecs == null) return;
+			Rectangle h = HeaderRect;
+			int x = h.Right - 2;
+			for (int i = ButtonSpecs.Count - 1; i >= 0; i--)
+			{
+				if (!ButtonSpecs[i].Visible) continue;
+				Button b = ButtonSpecs[i].Button;
+				x -= b.Width + 2;
+				b.Location = new Point(x, h.Y + (h.Height - b.Height) / 2);
+			}
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			PaletteTriple hp = StateCommon.HeaderPrimary;
+			Rectangle h = HeaderRect;
+			PaletteBackStyle style = HeaderStylePrimary == HeaderStyle.Primary ? PaletteBackStyle.HeaderPrimary : PaletteBackStyle.PanelAlternate;
+			using (Brush br = new SolidBrush(hp.Back.Color1.IsEmpty ? Look.Palette.GetBackColor1(style, PaletteState.Normal) : hp.Back.Color1))
+				e.Graphics.FillRectangle(br, h);
+			Padding pad = hp.Content.Padding ?? new Padding(5, 3, 5, 3);
+			h = new Rectangle(h.X + pad.Left, h.Y, h.Width - pad.Left - Math.Max(pad.Right, 0), h.Height);
+			Image img = ValuesPrimary.Image;
+			if (img != null)
+			{
+				e.Graphics.DrawImage(img, h.X, h.Y + (h.Height - img.Height) / 2, img.Width, img.Height);
+				h = new Rectangle(h.X + img.Width + 4, h.Y, h.Width - img.Width - 4, h.Height);
+			}
+			Font f = hp.Content.ShortText.Font ?? new Font(Font, FontStyle.Bold);
+			TextRenderer.DrawText(e.Graphics, ValuesPrimary.Heading, f, h,
+				hp.Content.ShortText.Color1.IsEmpty ? SystemColors.ControlText : hp.Content.ShortText.Color1, hp.Content.ShortText.Flags(PaletteRelativeAlign.Near, PaletteRelativeAlign.Center));
+			if (ValuesPrimary.Description == "") return;
+			int w = TextRenderer.MeasureText(ValuesPrimary.Heading, f).Width + Math.Max(hp.Content.AdjacentGap, 0);
+			h = new Rectangle(h.X + w, h.Y, h.Width - w, h.Height);
+			TextRenderer.DrawText(e.Graphics, ValuesPrimary.Description, hp.Content.LongText.Font ?? Font, h,
+				hp.Content.LongText.Color1.IsEmpty ? SystemColors.ControlText : hp.Content.LongText.Color1, hp.Content.LongText.Flags(PaletteRelativeAlign.Near, PaletteRelativeAlign.Center));
+		}
+	}
+
+	/// <summary>A thin edge: the control filled with the border colour.</summary>
+	public class KryptonBorderEdge : Control
+	{
+		PaletteBorderStyle borderStyle = PaletteBorderStyle.ControlClient;
+		public KryptonBorderEdge() { StateCommon = new PaletteBack(Apply); Apply(); }
+		public PaletteBorderStyle BorderStyle { get { return borderStyle; } set { borderStyle = value; Apply(); } }
+		public PaletteMode PaletteMode { get; set; }
+		public PaletteBack StateCommon { get; }
+		void Apply()
+		{
+			BackColor = StateCommon.Color1.IsEmpty ? Look.Palette.GetBorderColor1(borderStyle, PaletteState.Normal) : StateCommon.Color1;
+		}
+	}
+
+	/// <summary>A split container whose two panels are Krypton panels filling the splitter panels.</summary>
+	public class KryptonSplitContainer : SplitContainer, ISupportInitialize
+	{
+		public KryptonSplitContainer()
+		{
+			StateCommon = new PaletteSplitContainer(Apply);
+			Panel1 = new KryptonPanel { Dock = DockStyle.Fill };
+			Panel2 = new KryptonPanel { Dock = DockStyle.Fill };
+			base.Panel1.Controls.Add(Panel1);
+			base.Panel2.Controls.Add(Panel2);
+		}
+		public new KryptonPanel Panel1 { get; }
+		public new KryptonPanel Panel2 { get; }
+		public PaletteBackStyle ContainerBackStyle { get; set; }
+		public PaletteMode PaletteMode { get; set; }
+		public SeparatorStyle SeparatorStyle { get; set; }
+		public PaletteSplitContainer StateCommon { get; }
+		void Apply()
+		{
+			if (!StateCommon.Separator.Back.Color1.IsEmpty) BackColor = StateCommon.Separator.Back.Color1;
+		}
+		void ISupportInitialize.BeginInit() { }
+		void ISupportInitialize.EndInit() { }
+	}
+
+	public class DataGridViewStyles
+	{
+		public DataGridViewStyle Style { get; set; }
+		public PaletteBackStyle StyleBackground { get; set; }
+		public GridStyle StyleColumn { get; set; }
+		public GridStyle StyleDataCells { get; set; }
+		public GridStyle StyleRow { get; set; }
+	}
+
+	public class KryptonDataGridView : DataGridView
+	{
+		bool hideOuterBorders;
+		public KryptonDataGridView()
+		{
+			StateCommon = new PaletteDataGridView(Apply);
+			StateSelected = new PaletteDataGridView(Apply);
+			StateTracking = new PaletteDataGridView(Apply);
+			EnableHeadersVisualStyles = false;
+		}
+		public DataGridViewStyles GridStyles { get; } = new DataGridViewStyles();
+		public bool HideOuterBorders { get { return hideOuterBorders; } set { hideOuterBorders = value; BorderStyle = value ? BorderStyle.None : BorderStyle.FixedSingle; } }
+		public PaletteMode PaletteMode { get; set; }
+		public PaletteDataGridView StateCommon { get; }
+		public PaletteDataGridView StateSelected { get; }
+		public PaletteDataGridView StateTracking { get; }
+
+		void Apply()
+		{
+			PaletteDataGridView s = StateCommon;
+			BackgroundColor = s.Background.Color1.IsEmpty ? Look.Palette.GetBackColor1(s.BackStyle, PaletteState.Normal) : s.Background.Color1;
+			GridColor = s.DataCell.Border.Color1.IsEmpty ? SystemColors.ControlDark : s.DataCell.Border.Color1;
+			Cells(DefaultCellStyle, s.DataCell.Content);
+			Cells(ColumnHeadersDefaultCellStyle, s.HeaderColumn.Content);
+			if (!StateSelected.HeaderRow.Back.Color1.IsEmpty) RowHeadersDefaultCellStyle.SelectionBackColor = StateSelected.HeaderRow.Back.Color1;
+		}
+
+		static void Cells(DataGridViewCellStyle style, PaletteContent c)
+		{
+			if (c.Font != null) style.Font = c.Font;
+			if (!c.Color1.IsEmpty) style.ForeColor = c.Color1;
+			if (c.MultiLine.HasValue) style.WrapMode = c.MultiLine == InheritBool.True ? DataGridViewTriState.True : DataGridViewTriState.False;
+			if (c.TextH.HasValue) style.Alignment = (DataGridViewContentAlignment)PaletteText.Align(c.TextH.Value, PaletteRelativeAlign.Center);
+		}
+	}
+
+	public class KryptonDataGridViewButtonColumn : DataGridViewButtonColumn { }
+
+	public class KryptonDataGridViewCheckBoxColumn : DataGridViewCheckBoxColumn { }
+}
