@@ -694,7 +694,7 @@ namespace CalriRel
         }
 
         /// <summary>
-        /// Reads settings from a registry subkey named by TravelEngine.EldeniaMod, beneath the
+        /// Reads settings from a registry subkey named by TravelEngine.RsiMod, beneath the
         /// engine's key.
         /// </summary>
         public class EldeniaOlkRegistrySettingsProvider : EldeniaRegistrySettingsProvider
@@ -703,7 +703,7 @@ namespace CalriRel
             {
                 // Joined with a single backslash, giving the module's key directly under the
                 // engine key.
-                regSubKey = TravelEngine.GetRegKey() + "\\" +TravelEngine.EldeniaMod;
+                regSubKey = TravelEngine.GetRegKey() + "\\" +TravelEngine.RsiMod;
             }
         }
 }

@@ -138,7 +138,7 @@ namespace CalriRel
             {
                 // Answering No cancels the Outlook delete; answering Yes lets the appointment go
                 // while the travel record survives.
-                if (deleteCorpTravel && MessageBox.Show(Win32Window, "You are attempting to delete this appointment, but not its associated travel. By doing so, this travel may not be accessible from Outlook. You may still use Velmerex Travel Center to access it.\n\nAre you sure you want to delete this appointment?", TravelEngine.ELDENIA_PRODUCT_NAME, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                if (deleteCorpTravel && MessageBox.Show(Win32Window, "You are attempting to delete this appointment, but not its associated travel. By doing so, this travel may not be accessible from Outlook. You may still use Velmerex Travel Center to access it.\n\nAre you sure you want to delete this appointment?", TravelEngine.RSI_PRODUCT_NAME, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                 {
                     cancel = true;
                 }
@@ -158,7 +158,7 @@ namespace CalriRel
             catch (Exception ex)
             {
                 Logger.Default.Error("Exception in Display: " + ex.Message);
-                MessageBox.Show("Could not open outlook appointment/meeting", TravelEngine.ELDENIA_PRODUCT_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not open outlook appointment/meeting", TravelEngine.RSI_PRODUCT_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -262,7 +262,7 @@ namespace CalriRel
 
         public void ShowErr(string msg, MessageBoxIcon icon)
         {
-            MessageBox.Show(Win32Window, msg, TravelEngine.ELDENIA_PRODUCT_NAME, MessageBoxButtons.OK, icon);
+            MessageBox.Show(Win32Window, msg, TravelEngine.RSI_PRODUCT_NAME, MessageBoxButtons.OK, icon);
         }
 
         public void InvalidateRibbon()
@@ -889,7 +889,7 @@ namespace CalriRel
                         {
                             travRow.ClearAllOptions();
                             travRow.RestoreBackupTravPref();
-                            if (change && (MessageBox.Show(Win32Window, "Would you like to restore your Outlook appointment Start and End times to their original settings?", TravelEngine.ELDENIA_PRODUCT_NAME, MessageBoxButtons.YesNo) == DialogResult.Yes))
+                            if (change && (MessageBox.Show(Win32Window, "Would you like to restore your Outlook appointment Start and End times to their original settings?", TravelEngine.RSI_PRODUCT_NAME, MessageBoxButtons.YesNo) == DialogResult.Yes))
                             {
                                 OutlookItem olkItem = new OutlookItem(((O._Inspector)inspector).CurrentItem);
                                 TravelEventPreference pref = travRow.GetTravelPreference(TravelSegId);

@@ -643,12 +643,12 @@ namespace CalriRel
 
 		public void CbkRibbonTravelFeedbackPressed(IRibbonControl control)
 		{
-			Helper.OpenUrl(TravelEngine.ELDENIA_FAQ_URL);
+			Helper.OpenUrl(TravelEngine.RSI_FAQ_URL);
 		}
 
 		public void CbkRibbonTravelPortfolioPressed(IRibbonControl control)
 		{
-			Helper.OpenUrl(TravelEngine.ELDENIA_PORTFOLIO_URL);
+			Helper.OpenUrl(TravelEngine.RSI_PORTFOLIO_URL);
 		}
 
 		public bool CbkRibbonGetTravelEnabled(IRibbonControl control)
@@ -1099,7 +1099,7 @@ namespace CalriRel
 
 		public void ShowErr(String msg, MessageBoxIcon icon)
 		{
-			MessageBox.Show(msg, TravelEngine.ELDENIA_PRODUCT_NAME, MessageBoxButtons.OK, icon);
+			MessageBox.Show(msg, TravelEngine.RSI_PRODUCT_NAME, MessageBoxButtons.OK, icon);
 		}
 
 

@@ -1,6 +1,5 @@
 using System;
 
-using TravelService = EldeniaTravelApi.TravelAgentServices2_svc;
 
 namespace SelvoTix
 {

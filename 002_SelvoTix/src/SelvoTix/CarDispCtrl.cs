@@ -7,12 +7,10 @@ using System.Web;
 using System.Windows.Forms;
 using System.IO;
 using System.Globalization;
-using TravelDB;
-using TravelEngine;
+using static SelvoTix.TravelDB;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
 using TravelService;
-using TMC;
 
 namespace SelvoTix
 {
@@ -38,7 +36,7 @@ namespace SelvoTix
 			InitializeComponent();
 
 			this.Dock = DockStyle.Fill;
-			tsCar.Renderer = new EldeniaToolStripSystemRenderer();
+			tsCar.Renderer = new RsiToolStripSystemRenderer();
 
 			this.TripCost = double.NaN;
 
@@ -186,7 +184,7 @@ table.car td.data {
 </html>
 ");
 
-			string imgRoot = TravelEngine.ELDENIA_RESOURCE_PATH + "\\Car\\";
+			string imgRoot = TravelEngine.RSI_RESOURCE_PATH + "\\Car\\";
 			CarResvData data = carRow.CarResvData;
 			CultureInfo ci = EldeniaCultureInfo.GetCurrencyCultureInfo(data.CostInfo.TotalEstimatedCost.Currency);
 

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using SelvoTix.Maps;
-using TravelCollections;
-using TravelEngine;
 using TravelService;
 
 namespace SelvoTix {

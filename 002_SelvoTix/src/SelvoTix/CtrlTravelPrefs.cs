@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
-using SelvoTix.Controls;
 using SelvoTix.Maps;
-using TravelEngine;
 using TravelService;
-using TravelDs = TravelCollections;
+using TravelDs = SelvoTix.TravelCollections;
 using System.Runtime.InteropServices;
 
 namespace SelvoTix
@@ -171,7 +169,7 @@ namespace SelvoTix
                 radioOneWay.Visible = !isSecondaryLeg;
                 // Reads parentForm, so InitializeCtrl must assign the form before it sets
                 // CurrentTripType.
-                radioMultiCity.Enabled = !isSecondaryLeg && ! (parentForm.ChangeType == TripChangeType.Move);
+                radioMultiCity.Enabled = !isSecondaryLeg && ! (parentForm.ChangeType == TripChangeType.MoveTravel);
                 radioRoundTrip.Enabled = !isSecondaryLeg;
                 radioOneWay.Enabled = !isSecondaryLeg;
 
@@ -504,7 +502,7 @@ namespace SelvoTix
             {
                 LocFinderTextBoxTag tag = txtBoxDestination.Tag as LocFinderTextBoxTag;
                 tag.SelectedLocation = travelPreferences.Travel_Dest;
-                if (travelPreferences.Travel_Dest.eldeniaDetails != null && travelPreferences.Travel_Dest.eldeniaDetails == "airport" && !string.IsNullOrEmpty(travelPreferences.Travel_Dest.name)) 
+                if (travelPreferences.Travel_Dest.rsiDetails != null && travelPreferences.Travel_Dest.rsiDetails == "airport" && !string.IsNullOrEmpty(travelPreferences.Travel_Dest.name)) 
                     tag.SearchText = travelPreferences.Travel_Dest.name;
                 else if (!string.IsNullOrEmpty(travelPreferences.Travel_Dest.address)) 
                     tag.SearchText = travelPreferences.Travel_Dest.address;
@@ -589,7 +587,7 @@ namespace SelvoTix
                 // Index 1 is "Airport" in the list built by InitializeCtrl.
                 bool nearAirport = ctrlHotelPrefs.CmbBoxNear.SelectedIndex == 1;
                 // A destination that is itself an airport is handled like "near airport".
-                bool autoSelect = travelPreferences.Travel_Dest != null && travelPreferences.Travel_Dest.eldeniaDetails == "airport";
+                bool autoSelect = travelPreferences.Travel_Dest != null && travelPreferences.Travel_Dest.rsiDetails == "airport";
                 TravelDs.AirportsRow closestAirport = DeduceClosestAirportToDest();
                 List<TravelService.Airport> destAirports = DeduceDestinationAirports();
 
@@ -639,7 +637,7 @@ namespace SelvoTix
 
             // Only in the TravelCenter module does the appointment span one hour from
             // EarliestDate.
-            if (TravelEngine.EldeniaMod == EldeniaModule.TravelCenter) {
+            if (TravelEngine.RsiMod == EldeniaModule.TravelCenter) {
                 travelPreferences.Appt_StartTime = EarliestDate.ToUniversalTime().ToLocalTime();
                 travelPreferences.Appt_EndTime = travelPreferences.Appt_StartTime.AddHours (1);
             }

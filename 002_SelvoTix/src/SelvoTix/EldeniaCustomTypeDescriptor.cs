@@ -94,7 +94,7 @@ namespace SelvoTix
             {
                 // Each reflected property is wrapped so the property editor sees this type's own
                 // display and conversion behaviour.
-                var rp = new EldeniaPropertyDescriptor(p);
+                var rp = new RsiPropertyDescriptor(p);
                 myProps.Add(rp);
             }
             return myProps;

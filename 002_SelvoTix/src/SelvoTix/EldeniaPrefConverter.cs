@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 
-using TravelService = EldeniaTravelApi.TravelAgentServices2_svc;
 
 namespace SelvoTix
 {

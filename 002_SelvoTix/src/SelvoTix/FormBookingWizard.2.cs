@@ -1,12 +1,7 @@
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Toolkit;
 using log4net;
-using SelvoTix.Airports;
-using SelvoTix.AirService;
-using SelvoTix.Cars;
-using SelvoTix.HotelService;
 using SelvoTix.Maps;
-using SelvoTix.Rails;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,10 +9,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using TravelService = SelvoTix.TravelService;
-using WinFormSnippetEldenia.Office;
-using EldeniaHIDbForm;
-using SelvoTix.Util;
 
 namespace SelvoTix
 {

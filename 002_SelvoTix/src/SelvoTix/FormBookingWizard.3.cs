@@ -5,10 +5,6 @@ using System.Drawing;
 using System.Xml.XPath;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
-using EldeniaDownloader.Parse;
-using EldeniaDownloader.BackProjData;
-using VendorParser;
-using EldeniaDbUtil;
 
 namespace SelvoTix
 {

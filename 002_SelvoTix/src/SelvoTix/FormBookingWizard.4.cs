@@ -7,8 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
-using TravelDB = SelvoTix.DataSet.TravelDataSet;
-using TravelService = SelvoTix.PreTrip.TravelService;
 
 namespace SelvoTix
 {
@@ -32,7 +30,7 @@ namespace SelvoTix
             SetBookingStage(EldeniaBookingStage.PSNGR_INFO);
 
             hdrGroupResv.ValuesPrimary.Heading = "Passenger Information";
-            hdrGroupResv.ValuesPrimary.Image = Properties.Resources.account16;
+            hdrGroupResv.ValuesPrimary.Image = Resources.account16;
             TableLayoutPanel tbl = tablePsngr;
             // Clearing controls and styles first lets this method run again without piling up rows
             // or columns from an earlier call.
@@ -122,8 +120,8 @@ namespace SelvoTix
                         {
                             // A vendor without its own icon falls back to the default image. If
                             // loading fails, the header is still created with no image.
-                            String imgPath = TravelEngine.ELDENIA_RESOURCE_PATH + "\\Air\\" + segData.Iata + ".png";
-                            if (false == File.Exists(imgPath)) imgPath = TravelEngine.ELDENIA_RESOURCE_PATH + "\\Air\\default.png";
+                            String imgPath = TravelEngine.RSI_RESOURCE_PATH + "\\Air\\" + segData.Iata + ".png";
+                            if (false == File.Exists(imgPath)) imgPath = TravelEngine.RSI_RESOURCE_PATH + "\\Air\\default.png";
                             imgVendorIcon = Image.FromFile(imgPath);
                         }
                         catch (Exception ex)
@@ -151,7 +149,7 @@ namespace SelvoTix
                     Image imgVendorIcon = null;
                     try
                     {
-                        imgVendorIcon = Image.FromFile(TravelEngine.ELDENIA_RESOURCE_PATH + "\\Hotel\\defaultChain.png");
+                        imgVendorIcon = Image.FromFile(TravelEngine.RSI_RESOURCE_PATH + "\\Hotel\\defaultChain.png");
                     }
                     catch (Exception ex)
                     {
@@ -175,8 +173,8 @@ namespace SelvoTix
                     Image imgVendorIcon = null;
                     try
                     {
-                        String imgPath = TravelEngine.ELDENIA_RESOURCE_PATH + "\\Car\\" + carRow.ChainCode + ".png";
-                        if (false == File.Exists(imgPath)) imgPath = TravelEngine.ELDENIA_RESOURCE_PATH + "\\Car\\default.png";
+                        String imgPath = TravelEngine.RSI_RESOURCE_PATH + "\\Car\\" + carRow.ChainCode + ".png";
+                        if (false == File.Exists(imgPath)) imgPath = TravelEngine.RSI_RESOURCE_PATH + "\\Car\\default.png";
                         imgVendorIcon = Image.FromFile(imgPath);
                     }
                     catch (Exception ex)

@@ -392,7 +392,7 @@ namespace SelvoTix
                 // that e.Cancel is not set here, so the form still closes after the message.
                 if ((EldeniaReqCmd.CONFIRM_EVENT == this.travReqCtx.cmd) && "STATE_CONFIRM_QUERY_PENDING" == this.travRow.State)
                 {
-                    MessageBox.Show("Your travel confirmation is being processed.", TravelEngine.ELDENIA_PRODUCT_NAME, MessageBoxButtons.OK);
+                    MessageBox.Show("Your travel confirmation is being processed.", TravelEngine.RSI_PRODUCT_NAME, MessageBoxButtons.OK);
                     return;
                 }
             }

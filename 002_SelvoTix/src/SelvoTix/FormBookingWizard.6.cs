@@ -7,13 +7,8 @@ using System.Windows.Forms;
 
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
-using SHDocVw;
 using log4net;
-using TNC_BackEndObjects.TAO;
-using TNC_TAOPricer;
-using TNC_BackEndWork;
 
-using SelvoTix.TravelDBTableAdapters;
 using TravelService;
 
 namespace SelvoTix
@@ -70,7 +65,7 @@ namespace SelvoTix
                     return null;
                 // An airport destination is looked up by its name. Any other destination is looked
                 // up by its locality.
-                if (pref.Travel_Dest.eldeniaDetails != null && pref.Travel_Dest.eldeniaDetails == "airport")
+                if (pref.Travel_Dest.rsiDetails != null && pref.Travel_Dest.rsiDetails == "airport")
                     return pref.Travel_Dest.name;
                 return pref.Travel_Dest.locality;
             }
@@ -200,7 +195,7 @@ namespace SelvoTix
                         return;
                     case EldeniaBookingStage.HOTEL_ROOM_RESULTS:
                         {
-                            TravelDB.TravelData travData = travRow.TravelData;
+                            TravelData travData = travRow.TravelData;
                             TravelDB.HotelResvRow hotRow = GetSelHotelRow(segId);
                             if (hotRow != null)
                             {

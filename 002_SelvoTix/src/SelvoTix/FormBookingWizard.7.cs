@@ -4,8 +4,7 @@ using System.Windows.Forms;
 
 using TravelService;
 using ComponentFactory.Krypton.Toolkit;
-using Engine.RsiFors;
-using Engine.RsiUtils;
+using RsiBookingStage = SelvoTix.EldeniaBookingStage;
 
 namespace SelvoTix {
 	public partial class FormBookingWizard : Form, ITravelManager {
@@ -25,7 +24,7 @@ namespace SelvoTix {
 			// Counts a whole air itinerary as one reservation, however many air rows are selected,
 			// and adds every selected hotel and car. The summary page is needed only when the
 			// count is above 1, so a single flight, hotel or car goes straight to confirming.
-			RsiActionRet<bool> CheckIxbezoMultiResult = new RsiActionRet<bool>(delegate() 
+			EldeniaActionRet<bool> CheckIxbezoMultiResult = new EldeniaActionRet<bool>(delegate() 
 			{
 				int resvCount = (GetSelAirRows().Length > 0 ? 1 : 0) + GetSelHotelRows().Length + GetSelCarRows().Length;
 				//check to see if we must show the second page.
@@ -658,11 +657,11 @@ namespace SelvoTix {
 			}
 		}
 
-		public RsiTravelSegType TravelSegType
+		public EldeniaTravelSegType TravelSegType
 		{
 			get
 			{
-				return RsiTravelSegType.NONE;
+				return EldeniaTravelSegType.NONE;
 			}
 			set
 			{
@@ -766,7 +765,7 @@ namespace SelvoTix {
 					rsp = TravelEngine.BE.ChangeTravel(travReqCtx, air, hotel, auto);
 				else
 				{
-					travRow.RsiId = string.Empty;
+					travRow.EldeniaId = string.Empty;
 					rsp = TravelEngine.BE.CreateTravel(travReqCtx, air, hotel, auto);
 				}
 				CbkTravelEventRspHandler(rsp);
@@ -853,7 +852,7 @@ namespace SelvoTix {
 				rsp = TravelEngine.BE.ChangeTravel(travReqCtx, air, hotel, auto);
 			else if(newTravel)
 			{
-				travRow.RsiId = string.Empty;
+				travRow.EldeniaId = string.Empty;
 				rsp = TravelEngine.BE.CreateTravel(travReqCtx, air, hotel, auto);
 			}
 			else

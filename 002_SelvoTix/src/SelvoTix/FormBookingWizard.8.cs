@@ -70,7 +70,7 @@ namespace SelvoTix {
                 }
                 // The error dialog appears only after the wizard has already moved back or
                 // aborted.
-                MessageBox.Show(e.status.statusDescription, TravelEngine.ELDENIA_ERR_CAPTION,
+                MessageBox.Show(e.status.statusDescription, TravelEngine.RSI_ERR_CAPTION,
                      MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
@@ -83,7 +83,7 @@ namespace SelvoTix {
                     Abort();
                 }
                 else {
-                    MessageBox.Show(e.status.statusDescription, TravelEngine.ELDENIA_ERR_CAPTION,
+                    MessageBox.Show(e.status.statusDescription, TravelEngine.RSI_ERR_CAPTION,
                          MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 return;
@@ -118,7 +118,7 @@ namespace SelvoTix {
             // A Warning has already been handled as a success above. This only adds a dialog, and
             // for a confirm it comes after Close was called.
             if (e.status.statusType == "Warning") {
-                MessageBox.Show(e.status.statusDescription, TravelEngine.ELDENIA_ERR_CAPTION,
+                MessageBox.Show(e.status.statusDescription, TravelEngine.RSI_ERR_CAPTION,
                      MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }

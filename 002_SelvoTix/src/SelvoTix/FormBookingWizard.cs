@@ -132,7 +132,7 @@ namespace SelvoTix {
         }
 
         void ShowErr(String str) {
-            MessageBox.Show(this, str, TravelEngine.ELDENIA_ERR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(this, str, TravelEngine.RSI_ERR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         /// <summary>

@@ -16,8 +16,6 @@ using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
 
 using SelvoTix;
-using TravelDB = SelvoTix.TravelEngineDB;
-using TravelService = SelvoTix.TravelEngineServices;
 
 namespace SelvoTix
 {
@@ -494,7 +492,7 @@ table.summary td.trh{
             html.Append("</table>");
             html.Append("</body></html>");
 
-            html.Replace("{BASE_HREF}", TravelEngine.ELDENIA_RESOURCE_PATH + "\\html\\");
+            html.Replace("{BASE_HREF}", TravelEngine.RSI_RESOURCE_PATH + "\\html\\");
             // The Purchase label and dollar icon need both purchase mode and valid traveler info.
             // Otherwise the button reads Reserve and Proceed.
             html.Replace("{TXT_BTNNEXT}", purchase && (isPsngrInfoValid != false) ? "Purchase" : "Reserve<br/>&amp;<br/>Proceed");

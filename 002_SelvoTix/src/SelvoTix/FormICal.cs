@@ -65,8 +65,8 @@ namespace SelvoTix
             foreach (TravelDB.AirResvRow r in airRows) {
                attachment = temp + "FlightDepart" + r.Origin + ".ics";
                subject    = r.Origin + "->" + r.Dest;
-               startTime  = BrideLia.TZHelper.ConvertTime(r.StartTime, r.OrgTZId);
-               endTime    = BrideLia.TZHelper.ConvertTime(r.EndTime, r.DstTZId);
+               startTime  = TZHelper.ConvertTime(r.StartTime, r.OrgTZId);
+               endTime    = TZHelper.ConvertTime(r.EndTime, r.DstTZId);
                File.WriteAllText(attachment, CreateIcs(subject, location, startTime, endTime, requestor + r.CalendarSummary));
                attachments.Add(attachment);
             }
@@ -79,7 +79,7 @@ namespace SelvoTix
                hotelNo++;
                attachment = temp + "HotelCheckIn" + hotelNo + ".ics";
                subject    = r.Vendor + " Check-in";
-               startTime  = BrideLia.TZHelper.ConvertTime(r.StartTime, r.TZId);
+               startTime  = TZHelper.ConvertTime(r.StartTime, r.TZId);
                endTime    = startTime.AddMinutes(15);
                File.WriteAllText(attachment, CreateIcs(subject, location, startTime, endTime, requestor + r.CalendarSummary));
                attachments.Add(attachment);
@@ -100,7 +100,7 @@ namespace SelvoTix
                carNo++;
                attachment = temp + "CarPickup" + carNo + ".ics";
                subject    = r.Vendor + " Pick-up";
-               startTime  = BrideLia.TZHelper.ConvertTime(r.StartTime, r.OrgTZId);
+               startTime  = TZHelper.ConvertTime(r.StartTime, r.OrgTZId);
                endTime    = startTime.AddMinutes(15);
                File.WriteAllText(attachment, CreateIcs(subject, location, startTime, endTime, requestor + r.CalendarSummary));
                attachments.Add(attachment);

@@ -366,7 +366,7 @@ namespace SelvoTix
 				{
 				dtIn = travPref.Appt_StartTime;
 				dtOut = travPref.Appt_EndTime;
-				if(TravelEngine.EldeniaMod == EldeniaModule.Outlook)
+				if(TravelEngine.RsiMod == EldeniaModule.Outlook)
 					{
 					// In the Outlook module the appointment is widened by the traveler's buffers.
 					// For example, 10:00–11:00 with 90 and 60 minutes gives 08:30–12:00.
@@ -645,7 +645,7 @@ namespace SelvoTix
 				{
 				// location
 				bool to_airport = (0 == cbHotelLocation.SelectedIndex);
-				bool dst_airport = (travPref.Travel_Dest != null) && (travPref.Travel_Dest.eldeniaDetails == "airport");
+				bool dst_airport = (travPref.Travel_Dest != null) && (travPref.Travel_Dest.rsiDetails == "airport");
 				travPref.Hotel_GeneralLocation = new TravelService.Location();
 				travPref.Hotel_GeneralLocation.MajorCrossStreets = (to_airport) ?
 					"Airport" : "Destination";
@@ -718,7 +718,7 @@ namespace SelvoTix
 				}
 
 			// update appointment
-			if(TravelEngine.EldeniaMod == EldeniaModule.TravelCenter)
+			if(TravelEngine.RsiMod == EldeniaModule.TravelCenter)
 				{
 				// travel center uses appointment to communicate
 				travPref.Appt_StartTime = dtSchedIn.ToUniversalTime().ToLocalTime();
@@ -745,7 +745,7 @@ namespace SelvoTix
 			if(travPref.Travelers.Length == 0)
 				{
 				MessageBox.Show("You must search for at least one traveler!",
-					TravelEngine.ELDENIA_ERR_CAPTION,
+					TravelEngine.RSI_ERR_CAPTION,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				// The empty check must come first, because the child check below reads
 				// Travelers[0].
@@ -757,7 +757,7 @@ namespace SelvoTix
 				{
 				// Three boxes of up to 9 each allow 27 travelers, so the total is capped here.
 				MessageBox.Show("You can only search up to nine travelers at a time!",
-					TravelEngine.ELDENIA_ERR_CAPTION,
+					TravelEngine.RSI_ERR_CAPTION,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 				}
@@ -768,7 +768,7 @@ namespace SelvoTix
 				// Because of the order built in DataBindFrom, a child in slot 0 means no adult or
 				// senior was chosen.
 				MessageBox.Show("At least one adult/senior needs to be traveling!",
-					TravelEngine.ELDENIA_ERR_CAPTION,
+					TravelEngine.RSI_ERR_CAPTION,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 				}
@@ -777,7 +777,7 @@ namespace SelvoTix
 			if(!travPref.Air && !travPref.Auto && !travPref.Hotel)
 				{
 				MessageBox.Show("You have to select either Flight, Car, or Hotel in " +
-					"order to book your travel!", TravelEngine.ELDENIA_ERR_CAPTION,
+					"order to book your travel!", TravelEngine.RSI_ERR_CAPTION,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 				}
@@ -787,7 +787,7 @@ namespace SelvoTix
 				{
 				// A destination with an address is required for every mode, not just air.
 				MessageBox.Show("A valid destination needs to be present in order to " +
-					"book your travel!", TravelEngine.ELDENIA_ERR_CAPTION,
+					"book your travel!", TravelEngine.RSI_ERR_CAPTION,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 				}
@@ -801,7 +801,7 @@ namespace SelvoTix
 					{
 					// Dates are compared without the time, so an earlier hour today still passes.
 					MessageBox.Show("You cannot book your travel for past dates!",
-						TravelEngine.ELDENIA_ERR_CAPTION,
+						TravelEngine.RSI_ERR_CAPTION,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 					}
@@ -809,7 +809,7 @@ namespace SelvoTix
 				if(!travPref.Air_OneWay && travPref.Air_DateTimeOut < travPref.Air_DateTimeIn)
 					{
 					MessageBox.Show("Your travel return date/time precedes " +
-						"your departure date/time!", TravelEngine.ELDENIA_ERR_CAPTION,
+						"your departure date/time!", TravelEngine.RSI_ERR_CAPTION,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 					}
@@ -820,7 +820,7 @@ namespace SelvoTix
 					{
 					MessageBox.Show("A valid origin and destination airport needs to be " +
 						"selected in order to book your travel!",
-						TravelEngine.ELDENIA_ERR_CAPTION,
+						TravelEngine.RSI_ERR_CAPTION,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 					}
@@ -834,7 +834,7 @@ namespace SelvoTix
 					// Only single-airport selections are compared. Multi-airport lists may
 					// overlap.
 					MessageBox.Show("Origin and destination airports cannot " +
-						"be the same!", TravelEngine.ELDENIA_ERR_CAPTION,
+						"be the same!", TravelEngine.RSI_ERR_CAPTION,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 					}
@@ -846,7 +846,7 @@ namespace SelvoTix
 					(travPref.Auto_DateTimeOut.Date < now.Date))
 					{
 					MessageBox.Show("You cannot book your travel for past dates!",
-						TravelEngine.ELDENIA_ERR_CAPTION,
+						TravelEngine.RSI_ERR_CAPTION,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 					}
@@ -855,7 +855,7 @@ namespace SelvoTix
 				if(travPref.Auto_DateTimeOut <= travPref.Auto_DateTimeIn)
 					{
 					MessageBox.Show("Your car drop-off date/time precedes your " +
-						"car pick-up date/time!", TravelEngine.ELDENIA_ERR_CAPTION,
+						"car pick-up date/time!", TravelEngine.RSI_ERR_CAPTION,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 					}
@@ -867,14 +867,14 @@ namespace SelvoTix
 					(travPref.Hotel_DateTimeOut.Date < now.Date))
 					{
 					MessageBox.Show("You cannot book your travel for past dates!",
-						TravelEngine.ELDENIA_ERR_CAPTION,
+						TravelEngine.RSI_ERR_CAPTION,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 					}
 				if(travPref.Hotel_DateTimeOut < travPref.Hotel_DateTimeIn)
 					{
 					MessageBox.Show("Your hotel check-out date/time precedes your hotel " +
-						"check-in date/time!", TravelEngine.ELDENIA_ERR_CAPTION,
+						"check-in date/time!", TravelEngine.RSI_ERR_CAPTION,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 					}
@@ -1076,7 +1076,7 @@ namespace SelvoTix
 				Logger.Default.Error("Exception in btnOK_Click: " + exc.Message);
 				MessageBox.Show(
 					"Error Selection Origin/Destination.\nCannot Book Travel!",
-					TravelEngine.ELDENIA_ERR_CAPTION,
+					TravelEngine.RSI_ERR_CAPTION,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				// Any exception closes the dialog with Abort, not Cancel, so callers can tell a
 				// failure from a user cancel.
@@ -1180,7 +1180,7 @@ namespace SelvoTix
 			group.ValuesPrimary.Description = postfix;
 
 			// nothing more to do?
-			if(TravelEngine.EldeniaMod != EldeniaModule.Outlook)
+			if(TravelEngine.RsiMod != EldeniaModule.Outlook)
 				return;
 			if(tc == locFrom)
 				return;

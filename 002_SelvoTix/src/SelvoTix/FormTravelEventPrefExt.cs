@@ -4,9 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Web;
 using System.Windows.Forms;
-using SelvoTix.TravelService;
-using SelvoTix.TravelCollections;
-using SelvoTix.TravelDB;
+using TravelService;
+using static SelvoTix.TravelCollections;
+using static SelvoTix.TravelDB;
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Toolkit;
 
@@ -630,12 +630,12 @@ namespace SelvoTix
 				Helper.FillList(cbHotelBedType.Items, travPref.GetConverter("Hotel_BedType"));
 				selHotel.ComboBoxCollectionFilter.Items.Clear();	
 				// The "All" item has to stay at index 0, because SelectedIndex is set to 0 below.
-				selHotel.ComboBoxCollectionFilter.Items.Add(new DrareVik("All", string.Empty));
+				selHotel.ComboBoxCollectionFilter.Items.Add(new EldeniaTagItem("All", string.Empty));
 
 				HotelChainsRow[] masterChains = TravelEngine.TC.HotelChains.MasterChains;
 				foreach (HotelChainsRow row in masterChains)
 					selHotel.ComboBoxCollectionFilter.Items.Add(
-						new DrareVik(row.RewardsName, row.Code));
+						new EldeniaTagItem(row.RewardsName, row.Code));
 				
 				selHotel.ComboBoxCollectionFilter.SelectedIndex = 0;
 
@@ -772,8 +772,8 @@ namespace SelvoTix
 		private void CbkSelHotelCollectionFilterSelIndexChanged(
 			object obj, EventArgs e)
 		{
-			DrareVik tagItem = selHotel.ComboBoxCollectionFilter.SelectedItem
-				as DrareVik;
+			EldeniaTagItem tagItem = selHotel.ComboBoxCollectionFilter.SelectedItem
+				as EldeniaTagItem;
 			
 			string masterCode = tagItem.Tag1 as string;
 			// The "All" item carries an empty code. It and a master chain with no matching rows

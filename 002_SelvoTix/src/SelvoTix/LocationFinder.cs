@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using TravelService;
-using TravelCollections;
+using static SelvoTix.TravelCollections;
 using SelvoTix.Maps;
 
 namespace SelvoTix {
@@ -174,7 +174,7 @@ namespace SelvoTix {
     /// <summary>Returns location for lodging search, a city, airport, or airport code the user selected.</summary>
     public string SelectedLocation { get {
       KmlData kml = SelectedCity;
-      return kml == null ? string.Empty : kml.eldeniaDetails == "airport" ? kml.name : kml.address;
+      return kml == null ? string.Empty : kml.rsiDetails == "airport" ? kml.name : kml.address;
     } }
 
     /// <summary>Returns location for lodging search, a city, airport, or airport code the user selected.</summary>
@@ -296,7 +296,7 @@ namespace SelvoTix {
             // exact code; otherwise it is shown as a plain city. SelectedLocation then uses the
             // name or the address depending on this marker.
             if(!row.Code.Equals(location, StringComparison.CurrentCultureIgnoreCase)) {
-              kml.eldeniaDetails = string.Empty;
+              kml.rsiDetails = string.Empty;
             }
             cityList.Add(kml);
           }

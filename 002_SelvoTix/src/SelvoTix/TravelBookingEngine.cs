@@ -1,6 +1,6 @@
 namespace SelvoTix {
   using Microsoft.Win32;
-  using SelvoTix.TravelService;
+  using TravelService;
   using System;
   using System.Collections.Generic;
   using System.Drawing;
@@ -63,7 +63,7 @@ namespace SelvoTix {
       serviceTimer = new System.Windows.Forms.Timer();
       // The interval differs by host module, presumably to offset the timers of instances running
       // side by side.
-      serviceTimer.Interval = TravelEngine.EldeniaMod == EldeniaModule.Outlook ? 60000 : 66000;
+      serviceTimer.Interval = TravelEngine.RsiMod == EldeniaModule.Outlook ? 60000 : 66000;
       serviceTimer.Tick += CbkServiceTimer;
       serviceTimer.Enabled = false;
 
@@ -340,7 +340,7 @@ namespace SelvoTix {
         return;
       }
 
-      if (useSyncMasterSlave && TravelEngine.EldeniaMod == EldeniaModule.TravelCenter && TravelEngine.DB.dbSync.SigHandleExists) {
+      if (useSyncMasterSlave && TravelEngine.RsiMod == EldeniaModule.TravelCenter && TravelEngine.DB.dbSync.SigHandleExists) {
         return;
       }
 
@@ -391,7 +391,7 @@ namespace SelvoTix {
         TravelEngine.DB.SaveDbInfo();
       } catch (Exception ex) {
         Logger.Default.Error("Exception in CbkServiceTimer: " + ex.Message);
-        MessageBox.Show("An error occurred during a database write [DbInfo].\nPlease restart the application to resolve this issue!", TravelEngine.ELDENIA_ERR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        MessageBox.Show("An error occurred during a database write [DbInfo].\nPlease restart the application to resolve this issue!", TravelEngine.RSI_ERR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
         return;
       } finally {
         if (syncHandle != null) syncHandle.Set();
@@ -434,7 +434,7 @@ namespace SelvoTix {
       bool cont = false;
       // if we are registered already, skip
       try {
-        RegistryKey regKey = Registry.CurrentUser.OpenSubKey(TravelEngine.ELDENIA_REG_KEY + "\\" + TravelEngine.EldeniaMod);
+        RegistryKey regKey = Registry.CurrentUser.OpenSubKey(TravelEngine.RSI_REG_KEY + "\\" + TravelEngine.RsiMod);
         if (regKey != null) {
           cont = regKey.GetValue("REG") != null;
           regKey.Close();
@@ -455,10 +455,10 @@ namespace SelvoTix {
       req.Credentials.Username = trav.UserName;
       req.Credentials.Password = trav.Password;
       req.clientDetails = new ClientCharacteristic();
-      req.clientDetails.ApplicationType = TravelEngine.EldeniaMod.ToString();
+      req.clientDetails.ApplicationType = TravelEngine.RsiMod.ToString();
       req.clientDetails.OS = Environment.OSVersion.VersionString;
       req.clientDetails.Architecture = "x" + (IntPtr.Size * 8).ToString();
-      req.clientDetails.ClientVersion = TravelEngine.ELDENIA_PRODUCT_VERSION;
+      req.clientDetails.ClientVersion = TravelEngine.RSI_PRODUCT_VERSION;
       req.clientDetails.OutlookCapability = false;
       try {
         RegistryKey regKey = Registry.ClassesRoot.OpenSubKey("Outlook.Application\\CurVer");
@@ -494,7 +494,7 @@ namespace SelvoTix {
       }
       // mark reg done
       try {
-        RegistryKey regKey = Registry.CurrentUser.CreateSubKey(TravelEngine.ELDENIA_REG_KEY + "\\" + TravelEngine.EldeniaMod);
+        RegistryKey regKey = Registry.CurrentUser.CreateSubKey(TravelEngine.RSI_REG_KEY + "\\" + TravelEngine.RsiMod);
         if (regKey != null) {
           regKey.SetValue("REG", "True");
           regKey.Close();
@@ -1365,7 +1365,7 @@ namespace SelvoTix {
       svc.Proxy = Helper.SysWebProxy;
       svc.Url = Properties.Settings.Default.SelvoTix_TravelService_TravelServiceImplService;
       trq.Version = TravelBookingEngine.ProtocolVersion;
-      trq.ApplicationId = TravelEngine.ELDENIA_PRODUCT_VERSION;
+      trq.ApplicationId = TravelEngine.RSI_PRODUCT_VERSION;
       trq.Credentials = new AuthenticationCredentials();
       TravelDB.TravelerRow trav = TravelEngine.DB.Traveler[0];
       trq.Credentials.Username = trav.UserName;
@@ -1501,7 +1501,7 @@ namespace SelvoTix {
       svc.Timeout = 30000;
       prq.Version = TravelBookingEngine.ProtocolVersion;
       prq.ApplicationIdentifier = new DataServiceApplicationIdentifier();
-      prq.ApplicationIdentifier.AppVersion = TravelEngine.ELDENIA_PRODUCT_VERSION;
+      prq.ApplicationIdentifier.AppVersion = TravelEngine.RSI_PRODUCT_VERSION;
       prq.Credentials = new AuthenticationCredentials();
       prq.Credentials.Username = userName;
       prq.Credentials.Password = passwd;
@@ -1568,7 +1568,7 @@ namespace SelvoTix {
       }
       prq.Version = TravelBookingEngine.ProtocolVersion;
       prq.ApplicationIdentifier = new DataServiceApplicationIdentifier();
-      prq.ApplicationIdentifier.AppVersion = TravelEngine.ELDENIA_PRODUCT_VERSION;
+      prq.ApplicationIdentifier.AppVersion = TravelEngine.RSI_PRODUCT_VERSION;
       prq.Credentials = new AuthenticationCredentials();
       prq.Credentials.Username = trav.UserName;
       prq.Credentials.Password = trav.Password;

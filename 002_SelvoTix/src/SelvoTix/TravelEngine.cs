@@ -38,7 +38,7 @@ namespace SelvoTix {
 		public static TravelDB DB;
 		public static TravelBookingEngine BE;
         public static TravelCollections TC;
-        public static RsiModule RsiMod;
+        public static EldeniaModule RsiMod;
 
 		////////////////////////////////////////////////////////////////////////////
 
@@ -46,16 +46,16 @@ namespace SelvoTix {
 			RSI_PRODUCT_NAME = RSI_PRODUCT_VERSION = RSI_REG_KEY = null;
 			Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-us");
 
-            RsiMod = System.Windows.Forms.Application.ProductName.StartsWith("Velmerex") ? RsiModule.Outlook : RsiModule.Tray;
+            RsiMod = System.Windows.Forms.Application.ProductName.StartsWith("Velmerex") ? EldeniaModule.Outlook : EldeniaModule.TravelCenter;
 
 			RSI_APP_PATH = Assembly.GetExecutingAssembly().Location;
-			RSI_APP_PATH = RSI_APP_PATH.Substring(0, RSI_APP_PATH.LastIndexOf('\\'));
+			RSI_APP_PATH = RSI_APP_PATH.Substring(0, RSI_APP_PATH.LastIndexOf(Path.DirectorySeparatorChar));
 			RSI_RESOURCE_PATH = RSI_APP_PATH + "\\Resources";
 
 			GetRegKey();
 			RSI_ERR_CAPTION = RSI_PRODUCT_NAME;
 
-            RSI_APP_PATH = RSI_APP_PATH.Substring(0, RSI_APP_PATH.LastIndexOf('\\'));
+            RSI_APP_PATH = RSI_APP_PATH.Substring(0, RSI_APP_PATH.LastIndexOf(Path.DirectorySeparatorChar));
             RSI_USER_DATA_PATH = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\";
             RSI_USER_DATA_PATH = RSI_USER_DATA_PATH + "Velbelio Systems\\" + RSI_PRODUCT_NAME + "\\";
 
@@ -82,6 +82,7 @@ namespace SelvoTix {
                 {
                     Directory.CreateDirectory(RSI_USER_DATA_PATH);
                 }
+                Logger.Configure(RSI_USER_DATA_PATH + "log.txt");
 
                 TC = new TravelCollections();
                 TC.Load();
@@ -166,9 +167,9 @@ namespace SelvoTix {
             return (DB.Traveler.Count == 0);
         }
 
-        public static bool IsModuleRunning(RsiModule type)
+        public static bool IsModuleRunning(EldeniaModule type)
         {
-            string evName = (type == RsiModule.Outlook) ? DBSync.olkEvName : DBSync.trayEvName;
+            string evName = (type == EldeniaModule.Outlook) ? DBSync.olkEvName : DBSync.trayEvName;
             bool isRunning = false;
             try
             {

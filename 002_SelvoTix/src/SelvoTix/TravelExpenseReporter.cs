@@ -40,7 +40,7 @@ namespace SelvoTix
             DateTime minStartTime = DateTime.MaxValue;
             DateTime maxEndTime = DateTime.MinValue;
             bool fileGenerated = false;
-            string templateXlsFile = TravelEngine.ELDENIA_RESOURCE_PATH + @"\ExpenseReportTemplate.xls";
+            string templateXlsFile = TravelEngine.RSI_RESOURCE_PATH + @"\ExpenseReportTemplate.xls";
 
             if (!File.Exists(templateXlsFile))
             {
@@ -48,7 +48,7 @@ namespace SelvoTix
                 return;
             }
 
-            string outputDir = TravelEngine.ELDENIA_USER_DATA_PATH + @"Expense Reports\";
+            string outputDir = TravelEngine.RSI_USER_DATA_PATH + @"Expense Reports\";
 
             if (!Directory.Exists(outputDir))
                 Directory.CreateDirectory(outputDir);
@@ -422,7 +422,7 @@ namespace SelvoTix
 
         private void ShowErr(string msg, MessageBoxIcon icon)
         {
-            MessageBox.Show(msg, TravelEngine.ELDENIA_PRODUCT_NAME, MessageBoxButtons.OK, icon);
+            MessageBox.Show(msg, TravelEngine.RSI_PRODUCT_NAME, MessageBoxButtons.OK, icon);
         }
     }
 }

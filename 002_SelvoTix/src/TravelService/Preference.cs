@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using SelvoTix;
-using SelvoTix.TravelCollections;
+using static SelvoTix.TravelCollections;
 
 namespace TravelService
 {

@@ -3,7 +3,7 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Xml.Serialization;
-using SelvoTix.TravelDB;
+using static SelvoTix.TravelDB;
 
 namespace TravelService
 {

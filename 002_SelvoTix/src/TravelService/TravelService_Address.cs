@@ -41,7 +41,7 @@ namespace TravelService {
             this.Address.City = kml.locality;
             this.Address.ZipCode = kml.zip;
             this.Address.Street_1 = kml.address;
-            this.MajorCrossStreets = kml.eldeniaDetails;
+            this.MajorCrossStreets = kml.rsiDetails;
         }
 
         /// <remarks/>
