@@ -37,7 +37,7 @@ namespace SetupCustomAction
                     // Caches the folder holding this assembly, without a trailing backslash. For
                     // "C:\App\Setup.dll" it gives "C:\App".
                     location = Assembly.GetExecutingAssembly().Location;
-                    location = location.Substring(0, location.LastIndexOf('\\'));
+                    location = location.Substring(0, location.LastIndexOf(Path.DirectorySeparatorChar));
                 }
 
                 return location;
