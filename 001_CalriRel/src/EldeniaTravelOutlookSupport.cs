@@ -212,7 +212,7 @@ namespace CalriRel
                 try
                 {
                     return m_type.InvokeMember(propertyName,
-                                    BindingFlags.Public | BindingFlags.GetField | BindingFlags.GetProperty,
+                                    BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetField | BindingFlags.GetProperty,
                                     null, m_item, m_args);
                 }
                 catch (SystemException e)
@@ -226,7 +226,7 @@ namespace CalriRel
                 try
                 {
                     m_type.InvokeMember(propertyName,
-                                        BindingFlags.Public | BindingFlags.SetField | BindingFlags.SetProperty,
+                                        BindingFlags.Public | BindingFlags.Instance | BindingFlags.SetField | BindingFlags.SetProperty,
                                         null, m_item, new object[1] { propertyValue });
                 }
                 catch (SystemException e)
@@ -240,7 +240,7 @@ namespace CalriRel
                 try
                 {
                     return m_type.InvokeMember(methodName,
-                                               BindingFlags.Public | BindingFlags.InvokeMethod,
+                                               BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod,
                                                null, m_item, m_args);
                 }
                 catch (SystemException e)
@@ -257,7 +257,7 @@ namespace CalriRel
                 try
                 {
                     return m_type.InvokeMember(methodName,
-                                               BindingFlags.Public | BindingFlags.InvokeMethod,
+                                               BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod,
                                                null, m_item, args);
                 }
                 catch (SystemException e)

@@ -48,7 +48,7 @@ namespace CalriRel
 					
                     // Releasing the item at once stops Outlook from keeping the new mail object
                     // alive.
-                    Marshal.ReleaseComObject(olkMI);
+                    if (Marshal.IsComObject(olkMI)) Marshal.ReleaseComObject(olkMI);
 				}
 			}
 			catch (Exception e)

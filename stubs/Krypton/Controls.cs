@@ -8,17 +8,32 @@ using System.Windows.Forms;
 
 namespace ComponentFactory.Krypton.Toolkit
 {
-	/// <summary>Text and image of a control, kept in the control's own Text and Image.</summary>
+	/// <summary>
+	/// Text and image of a control, kept in the control's own Text and Image; or, for a grid cell,
+	/// held here, with the long text drawn under the short one.
+	/// </summary>
 	public class ContentValues
 	{
 		readonly Control owner;
 		readonly Func<Image> getImage;
 		readonly Action<Image> setImage;
+		readonly Action changed;
+		string text = "", longText = "";
+		Image image;
 		internal ContentValues(Control owner, Func<Image> getImage, Action<Image> setImage)
 		{
 			this.owner = owner; this.getImage = getImage; this.setImage = setImage;
 		}
-		public string Text { get { return owner.Text; } set { owner.Text = value; } }
+		internal ContentValues(Action changed)
+		{
+			this.changed = changed; getImage = () => image; setImage = v => { image = v; changed(); };
+		}
+		public string Text
+		{
+			get { return owner != null ? owner.Text : text; }
+			set { if (owner != null) owner.Text = value; else { text = value ?? ""; changed(); } }
+		}
+		public string LongText { get { return longText; } set { longText = value ?? ""; if (changed != null) changed(); } }
 		public string ExtraText { get; set; }
 		public Image Image { get { return getImage(); } set { setImage(value); } }
 	}
@@ -625,7 +640,123 @@ namespace ComponentFactory.Krypton.Toolkit
 		}
 	}
 
-	public class KryptonDataGridViewButtonColumn : DataGridViewButtonColumn { }
+	/// <summary>
+	/// A button column. ButtonStyle and StateCommon apply to its Krypton button cells (set as the
+	/// cell template by a derived column): the style to new and existing cells, the state where a
+	/// cell sets none of its own.
+	/// </summary>
+	public class KryptonDataGridViewButtonColumn : DataGridViewButtonColumn
+	{
+		ButtonStyle buttonStyle;
+		public KryptonDataGridViewButtonColumn()
+		{
+			StateCommon = new PaletteTriple(() => { if (DataGridView != null) DataGridView.InvalidateColumn(Index); });
+		}
+		public PaletteTriple StateCommon { get; }
+		public ButtonStyle ButtonStyle
+		{
+			get { return buttonStyle; }
+			set
+			{
+				buttonStyle = value;
+				KryptonDataGridViewButtonCell t = CellTemplate as KryptonDataGridViewButtonCell;
+				if (t != null) t.ButtonStyle = value;
+				if (DataGridView == null) return;
+				foreach (DataGridViewRow r in DataGridView.Rows)
+				{
+					KryptonDataGridViewButtonCell c = r.Cells[Index] as KryptonDataGridViewButtonCell;
+					if (c != null) c.ButtonStyle = value;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// A button cell: the value as its short text and ContentValues.LongText under it, drawn as a
+	/// raised button (Standalone) or a flat one (other styles), pressed while Checked.
+	/// </summary>
+	public class KryptonDataGridViewButtonCell : DataGridViewButtonCell
+	{
+		ButtonStyle buttonStyle;
+		bool isChecked;
+		public KryptonDataGridViewButtonCell()
+		{
+			StateCommon = new PaletteTriple(Repaint);
+			ContentValues = new ContentValues(Repaint);
+		}
+		public PaletteTriple StateCommon { get; }
+		public ContentValues ContentValues { get; }
+		public ButtonStyle ButtonStyle { get { return buttonStyle; } set { buttonStyle = value; Repaint(); } }
+		public bool Checked { get { return isChecked; } set { isChecked = value; Repaint(); } }
+
+		void Repaint()
+		{
+			if (DataGridView != null && RowIndex >= 0 && ColumnIndex >= 0) DataGridView.InvalidateCell(this);
+		}
+
+		public override object Clone()
+		{
+			KryptonDataGridViewButtonCell c = (KryptonDataGridViewButtonCell)base.Clone();
+			c.buttonStyle = buttonStyle;
+			c.isChecked = isChecked;
+			return c;
+		}
+
+		/// <summary>Draws a text in the cell's text state; what that leaves unset comes from the column's.</summary>
+		void DrawText(Graphics g, string text, Rectangle r, DataGridViewCellStyle style, Func<PaletteContent, PaletteText> state)
+		{
+			KryptonDataGridViewButtonColumn col = OwningColumn as KryptonDataGridViewButtonColumn;
+			PaletteText own = state(StateCommon.Content), inherited = state(col != null ? col.StateCommon.Content : StateCommon.Content);
+			Color c = !own.Color1.IsEmpty ? own.Color1 : !inherited.Color1.IsEmpty ? inherited.Color1 : style.ForeColor;
+			TextFormatFlags f = own.Flags(inherited.TextH ?? PaletteRelativeAlign.Center, inherited.TextV ?? PaletteRelativeAlign.Center);
+			TextRenderer.DrawText(g, text, FontOf(state, style), r, c, f & ~TextFormatFlags.WordBreak | TextFormatFlags.SingleLine);
+		}
+		Font FontOf(Func<PaletteContent, PaletteText> state, DataGridViewCellStyle style)
+		{
+			KryptonDataGridViewButtonColumn col = OwningColumn as KryptonDataGridViewButtonColumn;
+			return state(StateCommon.Content).Font ?? (col != null ? state(col.StateCommon.Content).Font : null) ?? style.Font;
+		}
+
+		protected override Size GetPreferredSize(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex, Size constraintSize)
+		{
+			Size s = TextRenderer.MeasureText(Convert.ToString(Value), FontOf(c => c.ShortText, cellStyle));
+			if (ContentValues.LongText != "")
+			{
+				Size l = TextRenderer.MeasureText(ContentValues.LongText, FontOf(c => c.LongText, cellStyle));
+				s = new Size(Math.Max(s.Width, l.Width), s.Height + l.Height);
+			}
+			return new Size(s.Width + 16, s.Height + 10);
+		}
+
+		protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex,
+			DataGridViewElementStates cellState, object value, object formattedValue, string errorText,
+			DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
+		{
+			using (Brush back = new SolidBrush(cellStyle.BackColor))
+				graphics.FillRectangle(back, cellBounds);
+			if ((paintParts & DataGridViewPaintParts.Border) != 0)
+				PaintBorder(graphics, clipBounds, cellBounds, cellStyle, advancedBorderStyle);
+			Rectangle r = Rectangle.Inflate(cellBounds, -3, -3);
+			if (r.Width <= 0 || r.Height <= 0) return;
+			if (buttonStyle == ButtonStyle.Standalone)
+				ControlPaint.DrawButton(graphics, r, isChecked ? ButtonState.Pushed : ButtonState.Normal);
+			else
+			{
+				using (Brush b = new SolidBrush(isChecked ? Look.Palette.GetBackColor1(PaletteBackStyle.ButtonPressed, PaletteState.Normal) : ControlPaint.LightLight(SystemColors.Control)))
+					graphics.FillRectangle(b, r);
+				using (Pen p = new Pen(Look.Palette.GetBorderColor1(isChecked ? PaletteBorderStyle.ButtonPressed : PaletteBorderStyle.ControlClient, PaletteState.Normal)))
+					graphics.DrawRectangle(p, r.X, r.Y, r.Width - 1, r.Height - 1);
+			}
+			Rectangle top = r;
+			if (ContentValues.LongText != "")
+			{
+				int lh = TextRenderer.MeasureText(ContentValues.LongText, FontOf(c => c.LongText, cellStyle)).Height;
+				top = new Rectangle(r.X, r.Y, r.Width, r.Height - lh);
+				DrawText(graphics, ContentValues.LongText, new Rectangle(r.X, r.Bottom - lh - 1, r.Width, lh), cellStyle, c => c.LongText);
+			}
+			DrawText(graphics, formattedValue as string, top, cellStyle, c => c.ShortText);
+		}
+	}
 
 	public class KryptonDataGridViewCheckBoxColumn : DataGridViewCheckBoxColumn { }
 }

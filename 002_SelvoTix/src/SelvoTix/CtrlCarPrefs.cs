@@ -429,7 +429,7 @@ namespace SelvoTix
             this.dtPickerEnd.CustomFormat = "ddd MM/dd/yy";
             this.dtPickerEnd.DropButtonStyle = ComponentFactory.Krypton.Toolkit.ButtonStyle.InputControl;
             this.dtPickerEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.dtPickerEnd.Images.Common = ((System.Drawing.Image)(CarPrefs_resources.GetObject("dtPickerEnd.Images.Common")));
+            this.dtPickerEnd.Images.Common = Resources.cal16;
             this.dtPickerEnd.InputControlStyle = ComponentFactory.Krypton.Toolkit.InputControlStyle.Standalone;
             this.dtPickerEnd.Location = new System.Drawing.Point(68, 60);
             this.dtPickerEnd.MinDate = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
@@ -450,7 +450,7 @@ namespace SelvoTix
             this.dtPickerStart.CustomFormat = "ddd MM/dd/yy";
             this.dtPickerStart.DropButtonStyle = ComponentFactory.Krypton.Toolkit.ButtonStyle.InputControl;
             this.dtPickerStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.dtPickerStart.Images.Common = ((System.Drawing.Image)(CarPrefs_resources.GetObject("dtPickerStart.Images.Common")));
+            this.dtPickerStart.Images.Common = Resources.cal16;
             this.dtPickerStart.InputControlStyle = ComponentFactory.Krypton.Toolkit.InputControlStyle.Standalone;
             this.dtPickerStart.Location = new System.Drawing.Point(68, 30);
             this.dtPickerStart.MinDate = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);

@@ -610,7 +610,7 @@ namespace SelvoTix
 			dtPickerEnd.DropButtonStyle = (ButtonStyle)11;
 			dtPickerEnd.Font = new Font("Segoe UI", 12f, FontStyle.Regular, GraphicsUnit.Pixel, 0);
 			dtPickerEnd.Format = DateTimePickerFormat.Custom;
-			dtPickerEnd.Images.Common = (Image)resources.GetObject("dtPickerEnd.Images.Common");
+			dtPickerEnd.Images.Common = Resources.cal16;
 			dtPickerEnd.InputControlStyle = InputControlStyle.Standalone;
 			dtPickerEnd.Location = new Point(101, 56);
 			dtPickerEnd.MinDate = new DateTime(2000, 1, 1, 0, 0, 0, 0);
@@ -627,7 +627,7 @@ namespace SelvoTix
 			dtPickerStart.CustomFormat = "ddd MM/dd/yy";
 			dtPickerStart.DropButtonStyle = (ButtonStyle)11;
 			dtPickerStart.Format = DateTimePickerFormat.Custom;
-			dtPickerStart.Images.Common = (Image)resources.GetObject("dtPickerStart.Images.Common");
+			dtPickerStart.Images.Common = Resources.cal16;
 			dtPickerStart.InputControlStyle = InputControlStyle.Standalone;
 			dtPickerStart.Location = new Point(101, 27);
 			dtPickerStart.MinDate = new DateTime(2000, 1, 1, 0, 0, 0, 0);

@@ -331,7 +331,7 @@ namespace SelvoTix {
             // 
             this.btnSpecSearch.Edge = ComponentFactory.Krypton.Toolkit.PaletteRelativeEdgeAlign.Inherit;
             this.btnSpecSearch.ExtraText = "";
-            this.btnSpecSearch.Image = ((System.Drawing.Image)(resources.GetObject("btnSpecSearch.Image")));
+            this.btnSpecSearch.Image = Resources.findSmall;
             this.btnSpecSearch.Orientation = ComponentFactory.Krypton.Toolkit.PaletteButtonOrientation.FixedTop;
             this.btnSpecSearch.Style = ComponentFactory.Krypton.Toolkit.PaletteButtonStyle.ButtonSpec;
             this.btnSpecSearch.Tag = "   ";

@@ -11,7 +11,7 @@ namespace SelvoTix
 	/// <summary>
 	/// Travel Booking Form
 	/// </summary>
-	public class FormTravelBook : Form
+	public class FormTravelBook2 : Form
 		{
 		/// <summary>
 		/// Hotel selection entry for the traveler's preferred hotels.
@@ -143,13 +143,12 @@ namespace SelvoTix
 		/// <summary>
 		/// Get the changed state of the hotel booking form.
 		/// </summary>
-		public TravelEventPreference[] TravelEventPreference
+		public TravelEventPreference TravelEventPreference
 			{
 			get
 				{
-				// This returns a new array each call, but the preference objects in it are the
-				// ones the form edits.
-				return travPrefs.ToArray();
+				// The preference object of the first leg, the one the form edits.
+				return travPrefs[0];
 				}
 			}
 
@@ -169,10 +168,27 @@ namespace SelvoTix
 			}
 
 		/// <summary>
+		/// Constructor for one leg, limited to the given modes.
+		/// </summary>
+		/// <param name="pref">Preference of the leg; the form edits a copy.</param>
+		/// <param name="air">Flight?</param>
+		/// <param name="hotel">Hotel?</param>
+		/// <param name="auto">Car?</param>
+		public FormTravelBook2(TravelEventPreference pref, bool air, bool hotel, bool auto)
+			: this(new TravelEventPreference[] { new TravelEventPreference(pref) })
+			{
+			travPrefs[0].Air = air;
+			travPrefs[0].Hotel = hotel;
+			travPrefs[0].Auto = auto;
+			checkBoxAir.Enabled = checkBoxHotel.Enabled = checkBoxCar.Enabled = false;
+			btnAddCity.Visible = false;
+			}
+
+		/// <summary>
 		/// Constructor for the Travel Form Book.
 		/// </summary>
 		/// <param name="prefs">Preferences of the traveler.</param>
-		public FormTravelBook(TravelEventPreference[] prefs)
+		public FormTravelBook2(TravelEventPreference[] prefs)
 			{
 			TravelEventPreference pref = null;
 
@@ -1728,7 +1744,7 @@ namespace SelvoTix
 		private void InitializeComponent()
 			{
 			components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormTravelBook));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormTravelBook2));
 			btnFeedBack = new Button();
 			btnOK = new Button();
 			btnCancel = new Button();
@@ -2940,7 +2956,7 @@ namespace SelvoTix
 			dtPickerEnd.CustomFormat = "ddd MM/dd/yy";
 			dtPickerEnd.DropButtonStyle = ButtonStyle.InputControl;
 			dtPickerEnd.Format = DateTimePickerFormat.Custom;
-			dtPickerEnd.Images.Common = ((System.Drawing.Image)(resources.GetObject("dtPickerEnd.Images.Common")));
+			dtPickerEnd.Images.Common = Resources.cal16;
 			dtPickerEnd.InputControlStyle = InputControlStyle.Standalone;
 			dtPickerEnd.Location = new System.Drawing.Point(142, 7);
 			dtPickerEnd.Margin = new Padding(3, 7, 3, 3);
@@ -3040,7 +3056,7 @@ namespace SelvoTix
 			dtPickerStart.CustomFormat = "ddd MM/dd/yy";
 			dtPickerStart.DropButtonStyle = ButtonStyle.InputControl;
 			dtPickerStart.Format = DateTimePickerFormat.Custom;
-			dtPickerStart.Images.Common = ((System.Drawing.Image)(resources.GetObject("dtPickerStart.Images.Common")));
+			dtPickerStart.Images.Common = Resources.cal16;
 			dtPickerStart.InputControlStyle = InputControlStyle.Standalone;
 			dtPickerStart.Location = new System.Drawing.Point(142, 7);
 			dtPickerStart.MinDate = new DateTime(2000, 1, 1, 0, 0, 0, 0);

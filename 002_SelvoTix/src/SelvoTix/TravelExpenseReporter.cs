@@ -212,7 +212,7 @@ namespace SelvoTix
                                 interior.Color = ColorTranslator.ToWin32(Color.Yellow);
                                 // The Interior wrapper is released right away so it does not keep
                                 // Excel running.
-                                Marshal.ReleaseComObject(interior); interior = null;
+                                if (Marshal.IsComObject(interior)) Marshal.ReleaseComObject(interior); interior = null;
                             }
                         }
                     }
@@ -373,19 +373,19 @@ namespace SelvoTix
                 if (excelApp != null)
                     excelApp.Quit();
 
-                if (excelApp != null)
+                if (excelApp != null && Marshal.IsComObject(excelApp))
                     Marshal.ReleaseComObject(excelApp);
-                if (sheetData != null)
+                if (sheetData != null && Marshal.IsComObject(sheetData))
                     Marshal.ReleaseComObject(sheetData);
-                if (sheetRates != null)
+                if (sheetRates != null && Marshal.IsComObject(sheetRates))
                     Marshal.ReleaseComObject(sheetRates);
-                if (sheets != null)
+                if (sheets != null && Marshal.IsComObject(sheets))
                     Marshal.ReleaseComObject(sheets);
-                if (outputXlsWb != null)
+                if (outputXlsWb != null && Marshal.IsComObject(outputXlsWb))
                     Marshal.ReleaseComObject(outputXlsWb);
-                if (workbooks != null)
+                if (workbooks != null && Marshal.IsComObject(workbooks))
                     Marshal.ReleaseComObject(workbooks);
-                if (excelApp != null)
+                if (excelApp != null && Marshal.IsComObject(excelApp))
                     Marshal.ReleaseComObject(excelApp);
             }
 
