@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public enum XlSaveAsAccessMode { xlNoChange = 1, xlShared = 2, xlExclusive = 3 }
+    public enum XlSaveAsAccessMode { xlNoChange }
 
     public interface Application
     {
@@ -40,9 +40,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal readonly List<_Workbook> open = new List<_Workbook>();
 
-        public _Workbook Open(string Filename, object UpdateLinks, object ReadOnly, object Format, object Password,
-            object WriteResPassword, object IgnoreReadOnlyRecommended, object Origin, object Delimiter, object Editable,
-            object Notify, object Converter, object AddToMru, object Local, object CorruptLoad)
+        /// <summary>Opens the workbook file; the other arguments (Type.Missing) change nothing here.</summary>
+        public _Workbook Open(string Filename, params object[] options)
         {
             if (!File.Exists(Filename))
                 throw new COMException("'" + Filename + "' could not be found.");
@@ -79,6 +78,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Sheets Worksheets { get; private set; }
 
+        /// <summary>Writes the workbook to its file: each sheet, then its cells by row and column.</summary>
         public void Save()
         {
             List<string> lines = new List<string>();
@@ -96,9 +96,9 @@ namespace Microsoft.Office.Interop.Excel
             File.WriteAllLines(path, lines.ToArray());
         }
 
-        public void SaveAs(object Filename, object FileFormat, object Password, object WriteResPassword,
-            object ReadOnlyRecommended, object CreateBackup, XlSaveAsAccessMode AccessMode, object ConflictResolution,
-            object AddToMru, object TextCodepage, object TextVisualLayout, object Local)
+        /// <summary>Writes the workbook to a new file, which it is kept under from then on; the other
+        /// arguments (Type.Missing, the access mode) change nothing here.</summary>
+        public void SaveAs(object Filename, params object[] options)
         {
             path = (string)Filename;
             Save();

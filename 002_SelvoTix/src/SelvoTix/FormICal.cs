@@ -86,7 +86,7 @@ namespace SelvoTix
 
                attachment = temp + "HotelCheckOut" + hotelNo + ".ics";
                subject    = r.Vendor + " Check-out";
-               startTime  = r.EndTime;
+               startTime  = TZHelper.ConvertTime(r.EndTime, r.TZId);
                endTime    = startTime.AddMinutes(15);
                File.WriteAllText(attachment, CreateIcs(subject, location, startTime, endTime, requestor + r.CalendarSummary));
                attachments.Add(attachment);
@@ -107,7 +107,7 @@ namespace SelvoTix
 
                attachment = temp + "CarDropoff" + carNo + ".ics";
                subject    = r.Vendor + " Drop-off";
-               startTime  = r.EndTime;
+               startTime  = TZHelper.ConvertTime(r.EndTime, r.DstTZId);
                endTime    = startTime.AddMinutes(15);
                File.WriteAllText(attachment, CreateIcs(subject, location, startTime, endTime, requestor + r.CalendarSummary));
                attachments.Add(attachment);

@@ -331,6 +331,7 @@ namespace TravelService {
     [Serializable]
     [XmlType(Namespace = "http://schemas.travel.example/2008/XMLSchema/TravelService.xsd")]
     public class TravelServicePromotion {
+        public string PromotionCode;
     }
 
     /// <remarks/>
@@ -391,6 +392,8 @@ namespace TravelService {
     [XmlType(Namespace = "http://schemas.travel.example/2008/XMLSchema/TravelService.xsd")]
     public class TravelServiceFeedback {
         public string ClientBookingStage;
+        public string Reason;
+        public string Comments;
     }
 
     /// <remarks/>
