@@ -25,7 +25,7 @@ namespace CalriRel
 			body.ReadOnly = true;
 			body.ScrollBars = ScrollBars.Vertical;
 			body.Text = "Do you want to cancel the " + what + " booked for this appointment?\r\n\r\n"
-						+ (travRow != null ? travRow.GetCalendarSummary(travSegId, EldeniaTravelSegType.Travel).Replace("\n", "\r\n") : String.Empty);
+						+ (travRow != null ? travRow.GetCalendarSummary(travSegId, segType).Replace("\n", "\r\n") : String.Empty);
 
 			Button btnDelete = DialogLayout.Button("Cancel my " + what, DialogResult.OK);
 			btnDelete.Click += delegate { TravelDelete = true; };

@@ -7,7 +7,7 @@ namespace CalriRel
 {
 	/// <summary>
 	/// A notice in the corner of the screen that a trip has changed while none of its appointments
-	/// was open. Clicking the message closes it and raises Selected with the engine's response.
+	/// was open. "Show my trip" closes it and raises Selected with the engine's response.
 	/// </summary>
 	public class FormTravelEventNotify : Form
 	{
@@ -23,13 +23,14 @@ namespace CalriRel
 			ShowInTaskbar = false;
 			TopMost = true;
 			StartPosition = FormStartPosition.Manual;
-			ClientSize = new Size(300, 80);
-			LinkLabel link = new LinkLabel();
-			link.Text = msg;
-			link.Dock = DockStyle.Fill;
-			link.TextAlign = ContentAlignment.MiddleCenter;
-			link.LinkClicked += CbkLinkClicked;
-			Controls.Add(link);
+			ClientSize = new Size(300, 100);
+			Label label = DialogLayout.Message(msg);
+			label.Dock = DockStyle.Fill;
+			Button btnShow = DialogLayout.Button("Show my trip", DialogResult.None);
+			btnShow.Dock = DockStyle.Bottom;
+			btnShow.Click += CbkShowClick;
+			Controls.Add(label);
+			Controls.Add(btnShow);
 		}
 
 		public void ShowNotifier()
@@ -39,7 +40,7 @@ namespace CalriRel
 			Show();
 		}
 
-		void CbkLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		void CbkShowClick(object sender, EventArgs e)
 		{
 			Close();
 			if (Selected != null)

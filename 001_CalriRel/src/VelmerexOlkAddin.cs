@@ -346,6 +346,7 @@ namespace CalriRel
 			
 			switch (segType)
 			{
+				case EldeniaTravelSegType.Travel:
 				case EldeniaTravelSegType.Air:
 				{
 					TravelEventPreference travPref = travRow.GetTravelPreference(travSegId);

@@ -1,6 +1,7 @@
 // Stand-in for ComponentFactory.Krypton.Toolkit (not served by any registry): the controls that the
 // project uses, each on the plain Windows Forms control it stands for, with the members the project calls.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -449,6 +450,16 @@ namespace ComponentFactory.Krypton.Toolkit
 		}
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }
+
+		/// <summary>
+		/// Krypton lays out its panel when the group is shown: a designer's ResumeLayout(false)
+		/// leaves the panel at the size it had while the layout was suspended.
+		/// </summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			PerformLayout();
+		}
 	}
 
 	public class HeaderValues
@@ -614,12 +625,64 @@ namespace ComponentFactory.Krypton.Toolkit
 			StateTracking = new PaletteDataGridView(Apply);
 			EnableHeadersVisualStyles = false;
 		}
+		protected override DataGridViewRowCollection CreateRowsInstance() { return new RowCollection(this); }
+
+		/// <summary>Sorts the rows by the column's cell values, as Windows does (Mono parses their formatted texts).</summary>
+		public override void Sort(DataGridViewColumn column, ListSortDirection direction)
+		{
+			int index = column.Index, sign = direction == ListSortDirection.Ascending ? 1 : -1;
+			Sort(Comparer<DataGridViewRow>.Create((a, b) => sign * System.Collections.Comparer.Default.Compare(a.Cells[index].Value, b.Cells[index].Value)));
+			column.HeaderCell.SortGlyphDirection = direction == ListSortDirection.Ascending ? SortOrder.Ascending : SortOrder.Descending;
+		}
+
+		/// <summary>
+		/// A row added from values is filled before it joins the grid, as on Windows, so that the
+		/// sizing and formatting the grid does on adding it see its values (Mono fills it after).
+		/// </summary>
+		class RowCollection : DataGridViewRowCollection
+		{
+			internal RowCollection(DataGridView grid) : base(grid) { }
+			public override int Add(params object[] values)
+			{
+				DataGridViewRow row = (DataGridViewRow)DataGridView.RowTemplate.Clone();
+				row.CreateCells(DataGridView, values);
+				return Add(row);
+			}
+		}
+
 		public DataGridViewStyles GridStyles { get; } = new DataGridViewStyles();
 		public bool HideOuterBorders { get { return hideOuterBorders; } set { hideOuterBorders = value; BorderStyle = value ? BorderStyle.None : BorderStyle.FixedSingle; } }
 		public PaletteMode PaletteMode { get; set; }
 		public PaletteDataGridView StateCommon { get; }
 		public PaletteDataGridView StateSelected { get; }
 		public PaletteDataGridView StateTracking { get; }
+
+		IBindingList boundList;
+
+		/// <summary>
+		/// A bound grid follows its list as on Windows: an item that comes into an empty grid becomes
+		/// the current, selected row (Mono's grid adds the row and leaves it unselected).
+		/// </summary>
+		protected override void OnDataSourceChanged(EventArgs e)
+		{
+			base.OnDataSourceChanged(e);
+			if (boundList != null) boundList.ListChanged -= BoundListChanged;
+			boundList = DataSource as IBindingList;
+			if (boundList != null) boundList.ListChanged += BoundListChanged;
+		}
+
+		void BoundListChanged(object sender, ListChangedEventArgs e)
+		{
+			if (e.ListChangedType != ListChangedType.ItemAdded || CurrentCell != null || Rows.Count == 0) return;
+			foreach (DataGridViewColumn c in Columns)
+			{
+				if (c.Visible)
+				{
+					CurrentCell = Rows[0].Cells[c.Index];
+					return;
+				}
+			}
+		}
 
 		void Apply()
 		{

@@ -1,8 +1,8 @@
 /*
  * Stand-in for the Windows user32.dll functions that the project P/Invokes: FindWindow,
- * ShowWindow, BringWindowToTop, GetForegroundWindow and FlashWindowEx. Built with gcc into
- * libuser32.so, which Mono loads for "user32.dll". The answers come from the X display (DISPLAY)
- * on which Mono's Windows Forms draw their windows:
+ * ShowWindow, BringWindowToTop, GetForegroundWindow, FlashWindowEx and SendMessage. Built with
+ * gcc into libuser32.so, which Mono loads for "user32.dll". The answers come from the X display
+ * (DISPLAY) on which Mono's Windows Forms draw their windows:
  * - a top-level window is a child of the root window (a display without a reparenting window
  *   manager, as Xvfb is); its title is its WM_NAME. X windows carry no Win32 class names, so the
  *   class name is not compared;
@@ -13,7 +13,9 @@
  *   BringWindowToTop raises it;
  * - GetForegroundWindow is the top-level window that holds the input focus, given as above;
  * - FlashWindowEx sets the urgency hint of the top-level window (the X way to ask for attention;
- *   a window manager flashes it in its task bar) and clears it for FLASHW_STOP.
+ *   a window manager flashes it in its task bar) and clears it for FLASHW_STOP;
+ * - SendMessage: the messages sent (EM_SETCUEBANNER, the grey hint text of an edit box) have no X
+ *   meaning and Mono's text boxes draw no hint, so none is handled.
  * Without a display, nothing is found and nothing is done.
  */
 #include <stdint.h>
@@ -183,4 +185,14 @@ int FlashWindowEx(FLASHWINFO *fi)
         XFree(hints);
     XFlush(dpy);
     return wasUrgent;
+}
+
+/* 0: the message is not handled (see above). */
+intptr_t SendMessage(intptr_t hWnd, uint32_t msg, intptr_t wParam, const void *lParam)
+{
+    (void)hWnd;
+    (void)msg;
+    (void)wParam;
+    (void)lParam;
+    return 0;
 }

@@ -1,9 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using System.Xml;
 using Xunit;
 
 namespace Velmerex.Tests {
@@ -14,9 +14,9 @@ namespace Velmerex.Tests {
 	}
 
 	// Starts stubs/TravelServer (copied beside the tests) on a free port of 127.0.0.1 and points SelvoTix's
-	// service URLs at it through this process's configuration file, the settings' own storage for
-	// application-scoped values. The geocoder and feed hosts are reached through the system proxy
-	// (Helper.SysWebProxy), which on this host is http_proxy: it is set to the server too.
+	// service URLs at it through a settings provider of this process. The geocoder and feed hosts are
+	// reached through the system proxy (Helper.SysWebProxy), which on this host is http_proxy: it is set to
+	// the server too.
 	public sealed class TravelServerFixture : IDisposable {
 		public readonly string BaseUrl;
 		readonly Process server;
@@ -54,75 +54,42 @@ namespace Velmerex.Tests {
 			"SelvoTix_SoftwareUpgradeService_SoftwareUpgradeServiceImplService"
 		};
 
-		/// <summary>Writes the URLs into the applicationSettings of SelvoTix in the configuration file of this
-		/// application domain and has the settings read them from there.</summary>
-		static void PointSettings(string services) {
-			Configuration cfg = Open();
-			ConfigurationSectionGroup group = cfg.GetSectionGroup("applicationSettings");
-			if (group == null) {
-				group = new ApplicationSettingsGroup();
-				cfg.SectionGroups.Add("applicationSettings", group);
-			}
-			ClientSettingsSection section = group.Sections["SelvoTix.Properties.Settings"] as ClientSettingsSection;
-			if (section == null) {
-				section = new ClientSettingsSection();
-				section.SectionInformation.RequirePermission = false;
-				group.Sections.Add("SelvoTix.Properties.Settings", section);
-			}
-			foreach (string name in Names) {
-				Set(section, name, services + name.Substring(name.LastIndexOf('_') + 1).Replace("ImplService", string.Empty));
-			}
-			cfg.Save(ConfigurationSaveMode.Modified);
+		/// <summary>The settings this process gives SelvoTix in place of the defaults: the service URLs, and a
+		/// poll interval of one second instead of five (the server answers at once).</summary>
+		static readonly Dictionary<string, string> Values = new Dictionary<string, string>();
 
+		static void PointSettings(string services) {
+			foreach (string name in Names) {
+				Values[name] = services + name.Substring(name.LastIndexOf('_') + 1).Replace("ImplService", string.Empty);
+			}
+			Values["QueryEventTimer"] = "1";
 			ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(SelvoTix.Logger).Assembly
 				.GetType("SelvoTix.Properties.Settings").GetProperty("Default").GetValue(null, null);
-			if (settings.Providers[DomainConfigSettingsProvider.ProviderName] == null) {
-				DomainConfigSettingsProvider provider = new DomainConfigSettingsProvider();
-				provider.Initialize(DomainConfigSettingsProvider.ProviderName, null);
+			if (settings.Providers[TestSettingsProvider.ProviderName] == null) {
+				TestSettingsProvider provider = new TestSettingsProvider();
+				provider.Initialize(TestSettingsProvider.ProviderName, null);
 				settings.Providers.Add(provider);
-				foreach (string name in Names) {
+				foreach (string name in Values.Keys) {
 					settings.Properties[name].Provider = provider;
 				}
 			}
 			settings.Reload();
 		}
 
-		/// <summary>Mono's LocalFileSettingsProvider reads application settings from the entry assembly's
-		/// configuration file, and a test host has no entry assembly; this one takes them from the
-		/// configuration file of the application domain, as LocalFileSettingsProvider does on Windows.</summary>
-		sealed class DomainConfigSettingsProvider : LocalFileSettingsProvider {
-			public const string ProviderName = "DomainConfigSettingsProvider";
+		/// <summary>Gives the values above; they are kept in this process, not in the configuration file that
+		/// test runs in the same output folder would share.</summary>
+		sealed class TestSettingsProvider : LocalFileSettingsProvider {
+			public const string ProviderName = "TestSettingsProvider";
 
 			public override SettingsPropertyValueCollection GetPropertyValues(SettingsContext context, SettingsPropertyCollection properties) {
 				SettingsPropertyValueCollection values = base.GetPropertyValues(context, properties);
-				ClientSettingsSection section = Open().GetSection("applicationSettings/" + context["GroupName"]) as ClientSettingsSection;
-				if (section != null) {
-					foreach (SettingsPropertyValue v in values) {
-						SettingElement e = section.Settings.Get(v.Name);
-						if (e != null) {
-							v.PropertyValue = e.Value.ValueXml.InnerText;
-							v.IsDirty = false;
-						}
-					}
+				foreach (SettingsPropertyValue v in values) {
+					v.SerializedValue = Values[v.Name];
+					v.Deserialized = false;
+					v.IsDirty = false;
 				}
 				return values;
 			}
-		}
-
-		static Configuration Open() {
-			ExeConfigurationFileMap map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-			return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-		}
-
-		static void Set(ClientSettingsSection section, string name, string value) {
-			SettingElement e = section.Settings.Get(name);
-			if (e == null) {
-				e = new SettingElement(name, SettingsSerializeAs.String);
-				section.Settings.Add(e);
-			}
-			XmlElement v = new XmlDocument().CreateElement("value");
-			v.InnerText = value;
-			e.Value.ValueXml = v;
 		}
 
 		public void Dispose() {

@@ -26,6 +26,13 @@ namespace SelvoTix {
 
 		public CollectionsChooser() {
 			SuspendLayout();
+			labelCollection.Name = "labelCollection";
+			labelSelection.Name = "labelSelection";
+			comboBoxCollectionFilter.Name = "comboBoxCollectionFilter";
+			listCollection.Name = "listCollection";
+			listSelection.Name = "listSelection";
+			btnAdd.Name = "btnAdd";
+			btnRemove.Name = "btnRemove";
 			labelCollection.Anchor = AnchorStyles.Left;
 			labelSelection.Anchor = AnchorStyles.Left;
 			tableFilter.AutoSize = true;

@@ -13,12 +13,13 @@ namespace SelvoTix {
 		/// </summary>
 		public bool SelectToggle { get; set; }
 
-		protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e) {
-			if (!SelectToggle || !MultiSelect || e.RowIndex < 0 || e.Button != MouseButtons.Left) {
-				base.OnCellMouseDown(e);
+		protected override void OnMouseDown(MouseEventArgs e) {
+			HitTestInfo hit = HitTest(e.X, e.Y);
+			if (!SelectToggle || !MultiSelect || e.Button != MouseButtons.Left || hit.Type != DataGridViewHitTestType.Cell) {
+				base.OnMouseDown(e);
 				return;
 			}
-			Rows[e.RowIndex].Selected = !Rows[e.RowIndex].Selected;
+			Rows[hit.RowIndex].Selected = !Rows[hit.RowIndex].Selected;
 		}
 	}
 }

@@ -136,7 +136,7 @@ namespace SelvoTix
                 cell.StateCommon.Content.LongText.TextV = PaletteRelativeAlign.Far;
                 cell.StateCommon.Content.LongText.TextH = PaletteRelativeAlign.Center;
                 cell.StateCommon.Content.LongText.Font =
-                    new Font("Sego UI", 9, FontStyle.Underline);
+                    new Font("Segoe UI", 9, FontStyle.Underline);
 
                 // The offer already chosen for this segment takes the preselect position without
                 // changing topScore.

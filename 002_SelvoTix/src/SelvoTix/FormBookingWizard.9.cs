@@ -143,5 +143,20 @@ namespace SelvoTix
 				return groupComp * sortOrderModifier;
 			}	// end Compare
 		}	// end EldeniaDgvGroupScoreComparer
+
+		//------------------------------------------
+		// EldeniaItineraryComparer
+		//------------------------------------------
+		private static class EldeniaItineraryComparer
+		{
+			//--------------------------------------
+			// ItineraryCompare
+			//--------------------------------------
+			public static int ItineraryCompare(string itinGrp, EldeniaItineraryGroup group)
+			{
+				// A flight's itinerary group is kept as the group's name; 0 when it is that group.
+				return string.CompareOrdinal(itinGrp, group.ToString());
+			}	// end ItineraryCompare
+		}	// end EldeniaItineraryComparer
 	}	// end FormBookingWizard
 }	// end SelvoTix

@@ -15,5 +15,14 @@ namespace SelvoTix {
 			}
 			return codes;
 		}
+
+		/// <summary>
+		/// The rank of a flight's fare, which the service gives as a whole number in the flight's
+		/// major price; false when the price holds no rank.
+		/// </summary>
+		public static bool TryGetPriceRank(float majorPrice, out TravelService.AirPriceRank rank) {
+			rank = (TravelService.AirPriceRank)(int)majorPrice;
+			return majorPrice == (int)majorPrice && Enum.IsDefined(typeof(TravelService.AirPriceRank), rank);
+		}
 	}
 }

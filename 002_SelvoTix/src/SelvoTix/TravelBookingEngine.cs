@@ -545,7 +545,7 @@ namespace SelvoTix {
         tcrd.ExternalEventContextData.Subject = tp.Appt_Subject;
         tcrd.ExternalEventContextData.Location = tp.Travel_Dest != null ? tp.Travel_Dest.Location : string.Empty;
         tcrd.ExternalEventContextData.EventStart = tp.Appt_StartTime;
-        tcrd.ExternalEventContextData.EventEnd = tp.Appt_StartTime;
+        tcrd.ExternalEventContextData.EventEnd = tp.Appt_EndTime;
         trqData.Add(tcrd);
         trq.ProxiedSubscriber = tr.GetMainTravelerId();
       } catch (Exception e) {

@@ -157,6 +157,29 @@ namespace SelvoTix {
 		}
 
 		/// <summary>
+		/// Takes the Velmerex service fee (the surcharges the service quotes with Velmerex as their
+		/// merchant) off the surcharges and the total; true if the costs held one.
+		/// </summary>
+		internal static bool WaiveVelmerexFee(TravelServiceCostInformation cost) {
+			if (cost == null || cost.TotalEstimatedSurcharge == null)
+				return false;
+			List<TravelServiceRate> kept = new List<TravelServiceRate>();
+			float fee = 0;
+			foreach (TravelServiceRate r in cost.TotalEstimatedSurcharge) {
+				if (r != null && r.Merchant == "Velmerex")
+					fee += r.Amount;
+				else
+					kept.Add(r);
+			}
+			if (kept.Count == cost.TotalEstimatedSurcharge.Length)
+				return false;
+			cost.TotalEstimatedSurcharge = kept.ToArray();
+			if (cost.TotalEstimatedCost != null)
+				cost.TotalEstimatedCost.Amount -= fee;
+			return true;
+		}
+
+		/// <summary>
 		/// Reservation states from the service: "Unconfirmed", "Selected" and "Priced" are options,
 		/// "HoldConfirmed" and "TicketConfirmed" are booked.
 		/// </summary>
@@ -1039,6 +1062,14 @@ namespace SelvoTix {
 				return string.Join(sep, Array.ConvertAll(SegData, s => s.Vendor + " " + s.FlightNo));
 			}
 
+			/// <summary>
+			/// The flight's group in a package itinerary: "NODEP" (EldeniaItineraryGroup) for a
+			/// departure, which depends on no other flight; the fare group (GroupId) of a return.
+			/// </summary>
+			public string ItinGrp {
+				get { return IsDeparture ? EldeniaItineraryGroup.NODEP.ToString() : GroupId; }
+			}
+
 			public string DataGridColumnSummary {
 				get {
 					return Origin + " -> " + Dest + "  " + StartTime.ToString("MMM d h:mm tt") + " - " + EndTime.ToString("h:mm tt") +
@@ -1095,6 +1126,16 @@ namespace SelvoTix {
 				}
 			}
 
+			/// <summary>
+			/// A hotel booked after another item of the trip (discount) is not charged the Velmerex
+			/// service fee.
+			/// </summary>
+			public void ProcessVelmerexHotelDiscount(bool discount) {
+				HotelResvData data = HotelResvData;
+				if (discount && WaiveVelmerexFee(data.CostInfo))
+					HotelResvData = data;
+			}
+
 			public string CalendarSummary {
 				get {
 					return "Hotel:  " + Vendor + "\n" +
@@ -1120,6 +1161,16 @@ namespace SelvoTix {
 					CarSegment seg = CarResvData.seg;
 					return seg != null && seg.RentalCompany != null && seg.RentalCompany.Id != null ? seg.RentalCompany.Id : string.Empty;
 				}
+			}
+
+			/// <summary>
+			/// A car booked after another item of the trip (discount) is not charged the Velmerex
+			/// service fee.
+			/// </summary>
+			public void ProcessVelmerexCarDiscount(bool discount) {
+				CarResvData data = CarResvData;
+				if (discount && WaiveVelmerexFee(data.CostInfo))
+					CarResvData = data;
 			}
 
 			public string OrgTZId {
