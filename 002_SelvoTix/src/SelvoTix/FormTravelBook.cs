@@ -1633,7 +1633,7 @@ namespace SelvoTix
 		void btnFeedBack_Click(object sender, EventArgs e)
 			{
 			FormEldeniaBrowser feedBack = new FormEldeniaBrowser();
-			feedBack.Url = "http://feedback.example/topics/new?display=inline&amp;style=problem";
+			feedBack.Url = "http://feedback.example/topics/new?display=inline&style=problem";
 			feedBack.ShowInIframe = true;
 			feedBack.Text = "Provide feedback";
 			feedBack.ShowDialog();
