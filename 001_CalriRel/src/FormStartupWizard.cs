@@ -26,8 +26,8 @@ namespace CalriRel
 			lblWelcome.AutoSize = true;
 			body.Controls.Add(lblWelcome);
 			body.SetColumnSpan(lblWelcome, 2);
-			txtUser = AddField(body, "E-mail:");
-			txtPassword = AddField(body, "Password:");
+			txtUser = AddField(body, "txtUser", "E-mail:");
+			txtPassword = AddField(body, "txtPassword", "Password:");
 			txtPassword.UseSystemPasswordChar = true;
 			lblError = new Label();
 			lblError.Name = "lblError";
@@ -45,12 +45,13 @@ namespace CalriRel
 			CancelButton = btnCancel;
 		}
 
-		static TextBox AddField(TableLayoutPanel body, string label)
+		static TextBox AddField(TableLayoutPanel body, string name, string label)
 		{
 			Label lbl = new Label();
 			lbl.Text = label;
 			lbl.AutoSize = true;
 			TextBox txt = new TextBox();
+			txt.Name = name;
 			txt.Width = 240;
 			body.Controls.Add(lbl);
 			body.Controls.Add(txt);

@@ -100,13 +100,14 @@ namespace OutlookHost
 			});
 		}
 
-		/// <summary>The menu closes after the clicked item's work, as Outlook's does.</summary>
+		/// <summary>A click closes the menu, does the item's work, then tells of the close, as Outlook does.</summary>
 		void AddMenuItem(string text, Action action)
 		{
 			ToolStripItem item = menu.Items.Add(text);
 			item.Name = text;
 			item.Click += delegate
 			{
+				menu.Close(ToolStripDropDownCloseReason.ItemClicked);
 				action();
 				outlook.RaiseContextMenuClose(OlContextMenu.olItemContextMenu);
 			};

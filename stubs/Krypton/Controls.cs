@@ -627,6 +627,20 @@ namespace ComponentFactory.Krypton.Toolkit
 		}
 		protected override DataGridViewRowCollection CreateRowsInstance() { return new RowCollection(this); }
 
+		internal void CellSelectionChanged() { OnSelectionChanged(EventArgs.Empty); }
+
+		/// <summary>
+		/// Mono paints a cell's content through the cell's own style, which it makes only when the
+		/// style is first read (Windows falls back to the inherited one): each new cell's style is read.
+		/// </summary>
+		protected override void OnRowsAdded(DataGridViewRowsAddedEventArgs e)
+		{
+			for (int i = e.RowIndex; i < e.RowIndex + e.RowCount; i++)
+				foreach (DataGridViewCell c in Rows[i].Cells)
+					c.Style.ToString();
+			base.OnRowsAdded(e);
+		}
+
 		/// <summary>Sorts the rows by the column's cell values, as Windows does (Mono parses their formatted texts).</summary>
 		public override void Sort(DataGridViewColumn column, ListSortDirection direction)
 		{
@@ -751,6 +765,19 @@ namespace ComponentFactory.Krypton.Toolkit
 		public ContentValues ContentValues { get; }
 		public ButtonStyle ButtonStyle { get { return buttonStyle; } set { buttonStyle = value; Repaint(); } }
 		public bool Checked { get { return isChecked; } set { isChecked = value; Repaint(); } }
+
+		/// <summary>A cell selected or deselected in code tells its grid, as on Windows (Mono does not).</summary>
+		public override bool Selected
+		{
+			get { return base.Selected; }
+			set
+			{
+				bool was = base.Selected;
+				base.Selected = value;
+				KryptonDataGridView grid = DataGridView as KryptonDataGridView;
+				if (grid != null && was != value) grid.CellSelectionChanged();
+			}
+		}
 
 		void Repaint()
 		{

@@ -94,7 +94,11 @@ namespace SelvoTix {
 			return true;
 		}
 
+		/// <summary>The image drawn at the size given; none for none (a header without an icon).</summary>
 		public static Image ScaleImage(Image img, int width, int height) {
+			if (img == null) {
+				return null;
+			}
 			Bitmap bmp = new Bitmap(width, height);
 			using (Graphics g = Graphics.FromImage(bmp)) {
 				g.InterpolationMode = InterpolationMode.HighQualityBicubic;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -20,6 +21,7 @@ namespace SelvoTix
         private ListView listItems;
         private Label labelCost;
         private float tripCost;
+        private CultureInfo currency = CultureInfo.CurrentCulture;
 
         public TravelDispCtrl()
         {
@@ -49,7 +51,7 @@ namespace SelvoTix
             set
             {
                 tripCost = value;
-                labelCost.Text = "Trip Cost: " + tripCost.ToString("C");
+                labelCost.Text = "Trip Cost: " + tripCost.ToString("C", currency);
             }
         }
 
@@ -75,13 +77,13 @@ namespace SelvoTix
             List<ListViewItem> items = new List<ListViewItem>();
             foreach (TravelDB.AirResvRow r in airs)
                 items.Add(NewItem(r, r.IsDeparture ? "Departing Flight" : "Return Flight", r.Origin + " -> " + r.Dest + "  " + r.GetAirSegSummary(", ") + " (" + r.GetFormattedStops() + ")",
-                    r.StartTime, r.EndTime, r.RecLocator, r.TravelSegId, travRow.ComputeTotalPrice(new TravelDB.AirResvRow[] { r }, null, null)));
+                    r.StartTime, r.EndTime, r.RecLocator, r.TravelSegId, travRow.ComputeTotalPrice(new TravelDB.AirResvRow[] { r }, null, null), r.AirResvData.CostInfo));
             foreach (TravelDB.HotelResvRow r in hotels)
                 items.Add(NewItem(r, "Hotel", r.Vendor, r.StartTime, r.EndTime, r.RecLocator, r.TravelSegId,
-                    travRow.ComputeTotalPrice(null, new TravelDB.HotelResvRow[] { r }, null)));
+                    travRow.ComputeTotalPrice(null, new TravelDB.HotelResvRow[] { r }, null), r.HotelResvData.CostInfo));
             foreach (TravelDB.CarResvRow r in cars)
                 items.Add(NewItem(r, "Car", r.Vendor + " " + r.Type, r.StartTime, r.EndTime, r.RecLocator, r.TravelSegId,
-                    travRow.ComputeTotalPrice(null, null, new TravelDB.CarResvRow[] { r })));
+                    travRow.ComputeTotalPrice(null, null, new TravelDB.CarResvRow[] { r }), r.CarResvData.CostInfo));
             items.Sort((a, b) =>
             {
                 Entry x = (Entry)a.Tag, y = (Entry)b.Tag;
@@ -90,6 +92,7 @@ namespace SelvoTix
             });
             listItems.Items.AddRange(items.ToArray());
             listItems.EndUpdate();
+            currency = items.Count > 0 ? ((Entry)items[0].Tag).Currency : CultureInfo.CurrentCulture;
             TripCost = travRow.ComputeTotalPrice(airs, hotels, cars);
         }
 
@@ -161,13 +164,17 @@ namespace SelvoTix
             public string RecLoc;
             public long SegId;
             public DateTime Start;
+            public CultureInfo Currency;
         }
 
-        private static ListViewItem NewItem(DataRow row, string kind, string desc, DateTime start, DateTime end, string recLoc, long segId, float cost)
+        /// <summary>An item's line; its price is shown in the currency of its costs.</summary>
+        private static ListViewItem NewItem(DataRow row, string kind, string desc, DateTime start, DateTime end, string recLoc, long segId, float cost,
+            TravelService.TravelServiceCostInformation costInfo)
         {
+            CultureInfo ci = EldeniaCultureInfo.GetCurrencyCultureInfo(costInfo != null && costInfo.TotalEstimatedCost != null ? costInfo.TotalEstimatedCost.Currency : null);
             ListViewItem item = new ListViewItem(new string[] {
-                kind, desc, start.ToString("ddd MMM d, h:mm tt") + " - " + end.ToString(end.Date == start.Date ? "h:mm tt" : "ddd MMM d, h:mm tt"), cost.ToString("C") });
-            item.Tag = new Entry { Row = row, RecLoc = recLoc, SegId = segId, Start = start };
+                kind, desc, start.ToString("ddd MMM d, h:mm tt") + " - " + end.ToString(end.Date == start.Date ? "h:mm tt" : "ddd MMM d, h:mm tt"), cost.ToString("C", ci) });
+            item.Tag = new Entry { Row = row, RecLoc = recLoc, SegId = segId, Start = start, Currency = ci };
             return item;
         }
 
