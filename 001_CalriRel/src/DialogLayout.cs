@@ -32,6 +32,7 @@ namespace CalriRel
 		internal static Label Message(string text)
 		{
 			Label label = new Label();
+			label.Name = "lblMessage";
 			label.Text = text;
 			label.Padding = new Padding(12);
 			return label;

@@ -28,8 +28,10 @@ namespace CalriRel
 						+ (travRow != null ? travRow.GetCalendarSummary(travSegId, segType).Replace("\n", "\r\n") : String.Empty);
 
 			Button btnDelete = DialogLayout.Button("Cancel my " + what, DialogResult.OK);
+			btnDelete.Name = "btnDelete";
 			btnDelete.Click += delegate { TravelDelete = true; };
 			Button btnKeep = DialogLayout.Button("Keep my " + what, DialogResult.OK);
+			btnKeep.Name = "btnKeep";
 			DialogLayout.Apply(this, new Size(440, 260), body, btnKeep, btnDelete);
 		}
 	}

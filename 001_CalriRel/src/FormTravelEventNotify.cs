@@ -27,6 +27,7 @@ namespace CalriRel
 			Label label = DialogLayout.Message(msg);
 			label.Dock = DockStyle.Fill;
 			Button btnShow = DialogLayout.Button("Show my trip", DialogResult.None);
+			btnShow.Name = "btnShow";
 			btnShow.Dock = DockStyle.Bottom;
 			btnShow.Click += CbkShowClick;
 			Controls.Add(label);

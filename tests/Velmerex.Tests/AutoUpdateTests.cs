@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using SelvoTix;
+using Xunit;
+
+namespace Velmerex.Tests {
+	// The software-upgrade service of the travel server offers 1.0.1 (data/version.xml) to this 1.0.0.
+	[Collection("Data sets")]
+	public class AutoUpdateTests : IClassFixture<TravelServerFixture> {
+		readonly TravelServerFixture server;
+
+		public AutoUpdateTests(TravelServerFixture server) {
+			this.server = server;
+		}
+
+		// Runs the action and waits, pumping messages, for the updater's OnAutoUpdateComplete.
+		static Tuple<bool, string> UntilComplete(Action action) {
+			Tuple<bool, string> result = null;
+			AutoUpdater.AutoUpdateCompleteHandler done = (success, outcome) => result = Tuple.Create(success, outcome);
+			AutoUpdater.Instance().OnAutoUpdateComplete += done;
+			try {
+				action();
+				for (int i = 0; i < 300 && result == null; i++) {
+					Application.DoEvents();
+					Thread.Sleep(50);
+				}
+			} finally {
+				AutoUpdater.Instance().OnAutoUpdateComplete -= done;
+			}
+			Assert.NotNull(result);
+			return result;
+		}
+
+		[Fact]
+		public void OfferedUpdateIsDownloaded() {
+			Tuple<bool, string> result = UntilComplete(() => AutoUpdater.Instance().Start());
+
+			string file = TravelEngine.RSI_USER_DATA_PATH + "VelmerexUpdate-1.0.1.txt";
+			Assert.Equal(Tuple.Create(true, file), result);
+			Assert.True(AutoUpdater.Instance().UpdatePending);
+			string offered = Path.Combine(Path.GetDirectoryName(new Uri(typeof(TravelServerFixture).Assembly.CodeBase).LocalPath), "data", "updates", "VelmerexUpdate-1.0.1.txt");
+			Assert.Equal(File.ReadAllText(offered), File.ReadAllText(file));
+
+			// the user puts the installation off: nothing is started
+			Assert.Equal(new[] { AutoUpdater.Instance().UPDATE_ON_BOOK_NOTIF },
+				MessageBoxes.Answer(DialogResult.Cancel, () => AutoUpdater.Instance().Install(AutoUpdater.Instance().UPDATE_ON_BOOK_NOTIF)));
+		}
+
+		[Fact]
+		public void FailedDownloadIsReported() {
+			UntilComplete(() => AutoUpdater.Instance().Start());
+
+			XmlPatchInfo missing = new XmlPatchInfo("VelmerexUpdate-9.9.9.txt", server.BaseUrl + "updates", "9.9.9", "Optional");
+			Assert.Equal(Tuple.Create(false, "Software Update Error downloading Velmerex 9.9.9"), UntilComplete(() => AutoUpdater.Instance().Update(missing)));
+			Assert.False(File.Exists(TravelEngine.RSI_USER_DATA_PATH + "VelmerexUpdate-9.9.9.txt"));
+		}
+	}
+}
