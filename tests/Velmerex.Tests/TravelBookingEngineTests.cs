@@ -213,6 +213,25 @@ namespace Velmerex.Tests {
 		}
 
 		[Fact]
+		public void StartFetchesThePreferenceListsOnce() {
+			SignIn(Ann, AnnPassword);
+			TravelCollections.PreferencesRow seats = TravelEngine.TC.Preferences.FindByPreference("seat_preference");
+			if (seats != null)
+				TravelEngine.TC.Preferences.RemovePreferencesRow(seats);
+			DB.LoadDbInfo();
+			DB.DbInfo[0].DBData = new DbData(); // no subscriber sync yet
+			DB.SaveDbInfo();
+			System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(Logger).Assembly
+				.GetType("SelvoTix.Properties.Settings").GetProperty("Default").GetValue(null, null);
+			settings["FetchEnums"] = true; // as on a new installation
+			settings.Save();
+			BE.Start();
+			Until(() => TravelEngine.TC.Preferences.FindByPreference("seat_preference") != null);
+			Assert.NotEmpty(TravelEngine.TC.Preferences.FindByPreference("seat_preference").Values);
+			Assert.False((bool)settings["FetchEnums"]);
+		}
+
+		[Fact]
 		public void RegistrationIsRecorded() {
 			SignIn(Ann, AnnPassword);
 			string key = TravelEngine.RSI_REG_KEY + "\\" + TravelEngine.RsiMod;

@@ -82,8 +82,11 @@ namespace Velmerex.Tests {
 			public const string ProviderName = "TestSettingsProvider";
 
 			public override SettingsPropertyValueCollection GetPropertyValues(SettingsContext context, SettingsPropertyCollection properties) {
-				SettingsPropertyValueCollection values = base.GetPropertyValues(context, properties);
-				foreach (SettingsPropertyValue v in values) {
+				SettingsPropertyValueCollection values = new SettingsPropertyValueCollection();
+				foreach (SettingsPropertyValue v in base.GetPropertyValues(context, properties)) {
+					if (!Values.ContainsKey(v.Name))
+						continue;
+					values.Add(v);
 					v.SerializedValue = Values[v.Name];
 					v.Deserialized = false;
 					v.IsDirty = false;

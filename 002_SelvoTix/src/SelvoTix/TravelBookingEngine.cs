@@ -397,6 +397,10 @@ namespace SelvoTix {
         if (syncHandle != null) syncHandle.Set();
       }
 
+      if (doSyncPref && Properties.Settings.Default.FetchEnums) {
+        SubscriberPrefGetEnums();
+      }
+
       // find some travel
       if (doSyncTrav) {
         // Later travel syncs use the travel timer instead of the startup subscriber interval.
@@ -1453,10 +1457,6 @@ namespace SelvoTix {
       svc.GetRitaPluginPreferenceEnumsAsync(prq);
     }
 
-    /// <summary>
-    /// The enum response is written to a fixed local path before being applied. If that write
-    /// throws, the preferences are not updated and FetchEnums stays set.
-    /// </summary>
     public void CbkSubscriberPrefGetEnumsCompleted(object sender, GetRitaPluginPreferenceEnumsCompletedEventArgs e) {
       if (e.Cancelled) {
         return;
@@ -1464,10 +1464,6 @@ namespace SelvoTix {
       if (e.Error == null) {
         try {
           DataServiceRitaPluginPreferenceEnumsResponse prp = e.Result;
-          FileStream fs = new FileStream("C:\\Development\\docs\\serverEnums.xml", FileMode.Create);
-          XmlSerializer xsl = new XmlSerializer(typeof(DataServiceRitaPluginPreferenceEnumsResponse));
-          xsl.Serialize(fs, prp);
-          fs.Close();
           if (prp.EnumValues != null) {
             foreach (PreferenceEnumItem e2 in prp.EnumValues) {
               TravelCollections.PreferencesRow preference = TravelEngine.TC.Preferences.FindByPreference(e2.PreferenceId);
