@@ -402,6 +402,9 @@ key=YOUR_GOOGLE_API_KEY""
 
         // save size
         private void FormBookingWizard_Resize(object sender, EventArgs e) {
+            // A size set while the form is still being built (such as its font scaling) is not
+            // the user's, and saving it would overwrite the size that UpdateWindowSize restores.
+            if (!this.Created) return;
             // This assumes at least one traveler row exists.
             TravelDB.TravelerRow travTraveler = TravelEngine.DB.Traveler[0];
             var td = travTraveler.TravelerData;
