@@ -87,7 +87,6 @@ namespace CalriRel
 				return String.Empty;
 			}
 			trav.Delete();
-			TravelEngine.DB.AcceptChanges();
 			return "Your traveler profile could not be loaded. Please try again later.";
 		}
 	}

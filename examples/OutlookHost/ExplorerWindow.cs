@@ -12,7 +12,7 @@ namespace OutlookHost
 	/// Outlook's main window on the calendar: the appointments in order of their start, opened by a
 	/// double click. The context menu of the selected appointments holds the buttons that add-ins
 	/// add on ItemContextMenuDisplay, then Open and Delete; Tools > Options shows the pages that
-	/// add-ins add on OptionsPagesAdd.
+	/// add-ins add on OptionsPagesAdd; File > Exit closes Outlook.
 	/// </summary>
 	public class ExplorerWindow : Form
 	{
@@ -42,9 +42,11 @@ namespace OutlookHost
 			};
 
 			MenuStrip bar = new MenuStrip();
+			ToolStripMenuItem file = new ToolStripMenuItem("&File");
+			file.DropDownItems.Add("E&xit", null, delegate { Close(); });
 			ToolStripMenuItem tools = new ToolStripMenuItem("&Tools");
 			tools.DropDownItems.Add("&Options...", null, delegate { ShowOptions(); });
-			bar.Items.Add(tools);
+			bar.Items.AddRange(new ToolStripItem[] { file, tools });
 			Controls.Add(list);
 			Controls.Add(bar);
 			MainMenuStrip = bar;

@@ -130,27 +130,23 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public event MAPIFolderEvents_12_BeforeItemMoveEventHandler BeforeItemMove;
 
-		/// <summary>Moves the item unless a BeforeItemMove listener cancels; true if it moved.</summary>
-		internal bool Move(AppointmentItem item, Folder to)
+		/// <summary>Moves the item unless a BeforeItemMove listener cancels.</summary>
+		internal void Move(AppointmentItem item, Folder to)
 		{
 			bool cancel = false;
 			if (BeforeItemMove != null)
 				BeforeItemMove(item, to, ref cancel);
 			if (cancel)
-				return false;
+				return;
 			Items.Remove(item);
 			to.Items.Add(item);
-			return true;
 		}
 	}
 
-	/// <summary>The items of a folder, 1-based as in Outlook.</summary>
+	/// <summary>The items of a folder.</summary>
 	public class Items : IEnumerable
 	{
 		readonly List<object> items = new List<object>();
-
-		public int Count { get { return items.Count; } }
-		public object this[object Index] { get { return items[(int)Index - 1]; } }
 
 		public event ItemsEvents_ItemAddEventHandler ItemAdd;
 		public event ItemsEvents_ItemChangeEventHandler ItemChange;
@@ -211,8 +207,6 @@ namespace Microsoft.Office.Interop.Outlook
 		readonly List<Inspector> inspectors = new List<Inspector>();
 
 		public event InspectorsEvents_NewInspectorEventHandler NewInspector;
-
-		public int Count { get { return inspectors.Count; } }
 
 		/// <summary>
 		/// The inspector of the item; a new one raises NewInspector before it is returned. It shows

@@ -5,7 +5,6 @@
 // first. Start and End are local times; StartInStartTimeZone and EndInEndTimeZone are the same moments
 // in the item's StartTimeZone and EndTimeZone (the local zone unless set).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Microsoft.Office.Interop.Outlook
@@ -261,15 +260,15 @@ namespace Microsoft.Office.Interop.Outlook
 	/// <summary>The text box of a form region (ProgID "Outlook.OlkTextBox"); it is not drawn anywhere.</summary>
 	public class OlkTextBox : Microsoft.Vbe.Interop.Forms.Control
 	{
+		int left, top;
+
 		public string Text { get; set; }
 		public bool AutoSize { get; set; }
-		public int Left { get; private set; }
-		public int Top { get; private set; }
 
 		public void Move(object Left, object Top)
 		{
-			this.Left = Convert.ToInt32(Left);
-			this.Top = Convert.ToInt32(Top);
+			left = Convert.ToInt32(Left);
+			top = Convert.ToInt32(Top);
 		}
 	}
 }
