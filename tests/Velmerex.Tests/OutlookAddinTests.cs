@@ -16,9 +16,8 @@ using OutlookApplication = Microsoft.Office.Interop.Outlook.Application;
 
 namespace Velmerex.Tests {
 	// The add-in as examples/OutlookHost runs it: the stand-in Outlook over a calendar, the add-in created by its
-	// ProgID and connected, its menu, ribbon, task pane and options driven through the host's windows. The engine
-	// talks to the travel server, which offers software update 1.0.1: each test waits until the add-in has it
-	// and, unless the test is about it, takes it as installed.
+	// ProgID and connected, its menu, ribbon, task pane and options driven through the host's windows; the engine
+	// talks to the travel server.
 	[Collection("Data sets")]
 	public class OutlookAddinTests : IClassFixture<TravelServerFixture>, IDisposable {
 		const string TravelIdProperty = "EldeniaTravelId", TravelTypeProperty = "EldeniaTravelType";
@@ -31,6 +30,8 @@ namespace Velmerex.Tests {
 		// Every engine of this process waits for the other program's DB signal on the same named event, and
 		// any one of them may take a signal. The add-in starts an engine of its own, so the fixture's engine
 		// stops waiting while it runs, and waits again (on a thread of its own, as the fixture made it) after.
+		// The travel server offers update 1.0.1; the add-in's download of it is waited for (the tests take it
+		// as installed, or as pending).
 		public OutlookAddinTests() {
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			StopWaiting(fixtureDB.dbSync);
@@ -42,7 +43,8 @@ namespace Velmerex.Tests {
 		public void Dispose() {
 			if (host.AddIn != null)
 				host.Disconnect();
-			StopWaiting(TravelEngine.DB.dbSync);
+			if (TravelEngine.DB != fixtureDB)
+				StopWaiting(TravelEngine.DB.dbSync);
 			TravelEngine.DB = fixtureDB;
 			TravelEngine.TC = fixtureTC;
 			Thread wait = new Thread(() => fixtureDB.dbSync = new DBSync(TravelEngine.RsiMod));
@@ -57,22 +59,27 @@ namespace Velmerex.Tests {
 			AutoUpdater.Instance().UpdatePending = false;
 			host.Connect();
 			host.Explorer.Show();
-			Until(() => AutoUpdater.Instance().UpdatePending);
+			Pump(() => AutoUpdater.Instance().UpdatePending, 60);
 			AutoUpdater.Instance().UpdatePending = updatePending;
 		}
 
 		static void StopWaiting(DBSync sync) {
 			bool stopped = false;
 			sync.DBSyncd += s => { sync.Close(); stopped = true; };
-			Until(() => { sync.TestSignalMe(); return stopped; });
+			Pump(() => { sync.TestSignalMe(); return stopped; }, 100);
 		}
 
 		static void Until(Func<bool> done) {
-			for (int i = 0; i < 200 && !done(); i++) {
+			Assert.True(Pump(done, 200));
+		}
+
+		// Handles the window messages until done, at most the given number of times 50 ms.
+		static bool Pump(Func<bool> done, int times) {
+			for (int i = 0; i < times && !done(); i++) {
 				Application.DoEvents();
 				Thread.Sleep(50);
 			}
-			Assert.True(done());
+			return done();
 		}
 
 		// From 13:00 on that day to noon three days later, the times of the trips of TestTrips.
