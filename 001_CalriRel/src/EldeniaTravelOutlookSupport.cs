@@ -686,6 +686,8 @@ namespace CalriRel
                 }
                 evt.SetSearchDestination(Location);
                 evt.Appt_Subject = Subject;
+                // The traveler books for himself: one adult, whose fare the flight lists show.
+                evt.Travelers = new TravelService.TravelServiceTravelerInfo[] { new TravelService.TravelServiceTravelerInfo(trow) { TravelerType = TravelService.TravelServiceTravelerInfo.Adult } };
                 return evt;   
             }
 

@@ -194,6 +194,36 @@ namespace Velmerex.Tests {
 			Assert.Equal(DialogResult.Abort, wizard.DialogResult);
 		}
 
+		// Two legs as the add-in makes them for two appointments: out to the meeting, then home. The legs'
+		// flights are chosen one after the other and priced together.
+		[Fact]
+		public void PricesTheFlightsOfAMultiCityTripTogether() {
+			TravelDB.TravelRow travel = Trip(true, false, false);
+			TravelEventPreference first = travel.GetTravelPreference(0), home = new TravelEventPreference(first);
+			home.Appt_Subject = "Return Home";
+			home.Appt_StartTime = first.Appt_EndTime;
+			home.Appt_EndTime = home.Appt_StartTime.AddHours(1);
+			home.Air_TimeInIsArrival = false;
+			home.Air_DateTimeIn = home.Air_DateTimeOut = DateTime.MinValue;
+			home.Air_AirportDep = first.Air_AirportArv;
+			home.Air_AirportArv = first.Air_AirportDep;
+			FormTravelBook3.PropagateApptTimesToFch(home, home);
+			travel.AddTravelSeg(home, string.Empty);
+			TravelEngine.DB.Save(true);
+			Book(travel);
+			Results(EldeniaBookingStage.AIR_IN_RESULTS);
+			Select(0);
+			Until(() => Grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells["Airline"].Value == "Delta Air Lines 1437"));
+			Select(Grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Airline"].Value == "Delta Air Lines 1437").Index);
+
+			string summary = Summary(EldeniaBookingStage.AIR_SUMMARY);
+			Assert.Contains("SFO to JFK - " + Day.ToString("d MMM") + ", 1:30 PM (Nonstop)", summary);
+			Assert.Contains("JFK to SFO - " + Day.AddDays(2).ToString("d MMM") + ", 7:10 PM (Nonstop)", summary);
+			Assert.Equal(new[] { "Priced", "Priced" }, travel.GetSelAirRows().Select(r => r.State));
+			Assert.Empty(messages);
+			wizard.Abort();
+		}
+
 		[Fact]
 		public void BooksAHotelWithARoom() {
 			TravelDB.TravelRow travel = Trip(false, true, false);

@@ -5,6 +5,9 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CalriRel;
+using log4net;
+using log4net.Appender;
+using log4net.Repository.Hierarchy;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Win32;
 using OutlookHost;
@@ -228,9 +231,10 @@ namespace Velmerex.Tests {
 			AppointmentItem boston = Appointment(14, "Customer workshop", "Boston, MA"), chicago = Appointment(21, "Partner meeting", "Chicago, IL");
 			Connect();
 			TripRequest.SignIn();
-			string[] legs = null;
+			string[] legs = null, travelers = null;
 			Answer<FormTravelBook3>(form => {
 				legs = form.CtrlTravPrefList.Select(c => c.TravelPreferences.Appt_Subject).ToArray();
+				travelers = form.CtrlTravPrefList.SelectMany(c => c.TravelPreferences.Travelers).Select(t => t.TravelerType + " " + t.Traveler.Email).Distinct().ToArray();
 				Find<Button>(form, "btnOK").PerformClick();
 			});
 
@@ -247,6 +251,8 @@ namespace Velmerex.Tests {
 			Answer<FormItineraryCancel>(form => form.AcceptButton.PerformClick());
 			wizard.Close();
 			Assert.Equal(0, TravelEngine.DB.Travel.Count);
+			// every leg is for the signed-in traveler, as one adult
+			Assert.Equal(new[] { "Adult ann.archer@example.com" }, travelers);
 		}
 
 		[Fact]
@@ -354,6 +360,26 @@ namespace Velmerex.Tests {
 
 			Assert.Equal(meeting.Start.ToShortDateString() + "  Velmerex Confirmation:  VX7Q2M", listed.Single());
 			Assert.Single(Directory.GetFiles(TravelEngine.RSI_USER_DATA_PATH + "Expense Reports\\", "VelmerexExpense" + trip.Id + "_*.xls"));
+		}
+
+		// The pages open through the desktop's URL handler; the URL handed on is read from the log.
+		[Fact]
+		public void FeedbackAndPortfolioOpenTheirPages() {
+			AppointmentItem meeting = Appointment(7, "Customer workshop");
+			Connect();
+			InspectorWindow window = Open(meeting);
+			MemoryAppender log = new MemoryAppender();
+			Hierarchy repository = (Hierarchy)LogManager.GetRepository(typeof(SelvoTix.Logger).Assembly);
+			repository.Root.AddAppender(log);
+			try {
+				Ribbon(window, "btnFeedback").PerformClick();
+				Ribbon(window, "btnPortfolio").PerformClick();
+			} finally {
+				repository.Root.RemoveAppender(log);
+			}
+
+			Assert.Equal(new[] { "OpenUrl: " + TravelEngine.RSI_FAQ_URL, "OpenUrl: http://portfolio.velmerex.example" },
+				log.GetEvents().Select(e => e.RenderedMessage).Where(m => m.StartsWith("OpenUrl: ")));
 		}
 
 		[Fact]

@@ -32,6 +32,7 @@ namespace SelvoTix {
 		/// <summary>Opens the url in the user's browser; failures are logged only.</summary>
 		public static void OpenUrl(string url) {
 			try {
+				Logger.Default.Info("OpenUrl: " + url);
 				Process.Start(url);
 			} catch (Exception e) {
 				Logger.Default.Error("Exception in OpenUrl: " + e.Message);

@@ -361,8 +361,12 @@ namespace SelvoTix {
 				return seg != null ? seg.OlkId : string.Empty;
 			}
 
+			/// <summary>
+			/// The segment's preference; segment -1 is the whole trip (a multi-city trip's flights are
+			/// priced together under it), whose preference is the first segment's.
+			/// </summary>
 			public TravelEventPreference GetTravelPreference(long segId) {
-				TravelSegRow seg = GetTravelSegRow(segId);
+				TravelSegRow seg = GetTravelSegRow(segId == -1 ? GetNextSegId(-1) : segId);
 				return seg != null ? seg.TravelEventPreference : null;
 			}
 
