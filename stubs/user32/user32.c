@@ -148,7 +148,7 @@ intptr_t GetForegroundWindow(void)
     if (!dpy)
         return 0;
     XGetInputFocus(dpy, &focus, &revert);
-    if (focus == None || focus == PointerRoot)
+    if (focus == None || focus == PointerRoot || focus == DefaultRootWindow(dpy))
         return 0;
     for (;;) {
         if (!XQueryTree(dpy, focus, &root, &parent, &kids, &n))
