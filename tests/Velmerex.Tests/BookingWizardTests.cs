@@ -194,13 +194,15 @@ namespace Velmerex.Tests {
 			Assert.Equal(DialogResult.Abort, wizard.DialogResult);
 		}
 
-		// Two legs as the add-in makes them for two appointments: out to the meeting, then home. The legs'
-		// flights are chosen one after the other and priced together.
+		// Two legs as the add-in makes them for two appointments: out to the meeting with a hotel, then home.
+		// The legs' flights are chosen one after the other and priced together; the first leg's hotel comes
+		// next.
 		[Fact]
-		public void PricesTheFlightsOfAMultiCityTripTogether() {
-			TravelDB.TravelRow travel = Trip(true, false, false);
-			TravelEventPreference first = travel.GetTravelPreference(0), home = new TravelEventPreference(first);
+		public void PricesTheFlightsOfAMultiCityTripTogetherThenOffersTheHotel() {
+			TravelDB.TravelRow travel = Trip(true, true, false);
+			TravelEventPreference first = travel.GetTravelPreference(1), home = new TravelEventPreference(first);
 			home.Appt_Subject = "Return Home";
+			home.Hotel = false;
 			home.Appt_StartTime = first.Appt_EndTime;
 			home.Appt_EndTime = home.Appt_StartTime.AddHours(1);
 			home.Air_TimeInIsArrival = false;
@@ -221,6 +223,9 @@ namespace Velmerex.Tests {
 			Assert.Contains("JFK to SFO - " + Day.AddDays(2).ToString("d MMM") + ", 7:10 PM (Nonstop)", summary);
 			Assert.Equal(new[] { "Priced", "Priced" }, travel.GetSelAirRows().Select(r => r.State));
 			Assert.Empty(messages);
+			HtmlClick("btnNext");
+			Results(EldeniaBookingStage.HOTEL_RESULTS);
+			Assert.Equal(1, Field<KeyValuePair<long, EldeniaBookingStage>>("curBookingStage").Key);
 			wizard.Abort();
 		}
 
@@ -238,7 +243,7 @@ namespace Velmerex.Tests {
 			Assert.Contains("Marriott Jamaica Bay", summary);
 			Assert.Contains("1 Room, 2 Nights", summary);
 			Assert.Contains("Average Rate: $279.00/night", summary);
-			Assert.Equal("Q2", travel.GetSelHotelRow(0).HotelResvData.SelRoomId);
+			Assert.Equal("Q2", travel.GetSelHotelRow(1).HotelResvData.SelRoomId);
 			wizard.Abort();
 		}
 
@@ -261,7 +266,7 @@ namespace Velmerex.Tests {
 
 			string summary = Summary(EldeniaBookingStage.CAR_SUMMARY);
 			Assert.Contains(other.OwningColumn.HeaderText + " Midsize", summary);
-			Assert.Equal("Priced", travel.GetSelCarRow(0).State);
+			Assert.Equal("Priced", travel.GetSelCarRow(1).State);
 			wizard.Abort();
 		}
 
@@ -302,8 +307,8 @@ namespace Velmerex.Tests {
 			Assert.Equal(DialogResult.OK, wizard.DialogResult);
 			Assert.Equal("STATE_CONFIRMED", travel.State);
 			Assert.NotEqual(string.Empty, travel.RecLocator);
-			Assert.Equal("4111111111111111", travel.GetTravelPreference(0).Travel_Payment.Card.CardNumber);
-			Assert.Equal("SPRING", travel.GetTravelPreference(0).Travel_PromoCode[0].PromotionCode);
+			Assert.Equal("4111111111111111", travel.GetTravelPreference(1).Travel_Payment.Card.CardNumber);
+			Assert.Equal("SPRING", travel.GetTravelPreference(1).Travel_PromoCode[0].PromotionCode);
 			Assert.Empty(messages);
 		}
 
@@ -316,12 +321,12 @@ namespace Velmerex.Tests {
 			Results(EldeniaBookingStage.AIR_OUT_RESULTS);
 			Header("btnSpecBack");
 			Results(EldeniaBookingStage.AIR_IN_RESULTS);
-			Assert.Null(travel.GetSelAirRow(0, false));
+			Assert.Null(travel.GetSelAirRow(1, false));
 			Select(1);
 			Results(EldeniaBookingStage.AIR_OUT_RESULTS);
 			Select(0);
 			Summary(EldeniaBookingStage.AIR_SUMMARY);
-			Assert.Equal("United Airlines 1520", travel.GetSelAirRow(0, true).GetAirSegSummary(""));
+			Assert.Equal("United Airlines 1520", travel.GetSelAirRow(1, true).GetAirSegSummary(""));
 
 			Header("btnSpecSkip");
 			Results(EldeniaBookingStage.HOTEL_RESULTS);
@@ -342,7 +347,7 @@ namespace Velmerex.Tests {
 			Header("btnSpecStart");
 			Until(() => Stage == EldeniaBookingStage.HOTEL_SEARCH);
 			Results(EldeniaBookingStage.HOTEL_RESULTS);
-			Assert.Equal("New York, NY", travel.GetTravelPreference(0).Travel_Dest.address);
+			Assert.Equal("New York, NY", travel.GetTravelPreference(1).Travel_Dest.address);
 			wizard.Abort();
 		}
 

@@ -29,7 +29,7 @@ namespace Velmerex.Tests {
 
 		static void Run(TravelDB.TravelRow travel, Func<TravelEventReqCtx, TravelEventRspCtx> start) {
 			TravelEventRspCtx last = null;
-			TravelEventRspCtx rsp = start(BE.CreateContext(travel.Id, 0, r => last = r));
+			TravelEventRspCtx rsp = start(BE.CreateContext(travel.Id, 1, r => last = r));
 			for (int i = 0; i < 600 && rsp.status.statusType == "Progress" && (last == null || last.status.statusType == "Progress"); i++)
 				TripRequest.Pump();
 			Assert.Equal("Success", (last ?? rsp).status.statusType);
@@ -47,7 +47,7 @@ namespace Velmerex.Tests {
 			travel.EldeniaId = string.Empty;
 			travel.State = "STATE_INITD";
 			Run(travel, req => BE.CreateTravel(req, false, false, true));
-			TravelDB.TravelSegRow seg = travel.GetTravelSegRow(0);
+			TravelDB.TravelSegRow seg = travel.GetTravelSegRow(1);
 			TravelSegData data = seg.TravelSegData;
 			data.selCar = travel.GetCarResvRows()[0].RecLocator;
 			seg.TravelSegData = data;

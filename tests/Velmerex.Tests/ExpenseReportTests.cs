@@ -27,10 +27,10 @@ namespace Velmerex.Tests {
 			db.Travel.AddTravelRow(t);
 			t.AddTravelSeg(new TravelEventPreference { Appt_Subject = "Sales meeting " + to, Appt_StartTime = day.AddHours(13), Appt_EndTime = day.AddDays(3).AddHours(12),
 				Air_AirportDep = new[] { new Airport(from) }, Air_AirportArv = new[] { new Airport(to) } }, "OLK-1");
-			db.AirResv.AddAirResvRow(t, 0, "A1", from, to, day.AddHours(8), day.AddHours(10.5), 412.6f, 0, "VX7Q2M", "AIR1", "T1", "TicketConfirmed", "", true, "", "", new AirResvData { CostInfo = Cost(412.6f) });
-			db.AirResv.AddAirResvRow(t, 0, "A2", to, from, day.AddDays(3).AddHours(17.5), day.AddDays(3).AddHours(23), 388.4f, 0, "VX7Q2M", "AIR2", "T1", "TicketConfirmed", "", false, "", "", new AirResvData { CostInfo = Cost(388.4f) });
-			db.HotelResv.AddHotelResvRow(t, 0, "H1", "VX7Q2M", "HTL1", "T1", "HoldConfirmed", "", "", "", "Grand Hyatt", "Hyatt", day.AddHours(15), day.AddDays(3).AddHours(11), 4, new HotelResvData { CostInfo = Cost(500f) });
-			db.CarResv.AddCarResvRow(t, 0, "C1", to, to, "VX7Q2M", "CAR1", "T1", "HoldConfirmed", "", "", "", "Hertz", "Compact", day.AddHours(11.5), day.AddDays(3).AddHours(15), new CarResvData { CostInfo = Cost(100f) });
+			db.AirResv.AddAirResvRow(t, 1, "A1", from, to, day.AddHours(8), day.AddHours(10.5), 412.6f, 0, "VX7Q2M", "AIR1", "T1", "TicketConfirmed", "", true, "", "", new AirResvData { CostInfo = Cost(412.6f) });
+			db.AirResv.AddAirResvRow(t, 1, "A2", to, from, day.AddDays(3).AddHours(17.5), day.AddDays(3).AddHours(23), 388.4f, 0, "VX7Q2M", "AIR2", "T1", "TicketConfirmed", "", false, "", "", new AirResvData { CostInfo = Cost(388.4f) });
+			db.HotelResv.AddHotelResvRow(t, 1, "H1", "VX7Q2M", "HTL1", "T1", "HoldConfirmed", "", "", "", "Grand Hyatt", "Hyatt", day.AddHours(15), day.AddDays(3).AddHours(11), 4, new HotelResvData { CostInfo = Cost(500f) });
+			db.CarResv.AddCarResvRow(t, 1, "C1", to, to, "VX7Q2M", "CAR1", "T1", "HoldConfirmed", "", "", "", "Hertz", "Compact", day.AddHours(11.5), day.AddDays(3).AddHours(15), new CarResvData { CostInfo = Cost(100f) });
 			return t;
 		}
 	}

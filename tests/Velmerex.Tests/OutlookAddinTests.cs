@@ -137,12 +137,12 @@ namespace Velmerex.Tests {
 			trip.State = "STATE_INITD";
 			TravelEngine.DB.Save(true);
 			Run(trip, req => TravelEngine.BE.CreateTravel(req, true, true, car));
-			TravelDB.TravelSegRow seg = trip.GetTravelSegRow(0);
+			TravelDB.TravelSegRow seg = trip.GetTravelSegRow(1);
 			TravelSegData picks = seg.TravelSegData;
-			picks.selAirDep = trip.GetUnConfAirRows(0, true)[0].RecLocator;
-			picks.selAirArv = trip.GetUnConfAirRows(0, false)[0].RecLocator;
-			picks.selHotel = trip.GetUnConfHotelRows(0)[0].RecLocator;
-			picks.selCar = car ? trip.GetUnConfCarRows(0)[0].RecLocator : string.Empty;
+			picks.selAirDep = trip.GetUnConfAirRows(1, true)[0].RecLocator;
+			picks.selAirArv = trip.GetUnConfAirRows(1, false)[0].RecLocator;
+			picks.selHotel = trip.GetUnConfHotelRows(1)[0].RecLocator;
+			picks.selCar = car ? trip.GetUnConfCarRows(1)[0].RecLocator : string.Empty;
 			seg.TravelSegData = picks;
 			Run(trip, req => TravelEngine.BE.PriceTravel(req, true, true, car));
 			Run(trip, TravelEngine.BE.ConfirmTravel);
@@ -153,7 +153,7 @@ namespace Velmerex.Tests {
 		// Starts a request of the trip and waits for its last answer.
 		static void Run(TravelDB.TravelRow trip, Func<TravelEventReqCtx, TravelEventRspCtx> start) {
 			TravelEventRspCtx last = null;
-			TravelEventRspCtx rsp = start(TravelEngine.BE.CreateContext(trip.Id, 0, r => last = r));
+			TravelEventRspCtx rsp = start(TravelEngine.BE.CreateContext(trip.Id, 1, r => last = r));
 			if (rsp.status.statusType == "Progress") {
 				Until(() => last != null && last.status.statusType != "Progress");
 				rsp = last;
@@ -449,10 +449,10 @@ namespace Velmerex.Tests {
 			AppointmentItem meeting = Appointment(14, "Sales meeting");
 			Connect();
 			TravelDB.TravelRow trip = Trip(meeting);
-			TravelEventPreference pref = trip.GetTravelPreference(0);
+			TravelEventPreference pref = trip.GetTravelPreference(1);
 			pref.SetSearchDestination("Denver, CO");
-			trip.SetTravelPreference(0, pref);
-			TravelEventRspCtx rsp = new TravelEventRspCtx { req = TravelEngine.BE.CreateContext(trip.Id, 0, null) };
+			trip.SetTravelPreference(1, pref);
+			TravelEventRspCtx rsp = new TravelEventRspCtx { req = TravelEngine.BE.CreateContext(trip.Id, 1, null) };
 			rsp.req.cmd = EldeniaReqCmd.SYNC_QUERY;
 			rsp.status.statusType = "Success";
 

@@ -59,7 +59,7 @@ namespace Velmerex.Tests {
 		// Starts a request for the travel and waits for its last answer (one that is not "Progress").
 		static TravelEventRspCtx Run(TravelDB.TravelRow travel, Func<TravelEventReqCtx, TravelEventRspCtx> start) {
 			TravelEventRspCtx last = null;
-			TravelEventRspCtx rsp = start(BE.CreateContext(travel.Id, 0, r => last = r));
+			TravelEventRspCtx rsp = start(BE.CreateContext(travel.Id, 1, r => last = r));
 			if (rsp.status.statusType == "Progress") {
 				Until(() => last != null && last.status.statusType != "Progress");
 				rsp = last;
@@ -105,12 +105,12 @@ namespace Velmerex.Tests {
 
 		// The wizard's picks: the cheapest option of each kind.
 		static void Select(TravelDB.TravelRow travel) {
-			TravelDB.TravelSegRow seg = travel.GetTravelSegRow(0);
+			TravelDB.TravelSegRow seg = travel.GetTravelSegRow(1);
 			TravelSegData data = seg.TravelSegData;
-			data.selAirDep = Cheapest(travel.GetUnConfAirRows(0, true));
-			data.selAirArv = Cheapest(travel.GetUnConfAirRows(0, false));
-			data.selHotel = travel.GetUnConfHotelRows(0).Select(h => h.RecLocator).FirstOrDefault() ?? string.Empty;
-			data.selCar = travel.GetUnConfCarRows(0).Select(c => c.RecLocator).FirstOrDefault() ?? string.Empty;
+			data.selAirDep = Cheapest(travel.GetUnConfAirRows(1, true));
+			data.selAirArv = Cheapest(travel.GetUnConfAirRows(1, false));
+			data.selHotel = travel.GetUnConfHotelRows(1).Select(h => h.RecLocator).FirstOrDefault() ?? string.Empty;
+			data.selCar = travel.GetUnConfCarRows(1).Select(c => c.RecLocator).FirstOrDefault() ?? string.Empty;
 			seg.TravelSegData = data;
 		}
 
@@ -178,7 +178,7 @@ namespace Velmerex.Tests {
 		public void ChangeAndAddToABookedTravel() {
 			TravelDB.TravelRow travel = BookedTravel();
 			// the wizard puts the hotel at the flight's destination
-			TravelEventPreference pref = travel.GetTravelPreference(0);
+			TravelEventPreference pref = travel.GetTravelPreference(1);
 			pref.Hotel_GeneralLocation = new Location { Airport = "JFK" };
 			travel.SetTravelPreference(0, pref);
 			Assert.Equal("Success", Run(travel, req => BE.AddToTravel(req, false, true, false)).status.statusType);

@@ -131,10 +131,10 @@ namespace Velmerex.Tests {
 			me.LastSearchedDestination = "Boulder, CO";
 			TravelDB.TravelRow travel = NewTravel("Offsite", "Review");
 			travel.TravelData = new TravelData { Travelers = new[] { Passenger("Ann", "Lee") } };
-			Air(travel, 0, true, "TicketConfirmed", "AIR1", 310f, Flight("UA", "1234", "SFO", "DEN", Day.AddHours(7), Day.AddHours(10.5), "2:30"));
-			Hotel(travel, 1, "Unconfirmed", "HTL1", 420f);
-			Car(travel, 1, "HoldConfirmed", "CAR1", 95f);
-			Select(travel, 1, "", "HTL1");
+			Air(travel, 1, true, "TicketConfirmed", "AIR1", 310f, Flight("UA", "1234", "SFO", "DEN", Day.AddHours(7), Day.AddHours(10.5), "2:30"));
+			Hotel(travel, 2, "Unconfirmed", "HTL1", 420f);
+			Car(travel, 2, "HoldConfirmed", "CAR1", 95f);
+			Select(travel, 2, "", "HTL1");
 			DB.DbInfo[0].DBData = new DbData { utcSyncTrav = Day };
 			DB.SaveDbInfo();
 			DB.Save(true);
@@ -143,12 +143,12 @@ namespace Velmerex.Tests {
 			DB.Load();
 
 			TravelDB.TravelRow loaded = DB.Travel.FindById(id);
-			Assert.Equal("Review", loaded.GetTravelPreference(1).Appt_Subject);
-			Assert.Equal("HTL1", loaded.GetTravelSegRow(1).TravelSegData.selHotel);
+			Assert.Equal("Review", loaded.GetTravelPreference(2).Appt_Subject);
+			Assert.Equal("HTL1", loaded.GetTravelSegRow(2).TravelSegData.selHotel);
 			Assert.Equal("Lee", loaded.TravelData.Travelers[0].Traveler.Lastname);
 			Assert.Equal("United Airlines 1234", loaded.GetConfAirRows()[0].GetAirSegSummary(" / "));
 			Assert.Equal("HX", loaded.GetHotelResvRows()[0].ChainCode);
-			Assert.Equal(95f, loaded.GetConfCarRow(1).CarResvData.CostInfo.TotalEstimatedCost.Amount);
+			Assert.Equal(95f, loaded.GetConfCarRow(2).CarResvData.CostInfo.TotalEstimatedCost.Amount);
 			Assert.Equal("Boulder, CO", DB.Traveler.FindByUserName("ANN@example.com").LastSearchedDestination);
 			Assert.Equal(Day, DB.DbInfo[0].DBData.utcSyncTrav);
 		}
@@ -167,24 +167,24 @@ namespace Velmerex.Tests {
 		[Fact]
 		public void SortsReservationsIntoConfirmedUnconfirmedAndSelectedOnesOfASegment() {
 			TravelDB.TravelRow travel = NewTravel("Offsite", "Review");
-			TravelDB.AirResvRow booked = Air(travel, 0, true, "HoldConfirmed", "AIR1", 300f, Flight("UA", "1", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
-			Air(travel, 0, true, "Unconfirmed", "OPT1", 250f, Flight("DL", "2", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
-			TravelDB.AirResvRow picked = Air(travel, 0, true, "Priced", "OPT2", 260f, Flight("WN", "3", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
-			Air(travel, 0, false, "Unconfirmed", "OPT3", 270f, Flight("WN", "4", "DEN", "SFO", Day.AddDays(2), Day.AddDays(2).AddHours(3), "2:30"));
-			TravelDB.HotelResvRow hotel = Hotel(travel, 1, "TicketConfirmed", "HTL1", 400f);
-			Car(travel, 1, "Unconfirmed", "CAR1", 90f);
-			Select(travel, 0, "OPT2", "");
+			TravelDB.AirResvRow booked = Air(travel, 1, true, "HoldConfirmed", "AIR1", 300f, Flight("UA", "1", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
+			Air(travel, 1, true, "Unconfirmed", "OPT1", 250f, Flight("DL", "2", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
+			TravelDB.AirResvRow picked = Air(travel, 1, true, "Priced", "OPT2", 260f, Flight("WN", "3", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
+			Air(travel, 1, false, "Unconfirmed", "OPT3", 270f, Flight("WN", "4", "DEN", "SFO", Day.AddDays(2), Day.AddDays(2).AddHours(3), "2:30"));
+			TravelDB.HotelResvRow hotel = Hotel(travel, 2, "TicketConfirmed", "HTL1", 400f);
+			Car(travel, 2, "Unconfirmed", "CAR1", 90f);
+			Select(travel, 1, "OPT2", "");
 
-			Assert.Equal(new[] { booked }, travel.GetConfAirRows(0));
-			Assert.Empty(travel.GetConfAirRows(1));
-			Assert.Equal(2, travel.GetUnConfAirRows(0, true).Length);
-			Assert.Single(travel.GetUnConfAirRows(0, false));
-			Assert.Same(picked, travel.GetSelAirRow(0, true));
-			Assert.Null(travel.GetSelAirRow(0, false));
+			Assert.Equal(new[] { booked }, travel.GetConfAirRows(1));
+			Assert.Empty(travel.GetConfAirRows(2));
+			Assert.Equal(2, travel.GetUnConfAirRows(1, true).Length);
+			Assert.Single(travel.GetUnConfAirRows(1, false));
+			Assert.Same(picked, travel.GetSelAirRow(1, true));
+			Assert.Null(travel.GetSelAirRow(1, false));
 			Assert.Equal(new[] { picked }, travel.GetSelAirRows());
-			Assert.Same(hotel, travel.GetConfHotelRow(1));
-			Assert.Null(travel.GetConfHotelRow(0));
-			Assert.Single(travel.GetUnConfCarRows(1));
+			Assert.Same(hotel, travel.GetConfHotelRow(2));
+			Assert.Null(travel.GetConfHotelRow(1));
+			Assert.Single(travel.GetUnConfCarRows(2));
 			Assert.True(travel.OptionsPending);
 			Assert.True(travel.MultiCity);
 		}
@@ -193,19 +193,19 @@ namespace Velmerex.Tests {
 		public void WalksTheSegmentsInOrder() {
 			TravelDB.TravelRow travel = NewTravel("A", "B", "C");
 
-			Assert.Equal(1, travel.GetNextSegId(0));
-			Assert.Equal(-1, travel.GetNextSegId(2));
-			Assert.Equal(1, travel.GetPrevSegId(2));
-			Assert.Equal(-1, travel.GetPrevSegId(0));
+			Assert.Equal(2, travel.GetNextSegId(1));
+			Assert.Equal(-1, travel.GetNextSegId(3));
+			Assert.Equal(2, travel.GetPrevSegId(3));
+			Assert.Equal(-1, travel.GetPrevSegId(1));
 		}
 
 		[Fact]
 		public void ComputesTheTotalPriceOfConfirmedSelectedOrNamedReservations() {
 			TravelDB.TravelRow travel = NewTravel("Offsite");
-			TravelDB.AirResvRow air = Air(travel, 0, true, "TicketConfirmed", "AIR1", 300f, Flight("UA", "1", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
-			Air(travel, 0, true, "Unconfirmed", "OPT1", 250f, Flight("DL", "2", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
-			TravelDB.HotelResvRow hotel = Hotel(travel, 0, "TicketConfirmed", "HTL1", 400f);
-			Car(travel, 0, "Unconfirmed", "CAR1", 90f);
+			TravelDB.AirResvRow air = Air(travel, 1, true, "TicketConfirmed", "AIR1", 300f, Flight("UA", "1", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
+			Air(travel, 1, true, "Unconfirmed", "OPT1", 250f, Flight("DL", "2", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
+			TravelDB.HotelResvRow hotel = Hotel(travel, 1, "TicketConfirmed", "HTL1", 400f);
+			Car(travel, 1, "Unconfirmed", "CAR1", 90f);
 
 			Assert.Equal(700f, travel.ComputeTotalPrice());
 			Assert.Equal(700f, travel.Price);
@@ -216,21 +216,21 @@ namespace Velmerex.Tests {
 		[Fact]
 		public void ClearsTheOptionsOfASegmentOrOfAllButKeepsWhatIsBooked() {
 			TravelDB.TravelRow travel = NewTravel("Offsite", "Review");
-			Air(travel, 0, true, "TicketConfirmed", "AIR1", 300f, Flight("UA", "1", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
-			Air(travel, 0, true, "Unconfirmed", "OPT1", 250f, Flight("DL", "2", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
-			Hotel(travel, 0, "Unconfirmed", "HTL1", 400f);
-			Hotel(travel, 1, "Unconfirmed", "HTL2", 380f);
-			Select(travel, 0, "OPT1", "HTL1");
+			Air(travel, 1, true, "TicketConfirmed", "AIR1", 300f, Flight("UA", "1", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
+			Air(travel, 1, true, "Unconfirmed", "OPT1", 250f, Flight("DL", "2", "SFO", "DEN", Day, Day.AddHours(3), "2:30"));
+			Hotel(travel, 1, "Unconfirmed", "HTL1", 400f);
+			Hotel(travel, 2, "Unconfirmed", "HTL2", 380f);
+			Select(travel, 1, "OPT1", "HTL1");
 
-			travel.ClearOptions(0 + 1, false, true, false, false);
+			travel.ClearOptions(2, false, true, false, false);
 			Assert.Single(travel.GetUnConfHotelRows());
 			travel.ClearSelection(0, false, false, true, false);
-			Assert.Null(travel.GetSelHotelRow(0));
-			Assert.NotNull(travel.GetSelAirRow(0, true));
+			Assert.Null(travel.GetSelHotelRow(1));
+			Assert.NotNull(travel.GetSelAirRow(1, true));
 
 			travel.ClearOptions(0, true, true, true, true);
 			Assert.False(travel.OptionsPending);
-			Assert.Equal("", travel.GetTravelSegRow(0).TravelSegData.selAirDep);
+			Assert.Equal("", travel.GetTravelSegRow(1).TravelSegData.selAirDep);
 			Assert.Single(travel.GetConfAirRows());
 		}
 
@@ -239,10 +239,10 @@ namespace Velmerex.Tests {
 			DB.Traveler.AddTravelerRow("ann@example.com", "pw", "Ann Lee", null, null, "", "Ann", "", "Lee", "", "", "SUBSCRIBER", null, "");
 			TravelDB.TravelRow travel = NewTravel("Offsite");
 			travel.RecLocator = "VX42";
-			Air(travel, 0, true, "TicketConfirmed", "AIR1", 300f,
+			Air(travel, 1, true, "TicketConfirmed", "AIR1", 300f,
 				Flight("UA", "1234", "SFO", "DEN", Day.AddHours(7), Day.AddHours(10.5), "2:30"),
 				Flight("UA", "77", "DEN", "ASE", Day.AddHours(12), Day.AddHours(13), "1:00"));
-			Air(travel, 0, false, "TicketConfirmed", "AIR2", 300f, Flight("DL", "88", "ASE", "SFO", Day.AddDays(2), Day.AddDays(2).AddHours(3), "3:00"));
+			Air(travel, 1, false, "TicketConfirmed", "AIR2", 300f, Flight("DL", "88", "ASE", "SFO", Day.AddDays(2), Day.AddDays(2).AddHours(3), "3:00"));
 
 			string all = travel.GetCalendarSummary(0);
 			string back = travel.GetCalendarSummary(0, EldeniaTravelSegType.AIR_ARV);
@@ -261,8 +261,8 @@ namespace Velmerex.Tests {
 		[Fact]
 		public void ValidatesAnOutlookIdAgainstTheKindOfItem() {
 			TravelDB.TravelRow travel = NewTravel("Offsite");
-			Air(travel, 0, true, "TicketConfirmed", "AIR1", 300f, Flight("UA", "1", "SFO", "DEN", Day, Day.AddHours(3), "2:30")).OlkId = "OLK-AIR";
-			Hotel(travel, 0, "TicketConfirmed", "HTL1", 400f).OlkIdOut = "OLK-OUT";
+			Air(travel, 1, true, "TicketConfirmed", "AIR1", 300f, Flight("UA", "1", "SFO", "DEN", Day, Day.AddHours(3), "2:30")).OlkId = "OLK-AIR";
+			Hotel(travel, 1, "TicketConfirmed", "HTL1", 400f).OlkIdOut = "OLK-OUT";
 
 			Assert.True(travel.ValidateOlkId("OLK-Offsite", EldeniaTravelSegType.Travel));
 			Assert.True(travel.ValidateOlkId("OLK-AIR", EldeniaTravelSegType.AirDep));
@@ -289,7 +289,7 @@ namespace Velmerex.Tests {
 		[Fact]
 		public void DeletingATravelQueuesItsCalendarEntriesAndRemovesItsRows() {
 			TravelDB.TravelRow travel = NewTravel("Offsite");
-			Air(travel, 0, false, "TicketConfirmed", "AIR1", 300f, Flight("UA", "1", "DEN", "SFO", Day, Day.AddHours(3), "2:30")).OlkId = "OLK-AIR";
+			Air(travel, 1, false, "TicketConfirmed", "AIR1", 300f, Flight("UA", "1", "DEN", "SFO", Day, Day.AddHours(3), "2:30")).OlkId = "OLK-AIR";
 
 			DB.DeleteTravelRow(travel);
 

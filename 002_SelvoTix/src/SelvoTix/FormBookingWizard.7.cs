@@ -121,10 +121,10 @@ namespace SelvoTix {
 						nxtSegId = tempSegId;
 					}
 					while(tempSegId > 0);
-					// A negative result means the walk ran off the last segment without finding
-					// hotel or car. The stage stays on the current segment so the returned id stays
-					// valid.
-					if(nxtSegId < 0)
+					// A result of zero or below means the walk ran off the last segment without
+					// finding hotel or car. The stage stays on the current segment so the returned
+					// id stays valid.
+					if(nxtSegId <= 0)
 					{
 						nxtBookingStage = CheckIxbezoMultiResult() ? RsiBookingStage.PURCHASE_SUMMARY : RsiBookingStage.ALL_CONFIRMING;
 						nxtSegId = curSegId;

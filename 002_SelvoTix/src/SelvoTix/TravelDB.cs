@@ -315,10 +315,11 @@ namespace SelvoTix {
 			}
 
 			/// <summary>
-			/// Adds a segment under the next free segment id; the first segment gets id 0.
+			/// Adds a segment under the next free segment id; the first segment gets id 1, as 0 stands
+			/// for the whole trip.
 			/// </summary>
 			public void AddTravelSeg(TravelEventPreference pref, string olkId) {
-				long segId = 0;
+				long segId = 1;
 				foreach (TravelSegRow seg in GetTravelSegRows()) {
 					if (seg.Id >= segId)
 						segId = seg.Id + 1;
@@ -362,11 +363,11 @@ namespace SelvoTix {
 			}
 
 			/// <summary>
-			/// The segment's preference; segment -1 is the whole trip (a multi-city trip's flights are
-			/// priced together under it), whose preference is the first segment's.
+			/// The segment's preference; for no segment (0, the whole trip, or -1, under which a
+			/// multi-city trip's flights are priced together) the first segment's.
 			/// </summary>
 			public TravelEventPreference GetTravelPreference(long segId) {
-				TravelSegRow seg = GetTravelSegRow(segId == -1 ? GetNextSegId(-1) : segId);
+				TravelSegRow seg = GetTravelSegRow(segId <= 0 ? GetNextSegId(0) : segId);
 				return seg != null ? seg.TravelEventPreference : null;
 			}
 
@@ -432,8 +433,9 @@ namespace SelvoTix {
 				return Array.FindAll(GetAirResvRows(), r => IsConfState(r.State));
 			}
 
+			/// <summary>The confirmed flights of the segment; of every segment for segment 0, the whole trip.</summary>
 			public AirResvRow[] GetConfAirRows(long segId) {
-				return Array.FindAll(GetAirResvRows(), r => r.TravelSegId == segId && IsConfState(r.State));
+				return Array.FindAll(GetAirResvRows(), r => (segId == 0 || r.TravelSegId == segId) && IsConfState(r.State));
 			}
 
 			public HotelResvRow[] GetConfHotelRows() {
@@ -441,7 +443,7 @@ namespace SelvoTix {
 			}
 
 			public HotelResvRow GetConfHotelRow(long segId) {
-				return Array.Find(GetHotelResvRows(), r => r.TravelSegId == segId && IsConfState(r.State));
+				return Array.Find(GetHotelResvRows(), r => (segId == 0 || r.TravelSegId == segId) && IsConfState(r.State));
 			}
 
 			public CarResvRow[] GetConfCarRows() {
@@ -449,7 +451,7 @@ namespace SelvoTix {
 			}
 
 			public CarResvRow GetConfCarRow(long segId) {
-				return Array.Find(GetCarResvRows(), r => r.TravelSegId == segId && IsConfState(r.State));
+				return Array.Find(GetCarResvRows(), r => (segId == 0 || r.TravelSegId == segId) && IsConfState(r.State));
 			}
 
 			public AirResvRow[] GetUnConfAirRows() {
