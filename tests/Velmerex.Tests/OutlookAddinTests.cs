@@ -37,6 +37,9 @@ namespace Velmerex.Tests {
 		// as installed, or as pending).
 		public OutlookAddinTests() {
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			// the engine's answers come through a control of Outlook's thread, this test's
+			TravelEngine.PstCtrl = new PostCtrl();
+			TravelEngine.PstCtrl.CreateControl();
 			StopWaiting(fixtureDB.dbSync);
 			fixtureDB.Clear();
 			fixtureDB.Save(true);
