@@ -54,14 +54,6 @@ namespace Velmerex.Tests {
 			TripRequest.SignOut();
 		}
 
-		// Brings the answers of the web-service calls to the thread of TravelEngine.PstCtrl, as on the add-in's UI
-		// thread.
-		sealed class PostCtrlContext : SynchronizationContext {
-			public override void Post(SendOrPostCallback d, object state) {
-				TravelEngine.PstCtrl.BeginInvoke(d, state);
-			}
-		}
-
 		static void Until(Func<bool> done) {
 			for (int i = 0; i < 1000 && !done(); i++) {
 				Application.DoEvents();

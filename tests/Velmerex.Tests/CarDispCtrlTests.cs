@@ -14,7 +14,7 @@ namespace Velmerex.Tests {
 
 		public CarDispCtrlTests() {
 			TripRequest.SignIn();
-			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			SynchronizationContext.SetSynchronizationContext(new PostCtrlContext());
 			TravelEngine.PstCtrl = new PostCtrl();
 			TravelEngine.PstCtrl.CreateControl();
 			TravelEngine.BE = new TravelBookingEngine();

@@ -36,7 +36,7 @@ namespace Velmerex.Tests {
 		// The travel server offers update 1.0.1; the add-in's download of it is waited for (the tests take it
 		// as installed, or as pending).
 		public OutlookAddinTests() {
-			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			SynchronizationContext.SetSynchronizationContext(new PostCtrlContext());
 			// the engine's answers come through a control of Outlook's thread, this test's
 			TravelEngine.PstCtrl = new PostCtrl();
 			TravelEngine.PstCtrl.CreateControl();

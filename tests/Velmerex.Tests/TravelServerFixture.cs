@@ -104,4 +104,13 @@ namespace Velmerex.Tests {
 			server.Dispose();
 		}
 	}
+
+	// Brings the completions of the web-service calls to the thread of TravelEngine.PstCtrl, as
+	// WindowsFormsSynchronizationContext brings them to the program's UI thread. (Mono's posts to one
+	// control, made on the first thread that made any control: under the test runner, maybe another test's.)
+	sealed class PostCtrlContext : SynchronizationContext {
+		public override void Post(SendOrPostCallback d, object state) {
+			SelvoTix.TravelEngine.PstCtrl.BeginInvoke(d, state);
+		}
+	}
 }
