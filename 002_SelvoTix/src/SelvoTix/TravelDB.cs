@@ -251,7 +251,7 @@ namespace SelvoTix {
 				get {
 					TravelServiceTravelerInfo[] travelers = TravelData.Travelers;
 					if (travelers == null) {
-						TravelEventPreference pref = GetTravelPreference(GetNextSegId(-1));
+						TravelEventPreference pref = GetTravelPreference(0);
 						travelers = pref != null ? pref.Travelers : null;
 					}
 					return travelers ?? new TravelServiceTravelerInfo[0];
@@ -433,9 +433,14 @@ namespace SelvoTix {
 				return Array.FindAll(GetAirResvRows(), r => IsConfState(r.State));
 			}
 
+			/// <summary>Whether a row of segment rowSegId belongs to segment segId; every segment belongs to 0, the whole trip.</summary>
+			static bool InSegment(long rowSegId, long segId) {
+				return segId == 0 || rowSegId == segId;
+			}
+
 			/// <summary>The confirmed flights of the segment; of every segment for segment 0, the whole trip.</summary>
 			public AirResvRow[] GetConfAirRows(long segId) {
-				return Array.FindAll(GetAirResvRows(), r => (segId == 0 || r.TravelSegId == segId) && IsConfState(r.State));
+				return Array.FindAll(GetAirResvRows(), r => InSegment(r.TravelSegId, segId) && IsConfState(r.State));
 			}
 
 			public HotelResvRow[] GetConfHotelRows() {
@@ -443,7 +448,7 @@ namespace SelvoTix {
 			}
 
 			public HotelResvRow GetConfHotelRow(long segId) {
-				return Array.Find(GetHotelResvRows(), r => (segId == 0 || r.TravelSegId == segId) && IsConfState(r.State));
+				return Array.Find(GetHotelResvRows(), r => InSegment(r.TravelSegId, segId) && IsConfState(r.State));
 			}
 
 			public CarResvRow[] GetConfCarRows() {
@@ -451,7 +456,7 @@ namespace SelvoTix {
 			}
 
 			public CarResvRow GetConfCarRow(long segId) {
-				return Array.Find(GetCarResvRows(), r => (segId == 0 || r.TravelSegId == segId) && IsConfState(r.State));
+				return Array.Find(GetCarResvRows(), r => InSegment(r.TravelSegId, segId) && IsConfState(r.State));
 			}
 
 			public AirResvRow[] GetUnConfAirRows() {
@@ -547,7 +552,7 @@ namespace SelvoTix {
 			/// </summary>
 			public void ClearOptions(long segId, bool air, bool hotel, bool car, bool clearSel) {
 				foreach (TravelSegRow seg in GetTravelSegRows()) {
-					if (segId != 0 && seg.Id != segId)
+					if (!InSegment(seg.Id, segId))
 						continue;
 					if (air) {
 						DeleteRows(GetUnConfAirRows(seg.Id, true));
@@ -568,7 +573,7 @@ namespace SelvoTix {
 			/// </summary>
 			public void ClearSelection(long segId, bool airDep, bool airArv, bool hotel, bool car) {
 				foreach (TravelSegRow seg in GetTravelSegRows()) {
-					if (segId != 0 && seg.Id != segId)
+					if (!InSegment(seg.Id, segId))
 						continue;
 					TravelSegData data = seg.TravelSegData;
 					if (airDep)
