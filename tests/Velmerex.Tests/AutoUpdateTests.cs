@@ -8,11 +8,19 @@ using Xunit;
 namespace Velmerex.Tests {
 	// The software-upgrade service of the travel server offers 1.0.1 (data/version.xml) to this 1.0.0.
 	[Collection("Data sets")]
-	public class AutoUpdateTests : IClassFixture<TravelServerFixture> {
+	public class AutoUpdateTests : IClassFixture<TravelServerFixture>, IDisposable {
 		readonly TravelServerFixture server;
+		readonly SynchronizationContext oldContext = SynchronizationContext.Current;
 
+		// The updater's answers come to this thread, as to the program's UI thread: its poll timer is one of
+		// Windows Forms, which Mono does not let another thread start again.
 		public AutoUpdateTests(TravelServerFixture server) {
 			this.server = server;
+			PostCtrlContext.Install();
+		}
+
+		public void Dispose() {
+			SynchronizationContext.SetSynchronizationContext(oldContext);
 		}
 
 		// Runs the action and waits, pumping messages, for the updater's OnAutoUpdateComplete.

@@ -27,10 +27,8 @@ namespace Velmerex.Tests {
 
 		public BookingWizardTests() {
 			TripRequest.SignIn();
-			TravelEngine.PstCtrl = new PostCtrl();
-			TravelEngine.PstCtrl.CreateControl();
+			PostCtrlContext.Install();
 			TravelEngine.BE = new TravelBookingEngine();
-			SynchronizationContext.SetSynchronizationContext(new PostCtrlContext());
 			Assert.Equal(0, TravelEngine.BE.SynchronizeSubscriberSync(30));
 			dialogs["MessageBoxForm"] = f => {
 				messages.Add((string)f.GetType().GetField("msgbox_text", Private).GetValue(f));

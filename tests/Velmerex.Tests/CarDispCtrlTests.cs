@@ -14,9 +14,7 @@ namespace Velmerex.Tests {
 
 		public CarDispCtrlTests() {
 			TripRequest.SignIn();
-			SynchronizationContext.SetSynchronizationContext(new PostCtrlContext());
-			TravelEngine.PstCtrl = new PostCtrl();
-			TravelEngine.PstCtrl.CreateControl();
+			PostCtrlContext.Install();
 			TravelEngine.BE = new TravelBookingEngine();
 		}
 

@@ -36,10 +36,8 @@ namespace Velmerex.Tests {
 		// The travel server offers update 1.0.1; the add-in's download of it is waited for (the tests take it
 		// as installed, or as pending).
 		public OutlookAddinTests() {
-			SynchronizationContext.SetSynchronizationContext(new PostCtrlContext());
 			// the engine's answers come through a control of Outlook's thread, this test's
-			TravelEngine.PstCtrl = new PostCtrl();
-			TravelEngine.PstCtrl.CreateControl();
+			PostCtrlContext.Install();
 			StopWaiting(fixtureDB.dbSync);
 			fixtureDB.Clear();
 			fixtureDB.Save(true);
@@ -47,8 +45,9 @@ namespace Velmerex.Tests {
 		}
 
 		public void Dispose() {
+			// a question left open by a failed test is answered No
 			if (host.AddIn != null)
-				host.Disconnect();
+				MessageBoxes.Answer(DialogResult.No, host.Disconnect);
 			if (TravelEngine.DB != fixtureDB)
 				StopWaiting(TravelEngine.DB.dbSync);
 			TravelEngine.DB = fixtureDB;
@@ -61,7 +60,10 @@ namespace Velmerex.Tests {
 			SynchronizationContext.SetSynchronizationContext(oldContext);
 		}
 
+		// The add-in's workers report through this test's context, not through the test runner's, which would
+		// wait for the DB sync's wait to end.
 		void Connect(bool updatePending = false) {
+			SynchronizationContext.SetSynchronizationContext(new PostCtrlContext());
 			AutoUpdater.Instance().UpdatePending = false;
 			host.Connect();
 			host.Explorer.Show();
@@ -134,6 +136,7 @@ namespace Velmerex.Tests {
 			pref.Appt_StartTime = appointment.Start;
 			pref.Appt_EndTime = appointment.End;
 			pref.Air_AirportArv = new[] { new Airport("JFK") };
+			pref.SetSearchDestination("New York, NY");
 			TravelDB.TravelRow trip = TravelEngine.DB.Travel.NewTravelRow();
 			TravelEngine.DB.Travel.AddTravelRow(trip);
 			trip.AddTravelSeg(pref, appointment.EntryID);
@@ -387,18 +390,19 @@ namespace Velmerex.Tests {
 
 		[Fact]
 		public void MovingTheTripsAppointmentOffersToMoveTheTravel() {
-			AppointmentItem meeting = Appointment(14, "Sales meeting");
+			AppointmentItem meeting = Appointment(30, "Sales meeting");
 			Connect();
 			TripRequest.SignIn();
-			Trip(meeting);
+			TravelDB.TravelRow trip = Booked(meeting, true);
 			Open(meeting);
 			string asked = null;
 			object[] request = null;
 			Answer<FormApptChangeWizard>(form => { asked = Find<Label>(form, "lblMessage").Text; form.AcceptButton.PerformClick(); });
 			Answer<FormTravelBook3>(form => {
 				request = new object[] { form.ChangeType, form.TravelEventPreferences.Single().Appt_StartTime };
-				form.CancelButton.PerformClick();
+				Find<Button>(form, "btnOK").PerformClick();
 			});
+			Answer<FormItineraryCancel>(form => Find<Button>(form, "btnQuit").PerformClick());
 
 			meeting.Start = meeting.Start.AddDays(1);
 			meeting.End = meeting.End.AddDays(1);
@@ -406,6 +410,10 @@ namespace Velmerex.Tests {
 
 			Assert.Equal("You have moved an appointment that has travel booked for it.\n\nDo you want to change your flights, hotel, rental car to the new date and time?", asked);
 			Assert.Equal(new object[] { TripChangeType.MoveTravel, meeting.Start }, request);
+			// the booking wizard searches the trip again for the new times
+			Assert.Equal(meeting.Start, trip.GetTravelPreference(1).Appt_StartTime);
+			Until(() => trip.GetUnConfAirRows(1, true).Any(r => r.StartTime.Date == meeting.Start.Date));
+			MessageBoxes.Answer(DialogResult.No, Application.OpenForms.OfType<FormBookingWizard>().Single().Close);
 		}
 
 		[Fact]
@@ -449,20 +457,17 @@ namespace Velmerex.Tests {
 
 		[Fact]
 		public void ChangedTripIsNotifiedAndOpensItsAppointment() {
-			AppointmentItem meeting = Appointment(14, "Sales meeting");
+			AppointmentItem meeting = Appointment(30, "Sales meeting");
 			Connect();
-			TravelDB.TravelRow trip = Trip(meeting);
-			TravelEventPreference pref = trip.GetTravelPreference(1);
-			pref.SetSearchDestination("Denver, CO");
-			trip.SetTravelPreference(1, pref);
-			TravelEventRspCtx rsp = new TravelEventRspCtx { req = TravelEngine.BE.CreateContext(trip.Id, 1, null) };
-			rsp.req.cmd = EldeniaReqCmd.SYNC_QUERY;
-			rsp.status.statusType = "Success";
+			TripRequest.SignIn();
+			TravelDB.TravelRow trip = Booked(meeting, false);
+			trip.SyncTag = "changed elsewhere";
 
-			// as the engine answers the query of a booking that its sync found changed
-			TravelEngine.BE.DefaultRspHandler(rsp);
+			// the engine's travel sync: the server reports the booking changed, the engine queries it
+			TravelEngine.BE.SynchronizeTravel(new[] { trip.Id });
+			Until(() => Application.OpenForms.OfType<FormTravelEventNotify>().Any());
 			FormTravelEventNotify notice = Application.OpenForms.OfType<FormTravelEventNotify>().Single();
-			Assert.Equal("Your trip  to Denver, CO has changed.", Find<Label>(notice, "lblMessage").Text);
+			Assert.Equal("Your trip  to New York, NY has changed.", Find<Label>(notice, "lblMessage").Text);
 			Find<Button>(notice, "btnShow").PerformClick();
 
 			Assert.True(host.WindowOf(outlook.Inspectors.Add(meeting)).Visible);

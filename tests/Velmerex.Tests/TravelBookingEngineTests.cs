@@ -28,10 +28,8 @@ namespace Velmerex.Tests {
 		public TravelBookingEngineTests(TravelServerFixture server) {
 			DB.Clear();
 			DB.Save(true);
-			TravelEngine.PstCtrl = new PostCtrl();
-			TravelEngine.PstCtrl.CreateControl();
+			PostCtrlContext.Install();
 			TravelEngine.BE = new TravelBookingEngine();
-			SynchronizationContext.SetSynchronizationContext(new PostCtrlContext());
 		}
 
 		public void Dispose() {

@@ -15,11 +15,13 @@ namespace Velmerex.Tests {
 	// resources are read beside SelvoTix.dll where the build put them (the test host runs a shadow
 	// copy). TravelDB is made on a thread of its own, so that a reload signalled by DBSync runs on
 	// the thread pool: no thread of the test host pumps window messages.
-	public class DataSetFixture {
+	public class DataSetFixture : IDisposable {
+		readonly string userData = Path.Combine(Path.GetTempPath(), "VelmerexTests-" + Guid.NewGuid().ToString("N"));
+
 		public DataSetFixture() {
 			string dir = Path.GetDirectoryName(new Uri(typeof(TravelEngine).Assembly.CodeBase).LocalPath);
 			TravelEngine.RSI_RESOURCE_PATH = dir + "\\Resources";
-			TravelEngine.RSI_USER_DATA_PATH = Path.Combine(Path.GetTempPath(), "VelmerexTests-" + Guid.NewGuid().ToString("N")) + "\\";
+			TravelEngine.RSI_USER_DATA_PATH = userData + "\\";
 			Directory.CreateDirectory(TravelEngine.RSI_USER_DATA_PATH);
 			TravelEngine.TC = new TravelCollections();
 			TravelEngine.TC.Load();
@@ -29,6 +31,10 @@ namespace Velmerex.Tests {
 			});
 			load.Start();
 			load.Join();
+		}
+
+		public void Dispose() {
+			Directory.Delete(userData, true);
 		}
 	}
 

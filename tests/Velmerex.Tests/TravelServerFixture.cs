@@ -109,6 +109,15 @@ namespace Velmerex.Tests {
 	// WindowsFormsSynchronizationContext brings them to the program's UI thread. (Mono's posts to one
 	// control, made on the first thread that made any control: under the test runner, maybe another test's.)
 	sealed class PostCtrlContext : SynchronizationContext {
+		// Makes TravelEngine.PstCtrl on this thread and brings the completions to it from now on. Mono's
+		// controls would put its own context back in place of this one, each time one is made.
+		public static void Install() {
+			System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
+			SelvoTix.TravelEngine.PstCtrl = new SelvoTix.PostCtrl();
+			SelvoTix.TravelEngine.PstCtrl.CreateControl();
+			SetSynchronizationContext(new PostCtrlContext());
+		}
+
 		public override void Post(SendOrPostCallback d, object state) {
 			SelvoTix.TravelEngine.PstCtrl.BeginInvoke(d, state);
 		}

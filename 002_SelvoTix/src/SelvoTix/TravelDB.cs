@@ -310,8 +310,11 @@ namespace SelvoTix {
 
 			//--- segments -------------------------------------------------------------
 
+			/// <summary>
+			/// The segment; for segment 0, the whole trip, the first one, which holds the trip's appointment.
+			/// </summary>
 			public TravelSegRow GetTravelSegRow(long segId) {
-				return DB.TravelSeg.FindByTravelIdId(Id, segId);
+				return DB.TravelSeg.FindByTravelIdId(Id, segId == 0 ? GetNextSegId(0) : segId);
 			}
 
 			/// <summary>
