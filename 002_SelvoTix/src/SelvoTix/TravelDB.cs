@@ -370,7 +370,7 @@ namespace SelvoTix {
 			/// multi-city trip's flights are priced together) the first segment's.
 			/// </summary>
 			public TravelEventPreference GetTravelPreference(long segId) {
-				TravelSegRow seg = GetTravelSegRow(segId <= 0 ? GetNextSegId(0) : segId);
+				TravelSegRow seg = GetTravelSegRow(segId < 0 ? 0 : segId);
 				return seg != null ? seg.TravelEventPreference : null;
 			}
 
