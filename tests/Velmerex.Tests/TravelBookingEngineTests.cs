@@ -230,13 +230,19 @@ namespace Velmerex.Tests {
 			Until(() => Microsoft.Win32.Registry.CurrentUser.OpenSubKey(key).GetValue("REG") != null);
 		}
 
+		// One lookup after another: each gives its connection back (the proxy has two per host).
 		[Fact]
-		public void GeocoderFindsAPlace() {
+		public void GeocoderFindsPlacesOneAfterAnother() {
 			object geocoder = Activator.CreateInstance(typeof(KmlData).Assembly.GetType("SelvoTix.Maps.GeoCoder"), true);
-			Assert.True((bool)geocoder.GetType().GetMethod("Geocode").Invoke(geocoder, new object[] { "Union Square, San Francisco" }));
-			KmlData place = ((List<KmlData>)geocoder.GetType().GetProperty("Locations").GetValue(geocoder, null)).Single();
-			Assert.Equal(new[] { "333 Post St, San Francisco, CA 94108, USA", "94108", "37.7880", "-122.4075" },
-				new[] { place.address, place.zip, place.latitude, place.longitude });
+			foreach (string[] expected in new[] {
+				new[] { "Union Square, San Francisco", "333 Post St, San Francisco, CA 94108, USA", "94108", "37.7880", "-122.4075" },
+				new[] { "Times Square", "Times Square, New York, NY 10036, USA", "10036", "40.7580", "-73.9855" },
+				new[] { "Rosemont", "Rosemont, IL 60018, USA", "60018", "41.9953", "-87.8845" },
+				new[] { "Burlingame", "Burlingame, CA 94010, USA", "94010", "37.5841", "-122.3661" } }) {
+				Assert.True((bool)geocoder.GetType().GetMethod("Geocode").Invoke(geocoder, new object[] { expected[0] }));
+				KmlData place = ((List<KmlData>)geocoder.GetType().GetProperty("Locations").GetValue(geocoder, null)).Single();
+				Assert.Equal(expected.Skip(1), new[] { place.address, place.zip, place.latitude, place.longitude });
+			}
 		}
 
 		[Fact]

@@ -210,7 +210,7 @@ namespace SelvoTix.Maps
             locations.Clear();
             try
             {
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     Stream resStream = response.GetResponseStream();
