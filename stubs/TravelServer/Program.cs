@@ -26,13 +26,14 @@ namespace TravelServer {
 		static Soap soap;
 		static WebPages pages;
 
-		/// <summary>Arguments: [port] (0 or none: a free port; the first line on stdout names it).</summary>
+		/// <summary>Arguments: [port] (0 or none: a free port; the first line on stdout names it) [version file
+		/// under data/, version.xml by default].</summary>
 		public static int Main(string[] args) {
 			int port = args.Length > 0 ? int.Parse(args[0]) : 0;
 			dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
 			Inventory inv = Inventory.Load(Path.Combine(dataDir, "inventory.xml"));
 			Subscribers subs = Subscribers.Load(Path.Combine(dataDir, "subscribers.xml"));
-			soap = new Soap(new TravelDesk(inv, subs), new SubscriberDesk(subs), new UpgradeDesk(dataDir));
+			soap = new Soap(new TravelDesk(inv, subs), new SubscriberDesk(subs), new UpgradeDesk(dataDir, args.Length > 1 ? args[1] : "version.xml"));
 			pages = new WebPages(dataDir);
 
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);

@@ -107,14 +107,14 @@ namespace TravelServer {
 	/// <summary>Stand-in for the software-upgrade service: offers the version of the version file when it
 	/// is newer than the caller's, with the URL of its update file on this server.</summary>
 	public class UpgradeDesk {
-		readonly string dataDir;
+		readonly string versionFile;
 
-		public UpgradeDesk(string dataDir) {
-			this.dataDir = dataDir;
+		public UpgradeDesk(string dataDir, string versionFile) {
+			this.versionFile = Path.Combine(dataDir, versionFile);
 		}
 
 		public getSoftwareUpdateResponse GetSoftwareUpdate(getSoftwareUpdate r, Uri url) {
-			XElement v = XDocument.Load(Path.Combine(dataDir, "version.xml")).Root;
+			XElement v = XDocument.Load(versionFile).Root;
 			getSoftwareUpdateResponse rsp = new getSoftwareUpdateResponse { @out = new SoftwareUpdate() };
 			int[] offer = v.A("version").Split('.').Select(int.Parse).ToArray();
 			if (r.version == null || r.name != v.A("name")) {

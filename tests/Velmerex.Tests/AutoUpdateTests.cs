@@ -6,15 +6,15 @@ using SelvoTix;
 using Xunit;
 
 namespace Velmerex.Tests {
-	// The software-upgrade service of the travel server offers 1.0.1 (data/version.xml) to this 1.0.0.
+	// The software-upgrade service of the travel server offers 1.0.1 (data/version-1.0.1.xml) to this 1.0.0.
 	[Collection("Data sets")]
-	public class AutoUpdateTests : IClassFixture<TravelServerFixture>, IDisposable {
+	public class AutoUpdateTests : IClassFixture<UpdateServerFixture>, IDisposable {
 		readonly TravelServerFixture server;
 		readonly SynchronizationContext oldContext = SynchronizationContext.Current;
 
 		// The updater's answers come to this thread, as to the program's UI thread: its poll timer is one of
 		// Windows Forms, which Mono does not let another thread start again.
-		public AutoUpdateTests(TravelServerFixture server) {
+		public AutoUpdateTests(UpdateServerFixture server) {
 			this.server = server;
 			PostCtrlContext.Install();
 		}
@@ -42,18 +42,25 @@ namespace Velmerex.Tests {
 		}
 
 		[Fact]
-		public void OfferedUpdateIsDownloaded() {
+		public void OfferedUpdateIsDownloadedAndInstalled() {
+			string file = TravelEngine.RSI_USER_DATA_PATH + "VelmerexUpdate-1.0.1.exe";
+			File.Delete(file + ".log");
 			Tuple<bool, string> result = UntilComplete(() => AutoUpdater.Instance().Start());
 
-			string file = TravelEngine.RSI_USER_DATA_PATH + "VelmerexUpdate-1.0.1.txt";
 			Assert.Equal(Tuple.Create(true, file), result);
 			Assert.True(AutoUpdater.Instance().UpdatePending);
-			string offered = Path.Combine(Path.GetDirectoryName(new Uri(typeof(TravelServerFixture).Assembly.CodeBase).LocalPath), "data", "updates", "VelmerexUpdate-1.0.1.txt");
-			Assert.Equal(File.ReadAllText(offered), File.ReadAllText(file));
+			string offered = Path.Combine(Path.GetDirectoryName(new Uri(typeof(TravelServerFixture).Assembly.CodeBase).LocalPath), "data", "updates", "VelmerexUpdate-1.0.1.exe");
+			Assert.Equal(File.ReadAllBytes(offered), File.ReadAllBytes(file));
 
 			// the user puts the installation off: nothing is started
 			Assert.Equal(new[] { AutoUpdater.Instance().UPDATE_ON_BOOK_NOTIF },
 				MessageBoxes.Answer(DialogResult.Cancel, () => AutoUpdater.Instance().Install(AutoUpdater.Instance().UPDATE_ON_BOOK_NOTIF)));
+			Assert.False(File.Exists(file + ".log"));
+			// then agrees: the update's setup program runs
+			MessageBoxes.Answer(DialogResult.OK, () => AutoUpdater.Instance().Install(AutoUpdater.Instance().UPDATE_ON_BOOK_NOTIF));
+			for (int i = 0; i < 200 && !(File.Exists(file + ".log") && new FileInfo(file + ".log").Length > 0); i++)
+				Thread.Sleep(50);
+			Assert.Equal(new[] { "Velmerex update 1.0.1.0: setup started" }, File.ReadAllLines(file + ".log"));
 		}
 
 		[Fact]

@@ -22,7 +22,7 @@ namespace Velmerex.Tests {
 	// ProgID and connected, its menu, ribbon, task pane and options driven through the host's windows; the engine
 	// talks to the travel server.
 	[Collection("Data sets")]
-	public class OutlookAddinTests : IClassFixture<TravelServerFixture>, IDisposable {
+	public class OutlookAddinTests : IClassFixture<UpdateServerFixture>, IDisposable {
 		const string TravelIdProperty = "EldeniaTravelId", TravelTypeProperty = "EldeniaTravelType";
 		readonly OutlookApplication outlook = new OutlookApplication(OutlookHost.Program.OutlookVersion);
 		readonly Host host;

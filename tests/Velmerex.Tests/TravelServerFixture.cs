@@ -17,16 +17,19 @@ namespace Velmerex.Tests {
 	// service URLs at it through a settings provider of this process. The geocoder and feed hosts are
 	// reached through the system proxy (Helper.SysWebProxy), which on this host is http_proxy: it is set to
 	// the server too.
-	public sealed class TravelServerFixture : IDisposable {
+	public class TravelServerFixture : IDisposable {
 		public readonly string BaseUrl;
 		readonly Process server;
 		readonly string oldProxy = Environment.GetEnvironmentVariable("http_proxy");
 
-		public TravelServerFixture() {
+		public TravelServerFixture() : this("version.xml") {
+		}
+
+		protected TravelServerFixture(string versionFile) {
 			string dir = Path.GetDirectoryName(new Uri(typeof(TravelServerFixture).Assembly.CodeBase).LocalPath);
 			string exe = Path.Combine(dir, "TravelServer.exe");
 			bool mono = Type.GetType("Mono.Runtime") != null;
-			server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : string.Empty) + "0") {
+			server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : string.Empty) + "0 " + versionFile) {
 				UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = dir
 			});
 			try {
@@ -102,6 +105,12 @@ namespace Velmerex.Tests {
 				server.WaitForExit(5000);
 			}
 			server.Dispose();
+		}
+	}
+
+	// The travel server offering update 1.0.1 (data/version-1.0.1.xml).
+	public sealed class UpdateServerFixture : TravelServerFixture {
+		public UpdateServerFixture() : base("version-1.0.1.xml") {
 		}
 	}
 
