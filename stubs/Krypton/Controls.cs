@@ -638,7 +638,53 @@ namespace ComponentFactory.Krypton.Toolkit
 			for (int i = e.RowIndex; i < e.RowIndex + e.RowCount; i++)
 				foreach (DataGridViewCell c in Rows[i].Cells)
 					c.Style.ToString();
+			FillColumns();
 			base.OnRowsAdded(e);
+		}
+
+		protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); FillColumns(); }
+		protected override void OnResize(EventArgs e) { base.OnResize(e); FillColumns(); }
+		protected override void OnColumnAdded(DataGridViewColumnEventArgs e) { FillColumns(); base.OnColumnAdded(e); }
+
+		/// <summary>Sizes the columns to their cells, the Fill columns still sharing the width as on Windows (Mono leaves them at their cells' width).</summary>
+		public new void AutoResizeColumns() { base.AutoResizeColumns(); FillColumns(); }
+
+		/// <summary>
+		/// The Fill columns share, by FillWeight and to the pixel, the width the other visible columns
+		/// leave, each no narrower than its MinimumWidth, as on Windows. Mono's own fill, which runs just
+		/// before this on layout, resize and a column or rows added, leaves the widths of ColumnHeader-sized
+		/// columns out and rounds each share apart, so that its columns run past the grid's right edge.
+		/// </summary>
+		void FillColumns()
+		{
+			// the border, as Mono draws it, takes 0, 1 or 2 pixels a side
+			int space = ClientSize.Width - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0) - (RowHeadersVisible ? RowHeadersWidth : 0) - 2 * (int)BorderStyle;
+			List<DataGridViewColumn> fill = new List<DataGridViewColumn>();
+			float weight = 0, share = 0;
+			foreach (DataGridViewColumn c in Columns)
+			{
+				if (!c.Visible) continue;
+				if (c.InheritedAutoSizeMode != DataGridViewAutoSizeColumnMode.Fill) space -= c.Width;
+				else { fill.Add(c); weight += c.FillWeight; }
+			}
+			// a column whose share is below its minimum takes the minimum, and the others share the rest anew
+			for (int i = 0; i < fill.Count; i++)
+			{
+				if (space * fill[i].FillWeight / weight >= fill[i].MinimumWidth) continue;
+				fill[i].Width = fill[i].MinimumWidth;
+				space -= fill[i].Width;
+				weight -= fill[i].FillWeight;
+				fill.RemoveAt(i);
+				i = -1;
+			}
+			int given = 0;
+			foreach (DataGridViewColumn c in fill)
+			{
+				share += c.FillWeight;
+				int width = (int)Math.Round(space * share / weight) - given;
+				c.Width = Math.Max(width, c.MinimumWidth);
+				given += width;
+			}
 		}
 
 		/// <summary>Sorts the rows by the column's cell values, as Windows does (Mono parses their formatted texts).</summary>
