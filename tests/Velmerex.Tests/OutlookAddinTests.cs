@@ -137,6 +137,8 @@ namespace Velmerex.Tests {
 			pref.Appt_EndTime = appointment.End;
 			pref.Air_AirportArv = new[] { new Airport("JFK") };
 			pref.SetSearchDestination("New York, NY");
+			// the flight, hotel and car times from the appointment, as the trip request keeps them
+			FormTravelBook3.PropagateApptTimesToFch(pref, pref);
 			TravelDB.TravelRow trip = TravelEngine.DB.Travel.NewTravelRow();
 			TravelEngine.DB.Travel.AddTravelRow(trip);
 			trip.AddTravelSeg(pref, appointment.EntryID);
@@ -316,7 +318,7 @@ namespace Velmerex.Tests {
 			AppointmentItem meeting = Appointment(30, "Sales meeting");
 			Connect();
 			TripRequest.SignIn();
-			Booked(meeting, false);
+			TravelDB.TravelRow trip = Booked(meeting, false);
 			InspectorWindow window = Open(meeting);
 			Assert.Equal(new[] { "Cancel flight", "Cancel Hotel", "Book Car" }, ChangeTripMenu(window));
 
@@ -324,9 +326,14 @@ namespace Velmerex.Tests {
 			Answer<FormTravelBook2>(form => { title = form.Text; Find<Button>(form, "btnOK").PerformClick(); });
 			MenuItem(window, "Book Car").PerformClick();
 			Assert.Equal("Add a Car to this trip", title);
+			TravelEventPreference car = trip.GetTravelPreference(1);
+			object[] searched = { car.Auto_LocationPickup.Airport, car.Auto_DateTimeIn, car.Auto_DateTimeOut };
 			FormBookingWizard wizard = Application.OpenForms.OfType<FormBookingWizard>().Single();
 			Answer<FormItineraryCancel>(form => form.AcceptButton.PerformClick());
 			wizard.Close();
+			// the car is searched where the flight lands, from 30 minutes after it lands to an hour before the return leaves
+			TravelDB.AirResvRow there = trip.GetConfAirRows(1).Single(r => r.IsDeparture), back = trip.GetConfAirRows(1).Single(r => !r.IsDeparture);
+			Assert.Equal(new object[] { "JFK", there.EndTime.AddMinutes(30), back.StartTime.AddHours(-1) }, searched);
 
 			Answer<FormTravelCancelConfirm>(form => Find<Button>(form, "btnDelete").PerformClick());
 			MenuItem(window, "Cancel Hotel").PerformClick();

@@ -180,6 +180,16 @@ namespace SelvoTix
 			travPrefs[0].Air = air;
 			travPrefs[0].Hotel = hotel;
 			travPrefs[0].Auto = auto;
+			// DataBindTo takes the flight request's times before the car's, and places a car only
+			// by its pick-up: a car added to a trip shows its own times, set from the flights, and
+			// is picked up and dropped off where the flights land, in that airport's time zone.
+			if(auto && (travPrefs[0].Auto_LocationPickup == null) && (travPrefs[0].Air_AirportArv.Length > 0))
+				{
+				travPrefs[0].Air_DateTimeIn = DateTime.MinValue;
+				travPrefs[0].Auto_LocationPickup = travPrefs[0].Auto_LocationDropoff = new TravelService.Location();
+				travPrefs[0].Auto_LocationPickup.Airport = travPrefs[0].Air_AirportArv[0].AirportCode;
+				tzLast = TZHelper.GetTimeZoneIdOfAirport(travPrefs[0].Auto_LocationPickup.Airport);
+				}
 			checkBoxAir.Enabled = checkBoxHotel.Enabled = checkBoxCar.Enabled = false;
 			btnAddCity.Visible = false;
 			}
