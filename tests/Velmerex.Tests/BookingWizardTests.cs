@@ -288,9 +288,13 @@ namespace Velmerex.Tests {
 			HtmlClick("btnPsngr");
 			Until(() => Stage == EldeniaBookingStage.PSNGR_INFO && Shown("kPagePassenger"));
 			TravelerInfoCtrl passenger = Field<TableLayoutPanel>("tablePsngr").Controls.OfType<TravelerInfoCtrl>().Single();
+			// The profile's frequent-flyer number with the trip's airline (UA) is offered.
+			Assert.Contains("UA   MP4471029", Field<TableLayoutPanel>("tablePsngr").Controls.OfType<ComboBox>().Select(c => c.Text));
 			passenger.txtBoxMiddleName.Text = "Lee";
 			Field<TableLayoutPanel>("tablePsngr").Controls.OfType<Button>().Single(b => b.Text == "Done").PerformClick();
-			Assert.Contains("Ann Lee Archer", Summary(EldeniaBookingStage.PURCHASE_SUMMARY));
+			string summary = Summary(EldeniaBookingStage.PURCHASE_SUMMARY);
+			Assert.Contains("Ann Lee Archer", summary);
+			Assert.Contains("UA MP4471029", summary);
 
 			Pay();
 			Until(() => wizard.IsDisposed || !wizard.Visible);
@@ -299,6 +303,7 @@ namespace Velmerex.Tests {
 			Assert.NotEqual(string.Empty, travel.RecLocator);
 			Assert.Equal("4111111111111111", travel.GetTravelPreference(1).Travel_Payment.Card.CardNumber);
 			Assert.Equal("SPRING", travel.GetTravelPreference(1).Travel_PromoCode[0].PromotionCode);
+			Assert.Equal("MP4471029", travel.Travelers[0].FrequentMembership.Single().MembershipId);
 			Assert.Empty(messages);
 		}
 

@@ -65,6 +65,8 @@ namespace TravelService
             Traveler.Firstname = traveler.FirstName;
             Traveler.Middlename = traveler.MiddleName;
             Traveler.Lastname = traveler.LastName;
+            Traveler.Title = traveler.Title;
+            Traveler.Suffix = traveler.Suffix;
         }
 
         public Subscriber Traveler
