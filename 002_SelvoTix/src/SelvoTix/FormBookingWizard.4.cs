@@ -122,7 +122,7 @@ namespace SelvoTix
                             // loading fails, the header is still created with no image.
                             String imgPath = TravelEngine.RSI_RESOURCE_PATH + "\\Air\\" + segData.Iata + ".png";
                             if (false == File.Exists(imgPath)) imgPath = TravelEngine.RSI_RESOURCE_PATH + "\\Air\\default.png";
-                            imgVendorIcon = Image.FromFile(imgPath);
+                            imgVendorIcon = Image.FromStream(File.OpenRead(imgPath));
                         }
                         catch (Exception ex)
                         {
@@ -149,7 +149,7 @@ namespace SelvoTix
                     Image imgVendorIcon = null;
                     try
                     {
-                        imgVendorIcon = Image.FromFile(TravelEngine.RSI_RESOURCE_PATH + "\\Hotel\\defaultChain.png");
+                        imgVendorIcon = Image.FromStream(File.OpenRead(TravelEngine.RSI_RESOURCE_PATH + "\\Hotel\\defaultChain.png"));
                     }
                     catch (Exception ex)
                     {
@@ -175,7 +175,7 @@ namespace SelvoTix
                     {
                         String imgPath = TravelEngine.RSI_RESOURCE_PATH + "\\Car\\" + carRow.ChainCode + ".png";
                         if (false == File.Exists(imgPath)) imgPath = TravelEngine.RSI_RESOURCE_PATH + "\\Car\\default.png";
-                        imgVendorIcon = Image.FromFile(imgPath);
+                        imgVendorIcon = Image.FromStream(File.OpenRead(imgPath));
                     }
                     catch (Exception ex)
                     {
