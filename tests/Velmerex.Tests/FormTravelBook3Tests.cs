@@ -137,6 +137,31 @@ namespace Velmerex.Tests {
 			}
 		}
 
+		// A new installation: the startup wizard signs Ann in, and her first request offers the service's lists.
+		[Fact]
+		public void FirstRequestAfterSignInHasThePreferenceLists() {
+			TravelEngine.DB.Clear();
+			TravelEngine.TC.Preferences.Clear();
+			System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(Logger).Assembly
+				.GetType("SelvoTix.Properties.Settings").GetProperty("Default").GetValue(null, null);
+			settings["FetchEnums"] = true;
+			TravelEngine.BE = new TravelBookingEngine();
+			using (CalriRel.FormStartupWizard wizard = new CalriRel.FormStartupWizard()) {
+				wizard.Show();
+				TripRequest.Find<TextBox>(wizard, "txtUser").Text = "ann.archer@example.com";
+				TripRequest.Find<TextBox>(wizard, "txtPassword").Text = "Tr4vel-Ann";
+				wizard.AcceptButton.PerformClick();
+				Assert.Equal(DialogResult.OK, wizard.DialogResult);
+			}
+			using (FormTravelBook3 form = new FormTravelBook3(TripRequest.Meeting(), TripChangeType.NewTravel)) {
+				form.Show();
+				CtrlTravelPrefs leg = form.CtrlTravPrefList[0];
+				Assert.NotEmpty(leg.CtrlAirPrefs.CmbBoxClass.Items);
+				Assert.NotEmpty(leg.CtrlCarPrefs.CmbBoxType.Items);
+			}
+			TravelEngine.BE.Stop();
+		}
+
 		[Fact]
 		public void RoundTripThenOneWay() {
 			TravelEventPreference pref = TripRequest.Meeting();

@@ -12,8 +12,10 @@ namespace SelvoTix {
         protected override void Dispose(bool disposing)
         {
             if (disposing) {
-                // The drop-down is a top-level window of its own, not one of the form's controls.
+                // The drop-down is a top-level window of its own, not one of the form's controls;
+                // nor is the location finder that it hosts.
                 tsDropDown.Dispose();
+                locFinderDropDown.Dispose();
                 if (components != null) components.Dispose();
             }
             base.Dispose(disposing);

@@ -398,7 +398,7 @@ namespace SelvoTix {
       }
 
       if (doSyncPref && Properties.Settings.Default.FetchEnums) {
-        SubscriberPrefGetEnums();
+        SubscriberPrefGetEnums(false, -1);
       }
 
       // find some travel
@@ -1443,7 +1443,7 @@ namespace SelvoTix {
       Logger.Default.InfoFormat("CbkSynchronizeEventCompleted: status={0} statusname={1}", rsp.status.statusType, rsp.status.statusName);
     }
 
-    private void SubscriberPrefGetEnums() {
+    private void SubscriberPrefGetEnums(bool synchronous, int timeout) {
       SubscriberDataServiceImplService svc = new SubscriberDataServiceImplService();
       DataServiceRitaPluginPreferenceEnumsRequest prq = new DataServiceRitaPluginPreferenceEnumsRequest();
       svc.Proxy = Helper.SysWebProxy;
@@ -1453,8 +1453,17 @@ namespace SelvoTix {
       TravelDB.TravelerRow trav = TravelEngine.DB.Traveler[0];
       prq.Credentials.Username = trav.UserName;
       prq.Credentials.Password = trav.Password;
-      svc.GetRitaPluginPreferenceEnumsCompleted += CbkSubscriberPrefGetEnumsCompleted;
-      svc.GetRitaPluginPreferenceEnumsAsync(prq);
+      if (!synchronous) {
+        svc.GetRitaPluginPreferenceEnumsCompleted += CbkSubscriberPrefGetEnumsCompleted;
+        svc.GetRitaPluginPreferenceEnumsAsync(prq);
+      } else {
+        svc.Timeout = timeout * 1000;
+        try {
+          CbkSubscriberPrefGetEnumsCompleted(svc, new GetRitaPluginPreferenceEnumsCompletedEventArgs(new object[] { svc.GetRitaPluginPreferenceEnums(prq) }, null, false, null));
+        } catch (Exception ex) {
+          Logger.Default.Error("Exception in SubscriberPrefGetEnums: " + ex.Message);
+        }
+      }
     }
 
     public void CbkSubscriberPrefGetEnumsCompleted(object sender, GetRitaPluginPreferenceEnumsCompletedEventArgs e) {
@@ -1518,7 +1527,11 @@ namespace SelvoTix {
     }
 
     public int SynchronizeSubscriberSync(int timeout) {
-      return SynchronizeSubscriberInternal1(true, timeout, null, null, null);
+      int ret = SynchronizeSubscriberInternal1(true, timeout, null, null, null);
+      if (ret == 0 && Properties.Settings.Default.FetchEnums) {
+        SubscriberPrefGetEnums(true, timeout);
+      }
+      return ret;
     }
 
     public int SynchronizeSubscriberSync(int timeout, string userName) {
