@@ -471,6 +471,7 @@ namespace CalriRel
                 }
                 else
                 {
+                    frmNewTrav.Dispose();
                     return;
                 }
                 
@@ -484,6 +485,7 @@ namespace CalriRel
                 {
                     travelRow.AddTravelSeg(pref, olkApp.EntryID);
                 }
+                frmNewTrav.Dispose();
                 travelRow.EldeniaId = String.Empty;
                 travelRow.State = "STATE_INITD";
                 // ReqPending 1 marks the new travel as waiting on the booking request;
@@ -765,10 +767,12 @@ namespace CalriRel
                 SplashScreen.CloseSplashScreen();
                 if (frmMovTrav.ShowDialog(Win32Window) == DialogResult.OK)
                 {
+                    frmMovTrav.Dispose();
                     Cursor.Current = Cursors.WaitCursor;
                 }
                 else
                 {
+                    frmMovTrav.Dispose();
                     return;
                 }
                 

@@ -284,7 +284,10 @@ namespace CalriRel
 				if (wiz.ShowDialog() == DialogResult.OK)
 					Cursor.Current = Cursors.WaitCursor;
 				else
+				{
+					wiz.Dispose();
 					return;
+				}
 				{
                     //
                     // Process booking wizard results
@@ -302,6 +305,7 @@ namespace CalriRel
                             olkId = string.Empty;
 						travRow.AddTravelSeg(travPref, olkId);
                     }
+					wiz.Dispose();
 
                     travRow.EldeniaId = string.Empty;
 					// The trip is saved as an initialised request with ReqPending set, then opened

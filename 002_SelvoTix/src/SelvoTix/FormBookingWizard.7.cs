@@ -371,11 +371,13 @@ namespace SelvoTix {
 				this.Hide();
 				if(dlg.ShowDialog(this) != DialogResult.OK)
 				{
+					dlg.Dispose();
 					DialogResult = DialogResult.Cancel;
 					Close();
 					return;
 				}
 				TravelEventPreference[] newTrpPrefs = dlg.TravelEventPreferences.ToArray();
+				dlg.Dispose();
 				// Preferences are matched to existing segments by position. Extra preferences add
 				// segments, and surplus segments are deleted in the second loop, which continues
 				// from the same i.
