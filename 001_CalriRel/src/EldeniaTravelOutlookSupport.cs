@@ -376,7 +376,6 @@ namespace CalriRel
                             {
                                 EldeniaTravelSegType segType = (EldeniaTravelSegType)Enum.Parse(typeof(EldeniaTravelSegType), (string)up.Value);
                                 UserProperties.Remove(i);
-                                up.Delete();
                                 SetCategory(segType == EldeniaTravelSegType.ELDENIA_ST_AIR_TRAVEL
                                             ? "Velmerex"
                                             : "Travel",
@@ -421,7 +420,6 @@ namespace CalriRel
                     if ((up != null) && (up.Name == prop))
                     {
                         UserProperties.Remove(i);
-                        up.Delete();
                     }
                 }
             }
