@@ -766,10 +766,11 @@ namespace CalriRel
                                 }
                             }
                         }
-                        // Sub-appointment creation reports whether it changed the DB, but that
-                        // result is not used here, so the Save below can be skipped for those
+                        // Sub-appointment creation reports whether it changed the DB, and that
+                        // result is folded into dbModified so the Save below covers those
                         // changes.
-                        CheckCreateTravelSubAppointments(newPnrRow);
+                        if (CheckCreateTravelSubAppointments(newPnrRow))
+                            dbModified = true;
                     }
 
                     if (PurgeTravelAppointments() > 0)
