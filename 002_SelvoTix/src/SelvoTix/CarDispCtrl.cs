@@ -186,7 +186,8 @@ table.car td.data {
 
 			string imgRoot = TravelEngine.RSI_RESOURCE_PATH + "\\Car\\";
 			CarResvData data = carRow.CarResvData;
-			CultureInfo ci = EldeniaCultureInfo.GetCurrencyCultureInfo(data.CostInfo.TotalEstimatedCost.Currency);
+			CultureInfo ci = (data.CostInfo != null ?
+				EldeniaCultureInfo.GetCurrencyCultureInfo(data.CostInfo.TotalEstimatedCost.Currency) : CultureInfo.CurrentCulture);
 
 			string img = imgRoot + carRow.ChainCode + ".png";
 			if (!File.Exists(img))
