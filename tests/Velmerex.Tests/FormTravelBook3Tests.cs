@@ -137,6 +137,19 @@ namespace Velmerex.Tests {
 			}
 		}
 
+		[Fact]
+		public void KeepsTheBedTypeChosenWhereTheProfileHasNone() {
+			TravelEventPreference.Default().Hotel_BedType = null;
+			TravelEventPreference pref = TripRequest.Meeting();
+			pref.Air_AirportArv = new[] { new Airport("JFK") };
+			pref.Hotel_BedType = (Preference)pref.GetConverter("Hotel_BedType").ConvertFrom(null, null, "Queen");
+			using (FormTravelBook3 form = Open(pref)) {
+				Ok(form);
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+				Assert.Equal("Queen", form.TravelEventPreferences[0].Hotel_BedType.ToString());
+			}
+		}
+
 		// A new installation: the startup wizard signs Ann in, and her first request offers the service's lists.
 		[Fact]
 		public void FirstRequestAfterSignInHasThePreferenceLists() {

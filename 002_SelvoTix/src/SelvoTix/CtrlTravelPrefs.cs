@@ -619,7 +619,7 @@ namespace SelvoTix
                 // 0).
                 travelPreferences.Hotel_Name = ctrlHotelPrefs.CmbBoxChain.SelectedIndex < 0 ? ctrlHotelPrefs.CmbBoxChain.Text : string.Empty;
                 travelPreferences.Hotel_Chains = ctrlHotelPrefs.CmbBoxChain.Tag == null ? null : ctrlHotelPrefs.CmbBoxChain.Tag as TravelService.HotelChain[];
-                travelPreferences.Hotel_BedType = travelPreferences.Hotel_BedType != null && defaultPreferences.Hotel_BedType.Equals(travelPreferences.Hotel_BedType) ? null : travelPreferences.Hotel_BedType;
+                travelPreferences.Hotel_BedType = travelPreferences.Hotel_BedType != null && defaultPreferences.Hotel_BedType != null && defaultPreferences.Hotel_BedType.Equals(travelPreferences.Hotel_BedType) ? null : travelPreferences.Hotel_BedType;
                 if (!ctrlHotelPrefs.TimeDeduced)
                 {
                     travelPreferences.Hotel_DateTimeDeduce = false;
@@ -869,7 +869,7 @@ namespace SelvoTix
             if (chkBoxFlight.Checked)
             {
                 if (GetDateTimeFromPickerAndCmbBox(ctrlAirPrefs.DtPickerStart, ctrlAirPrefs.CmbBoxTimeOfDayStart) < dtAsOf ||
-                    GetDateTimeFromPickerAndCmbBox(ctrlAirPrefs.DtPickerEnd, ctrlAirPrefs.CmbBoxTimeOfDayEnd) < dtAsOf)
+                    (!ctrlAirPrefs.OneWay && GetDateTimeFromPickerAndCmbBox(ctrlAirPrefs.DtPickerEnd, ctrlAirPrefs.CmbBoxTimeOfDayEnd) < dtAsOf))
                     return "Your selected travel dates are in the past. Please select ones in the future";
 
                 // The return must be strictly later than the departure. One-way legs skip this
@@ -1320,6 +1320,8 @@ namespace SelvoTix
                 {
                     case TripType.MultiCityPrimary:
                     case TripType.MultiCitySecondary:
+                    case TripType.MultiCityPrimaryEnd:
+                    case TripType.MultiCitySecondaryEnd:
                         radioMultiCity.Checked = true;
                         break;
                     case TripType.RoundTrip:
