@@ -105,6 +105,11 @@ namespace SelvoTix
         {
             // RunWorkerCompleted runs on the starting thread when that thread has a
             // synchronization context, so the reload and listeners run there.
+            if (e.Error != null)
+            {
+                Logger.Default.Error("Exception in WorkerWaitSync: " + e.Error.Message);
+                return;
+            }
             if (!canceled)
             {
                 TravelEngine.DB.Load();
