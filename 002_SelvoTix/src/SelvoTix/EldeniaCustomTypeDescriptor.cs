@@ -82,7 +82,7 @@ namespace SelvoTix
         public PropertyDescriptorCollection GetProperties()
         {
             // The wrapped collection is built once and cached, so later changes to the object's
-            // properties or to hidden categories do not alter the descriptors returned.
+            // properties do not alter the descriptors returned; changing hidden categories rebuilds it.
             if (myProps != null)
                 return myProps;
             else
@@ -92,6 +92,8 @@ namespace SelvoTix
             var props = TypeDescriptor.GetProperties(this, true);
             foreach (PropertyDescriptor p in props)
             {
+                if (hiddenCategories != null && hiddenCategories.Contains(p.Category))
+                    continue;
                 // Each reflected property is wrapped so the property editor sees this type's own
                 // display and conversion behaviour.
                 var rp = new RsiPropertyDescriptor(p);
@@ -120,6 +122,7 @@ namespace SelvoTix
                 hiddenCategories.Remove(cat);
             else if (!hiddenCategories.Contains(cat))
                 hiddenCategories.Add(cat);
+            myProps = null;
         }
 
         /// <summary>
