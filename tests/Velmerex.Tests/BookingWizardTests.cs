@@ -261,6 +261,19 @@ namespace Velmerex.Tests {
 		}
 
 		[Fact]
+		public void OffersNoCarWhereNoneIsToBeHad() {
+			TravelDB.TravelRow travel = Trip(false, false, true);
+			TravelEventPreference pref = travel.GetTravelPreference(1);
+			pref.Auto_LocationPickup = new Location { Airport = "SEA" };
+			pref.Auto_CarType = new Preference { Name = "car_type", Value = "fullsize" };
+			Book(travel);
+			Until(() => Stage == EldeniaBookingStage.CAR_RESULTS && Shown("kPageResv"));
+			Assert.Equal(0, Grid.Rows.Count);
+			Assert.Empty(messages);
+			wizard.Abort();
+		}
+
+		[Fact]
 		public void BooksAPackage() {
 			TravelDB.TravelRow travel = Trip(true, true, true, false);
 			Book(travel);

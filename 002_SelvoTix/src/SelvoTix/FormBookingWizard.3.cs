@@ -45,6 +45,7 @@ namespace SelvoTix
             float topScore = float.MinValue;
             int topScoreRow = 0;
             int topScoreCol = 0;
+            bool selCarFound = false;
 
             CultureInfo costCultureInfo = null;
 
@@ -144,8 +145,9 @@ namespace SelvoTix
                 {
                     topScoreRow = row;
                     topScoreCol = j;
+                    selCarFound = true;
                 }
-                else if (score > topScore)
+                else if (!selCarFound && score > topScore)
                 {
                     topScore = score;
                     topScoreRow = row;
@@ -153,7 +155,8 @@ namespace SelvoTix
                 }
             }
 
-            this.kDataGridResv[topScoreCol, topScoreRow].Selected = true;
+            if (searchResults.Length > 0)
+                this.kDataGridResv[topScoreCol, topScoreRow].Selected = true;
             // Keeps the last-click position in step with the preselected cell, as if the user had
             // clicked it.
             this.lastClickCol = topScoreCol;
