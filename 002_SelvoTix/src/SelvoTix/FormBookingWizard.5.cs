@@ -121,11 +121,11 @@ namespace SelvoTix
                 {
                     hasAir = true;
 
-                    // Within the whole air array, the NODEP group match gives the first flight and
-                    // any other group gives the second. Both are looked up across all itineraries,
-                    // not per row, so every new row gets the same pair.
-                    var airRow = Array.Find(airs, (TravelDB.AirResvRow r) => { return 0 == FormBookingWizard.EldeniaItineraryComparer.ItineraryCompare(r.ItinGrp, EldeniaItineraryGroup.NODEP); });
-                    var airNRow = Array.Find(airs, (TravelDB.AirResvRow r) => { return 0 != FormBookingWizard.EldeniaItineraryComparer.ItineraryCompare(r.ItinGrp, EldeniaItineraryGroup.NODEP); });
+                    // Within this row's itinerary, the NODEP group match gives the first flight and
+                    // any other group gives the second. Both are looked up per itinerary, so each
+                    // new row gets its own pair.
+                    var airRow = Array.Find(airs, (TravelDB.AirResvRow r) => { return r.ItineraryId == airs[n].ItineraryId && 0 == FormBookingWizard.EldeniaItineraryComparer.ItineraryCompare(r.ItinGrp, EldeniaItineraryGroup.NODEP); });
+                    var airNRow = Array.Find(airs, (TravelDB.AirResvRow r) => { return r.ItineraryId == airs[n].ItineraryId && 0 != FormBookingWizard.EldeniaItineraryComparer.ItineraryCompare(r.ItinGrp, EldeniaItineraryGroup.NODEP); });
                     if (null != airRow)
                     {
                         var aStr = airRow.DataGridColumnSummary;
