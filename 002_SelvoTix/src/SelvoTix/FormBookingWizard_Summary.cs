@@ -447,11 +447,11 @@ table.summary td.trh{
                             TravelDB.MembershipsRow[] memberRows = null;
                             // Memberships are gathered for flights, then hotels, then cars.
                             // Display order follows that order of first appearance.
-                            memberRows = traveler.GetMemberships(airRows);
+                            memberRows = traveler != null ? traveler.GetMemberships(airRows) : new TravelDB.MembershipsRow[0];
                             Array.ForEach(memberRows, addToMemLst);
-                            memberRows = traveler.GetMemberships(hotelRows);
+                            memberRows = traveler != null ? traveler.GetMemberships(hotelRows) : new TravelDB.MembershipsRow[0];
                             Array.ForEach(memberRows, addToMemLst);
-                            memberRows = traveler.GetMemberships(carRows);
+                            memberRows = traveler != null ? traveler.GetMemberships(carRows) : new TravelDB.MembershipsRow[0];
                             Array.ForEach(memberRows, addToMemLst);
                             foreach (TravelDB.MembershipsRow mem in memLst) {
                                 memberships += (memberships != string.Empty ? "<br/>" : string.Empty) +
