@@ -348,7 +348,7 @@ namespace SelvoTix
 				}
 
 			// if not the first data binding
-			panelTravelers.Enabled = (0 == selNdx);
+			panelTravelers.Enabled = (0 == selNdx) && !change;
 
 			// temporary preference
 			TravelService.Preference pref = null;
@@ -564,7 +564,10 @@ namespace SelvoTix
 					int nx = Array.FindIndex(travPref.Travelers,
 						tr => tr.TravelerType == defPref.Travelers[0].TravelerType);
 					if(nx > 0)
+						{
 						travPref.Travelers[nx].TravelerType = travPref.Travelers[0].TravelerType;
+						travPref.Travelers[0].TravelerType = defPref.Travelers[0].TravelerType;
+						}
 					}
 				string trType = travPref.Travelers[0].TravelerType;
 				// Slot 0 is rebuilt from the default preference's first traveler, keeping the type
@@ -1067,8 +1070,10 @@ namespace SelvoTix
 					hotelChains = newPref.Hotel_Chains;
 					// Null or a non-empty list shows "My Preferred Hotels", and an empty list
 					// shows "No Preference".
+					cbHotelName.SelectedIndexChanged -= cbHotelName_SelectedIndexChanged;
 					cbHotelName.Text = (hotelChains == null ||
 						hotelChains.Length > 0) ? HOTEL_PREF : HOTEL_NONE;
+					cbHotelName.SelectedIndexChanged += cbHotelName_SelectedIndexChanged;
 					travPref.Hotel_BedType = newPref.Hotel_BedType;
 					}
 				if(checkBoxCar.Checked)
