@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using SelvoTix;
+using TravelService;
 using Xunit;
 
 namespace Velmerex.Tests {
@@ -43,6 +44,30 @@ namespace Velmerex.Tests {
 				Assert.Equal(new[] { "UA", "DL" }, pref.Air_Airlines.Select(a => a.IATACode));
 				Assert.Equal(new[] { "HX" }, pref.Hotel_Chains.Select(c => c.Id));
 				Assert.Equal(new[] { "ZE" }, pref.Auto_Vendors.Select(v => v.Id));
+			}
+		}
+
+		[Fact]
+		public void KeepsTheSignedInUsersSeatChosenForAnotherTraveler() {
+			// Bob, whom the signed-in user (on the aisle) books for, sits by the window.
+			TravelDB.TravelerRow bob = TravelEngine.DB.Traveler.NewTravelerRow();
+			bob.UserName = "bob.baker@example.com";
+			TravelEngine.DB.Traveler.AddTravelerRow(bob);
+			TravelEventPreference bobs = new TravelEventPreference(TravelEventPreference.Default());
+			bobs.Air_SeatPreference = (Preference)bobs.GetConverter("Air_SeatPreference").ConvertFrom(null, null, "Window");
+			bob.TravelerPreference = bobs;
+			TravelEventPreference pref = TripRequest.Meeting();
+			pref.Travelers = new[] { new TravelServiceTravelerInfo(bob) };
+			pref.Air_SeatPreference = null;
+			using (FormTravelEventPrefExt form = new FormTravelEventPrefExt(pref)) {
+				form.ActivePage = "Air";
+				form.Show();
+				ComboBox seat = TripRequest.Find<ComboBox>(form, "cbAirSeating");
+				Assert.Equal("Window", seat.Text);
+				seat.Text = "Aisle";
+				TripRequest.Find<Button>(form, "btnOk").PerformClick();
+
+				Assert.Equal("Aisle", pref.Air_SeatPreference.ToString());
 			}
 		}
 	}

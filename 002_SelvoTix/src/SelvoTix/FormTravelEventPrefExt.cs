@@ -38,6 +38,7 @@ namespace SelvoTix
 		private Label label3;
 		private TravelEventPreference travPref;
 		private TravelEventPreference defPref;
+		private TravelEventPreference profilePref;
 
 		/// <summary>
 		/// Clean up any resources being used.
@@ -497,6 +498,7 @@ namespace SelvoTix
 				traveler = TravelEngine.DB.Traveler[0];
 
 			defPref = traveler.TravelerPreference;
+			profilePref = defPref;
 
 			InitializeComponent();			
 			// The height is fixed to the layout's preferred height, and the width is left
@@ -669,10 +671,9 @@ namespace SelvoTix
 		}
 		private void DataBindFrom()
 		{			
-			// This local hides the defPref field. Values here are compared with
-			// TravelEventPreference.Default(), not with the traveler profile that DataBindTo fell
-			// back to.
-			TravelEventPreference defPref = TravelEventPreference.Default();
+			// This local hides the defPref field. Values here are compared with the traveler
+			// profile that DataBindTo fell back to.
+			TravelEventPreference defPref = profilePref;
 			Preference pref = null;
 
 			if (travPref.Air)
