@@ -48,7 +48,7 @@ namespace SelvoTix
             {				
 				// A new address is built on every read, so changes to the result are not kept.
 				TravelAddress addr = new TravelAddress();
-				if (seg.Property.Address != null)
+				if (seg.Property != null && seg.Property.Address != null)
 				{
 					Helper.WSAddrToTravelAddress(seg.Property.Address, ref addr);
 					// The display name takes the street address text.
