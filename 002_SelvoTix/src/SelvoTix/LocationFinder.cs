@@ -291,7 +291,7 @@ namespace SelvoTix {
               break;
             }
           }
-          if(!found) {
+          if(!found && kml != null) {
             // A city list entry keeps its airport marker only when the user typed that airport's
             // exact code; otherwise it is shown as a plain city. SelectedLocation then uses the
             // name or the address depending on this marker.
