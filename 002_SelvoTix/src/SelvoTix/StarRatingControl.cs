@@ -309,8 +309,9 @@ namespace SelvoTix
 		/// </summary>
 		public static void DrawStar(Graphics g, float r, float xc, float yc, Color cTop, Color cBase, float pct)
 		{
-			Brush brush0 = new SolidBrush(cBase);
-			Brush brush1 = new SolidBrush(cTop);
+			using (Brush brush0 = new SolidBrush(cBase))
+			using (Brush brush1 = new SolidBrush(cTop))
+			{
 			float sin0 = (float)Math.Sin(36.0 * Math.PI / 180);
 			float sin1 = (float)Math.Sin(72.0 * Math.PI / 180);
 			float cos0 = (float)Math.Cos(36.0 * Math.PI / 180);
@@ -369,6 +370,7 @@ namespace SelvoTix
 			pts1[5] = p5;
 			g.FillPolygon(brush0, pts1);
 			g.FillPolygon(brush1, pts0);
+			}
 		}
 
 		//------------------------------------------
