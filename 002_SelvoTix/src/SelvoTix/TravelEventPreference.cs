@@ -326,6 +326,7 @@ namespace SelvoTix
                 Air_BufReturn = null;
                 Air_Stops = null;
                 Air_FareType = null;
+                Air_PricePolicy = null;
                 Air_Airlines = null;
                 Air_SeatPreference = null;
                 Air_Class = null;
