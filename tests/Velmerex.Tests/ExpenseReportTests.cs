@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -89,6 +90,19 @@ namespace Velmerex.Tests {
 			Assert.DoesNotContain("I5.Interior.Color=65535", lines);
 			Assert.DoesNotContain("N5.Interior.Color=65535", lines);
 			Assert.Equal("[Rates]", lines[lines.Length - 1]);
+
+			// Made again, in a culture that writes a decimal comma: the same header, amounts in a formula's own syntax.
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try {
+				Assert.Empty(Generate(t.Id));
+			} finally {
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+			string[] again = Report("VelmerexExpense" + t.Id + "_20270309-20270312.xls");
+			Assert.Equal(new ArraySegment<string>(lines, 0, 4), new ArraySegment<string>(again, 0, 4));
+			Assert.Contains("J7==412.6", again);
+			Assert.Contains("K8==166.66", again);
 		}
 
 		[Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -156,7 +157,8 @@ namespace SelvoTix
                 // Only the first passenger name is used. The template's label in A1 is kept and
                 // the name is appended to it.
                 tripName += "  " + travelRows[0].GetPassengerNames("\n").Split("\n".ToCharArray())[0];
-                range.Value = tripName;
+                if (!existingFile)
+                    range.Value = tripName;
 
                 // Fill in month and year
                 range = sheetData.get_Range("G3", Type.Missing);
@@ -166,14 +168,16 @@ namespace SelvoTix
                 tripName += "  " + minStartTime.ToString("MMM");
                 if (minStartTime.Month != maxEndTime.Month)
                     tripName += " - " + maxEndTime.ToString("MMM");
-                range.Value = tripName;
+                if (!existingFile)
+                    range.Value = tripName;
 
                 range = sheetData.get_Range("G4", Type.Missing);
                 tripName = (string)range.get_Value(Type.Missing);
                 tripName += "  " + minStartTime.ToString("yyyy");
                 if (minStartTime.Year != maxEndTime.Year)
                     tripName += " - " + maxEndTime.ToString("yyyy");
-                range.Value = tripName;
+                if (!existingFile)
+                    range.Value = tripName;
 
                 // For each trip
                 foreach (TravelDB.TravelRow travelRow in travelRows)
@@ -241,7 +245,7 @@ namespace SelvoTix
                             cellValue += airResvData.CostInfo.TotalEstimatedCost.Amount;
                             // The value is written as a formula such as "=123.45", so it evaluates
                             // to a number and reads back as a double on the next pass.
-                            range.Value = "=" + Math.Round(cellValue, 2);
+                            range.Value = "=" + Math.Round(cellValue, 2).ToString(CultureInfo.InvariantCulture);
                         }
                     }
 
@@ -290,7 +294,7 @@ namespace SelvoTix
                                 if (lastDayCost && dt == dtCheckOut)
                                     cellValue += totalCost - (oneDayCost * nights);
 
-                                range.Value = "=" + Math.Round(cellValue, 2);
+                                range.Value = "=" + Math.Round(cellValue, 2).ToString(CultureInfo.InvariantCulture);
                             }
                         }
                     }
@@ -333,7 +337,7 @@ namespace SelvoTix
                                 if (lastDayCost && dt == dtDropOff)
                                     cellValue += totalCost - (oneDayCost * days);
 
-                                range.Value = "=" + Math.Round(cellValue, 2);
+                                range.Value = "=" + Math.Round(cellValue, 2).ToString(CultureInfo.InvariantCulture);
                             }
                         }
                     }
