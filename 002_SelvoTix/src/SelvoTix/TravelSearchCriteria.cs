@@ -40,6 +40,15 @@ namespace SelvoTix
                 text = value;
                 // Each new text resets to OR matching across the fields set below.
                 AndConstraint = false;
+                Travel_DateRange = default(Range<DateTime>);
+                Travel_RecLocator = null;
+                Travel_Destination = null;
+                Travel_Subject = null;
+                Air_RecLocator = null;
+                Air_AirportDep = null;
+                Air_AirportArv = null;
+                Air_Vendor = null;
+                Air_FlightNo = null;
 
                 Range<DateTime> dates;
                 // Text that reads as a date range sets only the date range; none of the text
@@ -50,9 +59,9 @@ namespace SelvoTix
                 }
                 else
                 {
-                    // Splitting on both spaces and commas leaves empty tokens for adjacent
-                    // separators, which carry into the joined destination.
-                    var tokens = text.Split(new char[] { ' ', ',' });
+                    // Splitting on both spaces and commas drops the empty tokens left by adjacent
+                    // separators, so they do not carry into the joined destination.
+                    var tokens = text.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
                     if (tokens.Length > 0)
                     {
                         int flightNo ;
@@ -82,8 +91,8 @@ namespace SelvoTix
                         Travel_Destination = string.Join(" ", tokens);
                     }
                     Travel_RecLocator = text;
-                    // Values set by an earlier text are kept here, so the null checks only fill
-                    // fields that no parse has set yet.
+                    // Fields are cleared for each new text, so the null checks only fill
+                    // fields that this parse has not set.
                     if (Travel_Destination == null)
                         Travel_Destination = text;
                     Travel_Subject = text;
