@@ -40,7 +40,7 @@ namespace TravelService
 
         public override string ToString()
         {
-            return Name.ToString();
+            return Name ?? IATACode ?? string.Empty;
         }
 
         public bool Equals(AirCarrier ac)
