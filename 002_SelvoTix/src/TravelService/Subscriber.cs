@@ -34,6 +34,7 @@ namespace TravelService
         public Subscriber(Subscriber s)
         {
             this.Id = s.Id;
+            this.Title = s.Title;
             this.Firstname = s.Firstname;
             this.Middlename = s.Middlename;
             this.Lastname = s.Lastname;
@@ -42,6 +43,8 @@ namespace TravelService
             this.Email = s.Email;
             this.MobileCarrier = s.MobileCarrier;
             this.DateOfBirth = s.DateOfBirth;
+            this.DateOfBirthSpecified = s.DateOfBirthSpecified;
+            this.Gender = s.Gender;
         }
 
         public string FullName
