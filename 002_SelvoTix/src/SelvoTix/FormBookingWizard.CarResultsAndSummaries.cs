@@ -131,7 +131,7 @@ namespace SelvoTix
                 cell.Value = cost.ToString("C0", costCultureInfo) + "/" + costUnit;
                 // The Tag carries the record locator, so a clicked cell can be traced back to its
                 // CarResvRow.
-                cell.Tag = (object)carRow.RecLocator;
+                cell.Tag = carRow.RecLocator;
                 cell.StateCommon.Content.LongText.Color1 = Color.Navy;
 
                 cell.StateCommon.Content.LongText.TextV = PaletteRelativeAlign.Far;
