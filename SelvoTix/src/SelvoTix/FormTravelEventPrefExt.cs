@@ -38,7 +38,6 @@ namespace SelvoTix
 		private Label label3;
 		private TravelEventPreference travPref;
 		private TravelEventPreference defPref;
-		private TravelEventPreference profilePref;
 
 		/// <summary>
 		/// Clean up any resources being used.
@@ -498,7 +497,6 @@ namespace SelvoTix
 				traveler = TravelEngine.DB.Traveler[0];
 
 			defPref = traveler.TravelerPreference;
-			profilePref = defPref;
 
 			InitializeComponent();			
 			// The height is fixed to the layout's preferred height, and the width is left
@@ -665,15 +663,11 @@ namespace SelvoTix
 				cbHotelBedType.Text = pref != null ?
 					pref.ToString() : cbHotelBedType.Items[0].ToString();
 			}         
-			// Clearing defPref means DataBindTo can only run once per instance.
 			pref = null;
-			defPref = null;
 		}
 		private void DataBindFrom()
 		{			
-			// This local hides the defPref field. Values here are compared with the traveler
-			// profile that DataBindTo fell back to.
-			TravelEventPreference defPref = profilePref;
+			// Values here are compared with the traveler profile that DataBindTo fell back to.
 			Preference pref = null;
 
 			if (travPref.Air)
