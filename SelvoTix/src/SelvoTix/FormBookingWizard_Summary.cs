@@ -446,13 +446,16 @@ table.summary td.trh{
 
                             TravelDB.MembershipsRow[] memberRows = null;
                             // Memberships are gathered for flights, then hotels, then cars.
-                            // Display order follows that order of first appearance.
-                            memberRows = traveler != null ? traveler.GetMemberships(airRows) : new TravelDB.MembershipsRow[0];
-                            Array.ForEach(memberRows, addToMemLst);
-                            memberRows = traveler != null ? traveler.GetMemberships(hotelRows) : new TravelDB.MembershipsRow[0];
-                            Array.ForEach(memberRows, addToMemLst);
-                            memberRows = traveler != null ? traveler.GetMemberships(carRows) : new TravelDB.MembershipsRow[0];
-                            Array.ForEach(memberRows, addToMemLst);
+                            // Display order follows that order of first appearance. A traveler
+                            // with no stored account has none.
+                            if (traveler != null) {
+                                memberRows = traveler.GetMemberships(airRows);
+                                Array.ForEach(memberRows, addToMemLst);
+                                memberRows = traveler.GetMemberships(hotelRows);
+                                Array.ForEach(memberRows, addToMemLst);
+                                memberRows = traveler.GetMemberships(carRows);
+                                Array.ForEach(memberRows, addToMemLst);
+                            }
                             foreach (TravelDB.MembershipsRow mem in memLst) {
                                 memberships += (memberships != string.Empty ? "<br/>" : string.Empty) +
                                                HttpUtility.HtmlEncode(mem.VendorCode + " " + mem.MemNumber);
