@@ -222,8 +222,16 @@ namespace Velmerex.Tests {
 		[Fact]
 		public void BooksAHotelWithARoom() {
 			TravelDB.TravelRow travel = Trip(false, true, false);
-			Book(travel);
-			Results(EldeniaBookingStage.HOTEL_RESULTS);
+			// the service's ratings and coordinates are read the same for a user whose culture writes a decimal comma
+			System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try {
+				Book(travel);
+				Results(EldeniaBookingStage.HOTEL_RESULTS);
+			} finally {
+				System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
+			}
+			Assert.Equal(new[] { "Hilton Garden Inn Howard Beach 3.5 3 miles from JFK", "Marriott Jamaica Bay 4 1 mile from JFK" },
+				Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Vendor"].Value + " " + ((float)r.Cells["Rating"].Value).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + r.Cells["Distance"].Value).OrderBy(v => v));
 			Select(Grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Vendor"].Value == "Marriott Jamaica Bay").Index);
 			Results(EldeniaBookingStage.HOTEL_ROOM_RESULTS);
 			Assert.Equal(new[] { "King room", "Two queen beds" }, Grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["RateDescr"].Value));

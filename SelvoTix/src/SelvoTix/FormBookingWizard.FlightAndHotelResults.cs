@@ -403,7 +403,7 @@ namespace SelvoTix
                         {
                             // 'M' asks for the distance in miles. It is rounded to whole miles so
                             // that "1 mile" is singular and every other value is plural.
-                            double distFromPt = GeoCoder.Distance(address.latitude, address.longitude, destRow.Latitude.ToString(), destRow.Longitude.ToString(), 'M');
+                            double distFromPt = GeoCoder.Distance(address.latitude, address.longitude, destRow.Latitude.ToString(CultureInfo.InvariantCulture), destRow.Longitude.ToString(CultureInfo.InvariantCulture), 'M');
                             distFromPt = Math.Round(distFromPt, 0);
                             distances += distFromPt.ToString() + " mile" + (distFromPt == 1 ? string.Empty : "s") + " from " + destRow.Code;
                         }

@@ -2200,9 +2200,9 @@ namespace SelvoTix {
               hr.StartTime = hs.CheckIn;
               hr.EndTime = hs.CheckOut;
               hr.Chain = hs.Property.Chain != null ? hs.Property.Chain.Name : string.Empty;
-              // The rating comes from the first entry and is parsed with the current culture, so a
-              // malformed or culture-mismatched value throws out of the whole merge.
-              hr.Rating = (hs.Rating != null ? double.Parse(hs.Rating[0].RatingValue) : 0.0f);
+              // The rating comes from the first entry and is parsed as the service writes numbers
+              // (invariant culture), so a malformed value throws out of the whole merge.
+              hr.Rating = (hs.Rating != null ? double.Parse(hs.Rating[0].RatingValue, CultureInfo.InvariantCulture) : 0.0f);
               hr.State = hotel.Status != null ? hotel.Status.Status : string.Empty;
               hotelData.CostInfo = hotel.CostInformation;
               hotelData.Score = hotel.Score;

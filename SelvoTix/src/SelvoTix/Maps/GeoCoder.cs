@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Xml.XPath;
@@ -395,10 +396,11 @@ namespace SelvoTix.Maps
         {
             try
             {
-                // An empty coordinate, or text that fails to parse under the current culture,
-                // gives NaN instead of a distance.
+                // Coordinates are written with a decimal point (invariant culture), whatever the
+                // user's culture. An empty coordinate, or text that fails to parse, gives NaN
+                // instead of a distance.
                 if (lat1 != string.Empty && lon1 != string.Empty && lat2 != string.Empty && lon2 != string.Empty)
-                    return (Distance(double.Parse(lat1), double.Parse(lon1), double.Parse(lat2), double.Parse(lon2), unit));
+                    return (Distance(double.Parse(lat1, CultureInfo.InvariantCulture), double.Parse(lon1, CultureInfo.InvariantCulture), double.Parse(lat2, CultureInfo.InvariantCulture), double.Parse(lon2, CultureInfo.InvariantCulture), unit));
             }
             catch (System.Exception ex)
             {
