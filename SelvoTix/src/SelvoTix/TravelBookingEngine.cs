@@ -205,9 +205,9 @@ namespace SelvoTix {
     /// </summary>
     private void DequeueRequest(TravelEventReqCtx req) {
       queuedRequests.Remove(req);
-      if (queuedRequests.Count == 0 && queryTimer != null) {
-        queryTimer.Dispose();
-        queryTimer = null;
+      System.Threading.Timer timer;
+      if (queuedRequests.Count == 0 && (timer = Interlocked.Exchange(ref queryTimer, null)) != null) {
+        timer.Dispose();
       }
     }
 
@@ -302,8 +302,8 @@ namespace SelvoTix {
     /// any other command is removed and discarded.
     /// </summary>
     private void CbkQueryTimer(object state) {
-      queryTimer.Dispose();
-      queryTimer = null;
+      System.Threading.Timer timer = Interlocked.Exchange(ref queryTimer, null);
+      if (timer != null) timer.Dispose();
       MethodInvoker inv = new MethodInvoker(delegate() {
         while (queuedRequests.Count > 0) {
           TravelEventReqCtx req = queuedRequests[0];
