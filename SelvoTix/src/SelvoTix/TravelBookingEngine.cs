@@ -2116,10 +2116,9 @@ namespace SelvoTix {
               String airSegId = ((acs.Airline != null) && (acs.Airplane != null)) ? acs.Airline.IATACode + acs.Airplane.Id : acs.Id;
               TravelDB.AirSegRow[] segrows = ar.GetAirSegRows();
               TravelDB.AirSegRow asg = Array.Find<TravelDB.AirSegRow>(segrows, delegate(TravelDB.AirSegRow r) { return r.AirSegId.Equals(airSegId); });
-              if (asg == null) {
-                // add is reused from the reservation loop. Once it is true, every later segment of
-                // the same reservation also takes the add path.
-                add = true;
+              // Only a segment that is not stored yet is added to the table.
+              bool addSeg = asg == null;
+              if (addSeg) {
                 asg = TravelEngine.DB.AirSeg.NewAirSegRow();
               }
               AirSegData asegData = asg.AirSegData;
@@ -2129,7 +2128,7 @@ namespace SelvoTix {
               asg.AirResvId = ar.Id;
               asg.AirResvRow = ar;
               asg.SyncTag = ts;
-              if (add) {
+              if (addSeg) {
                 TravelEngine.DB.AirSeg.AddAirSegRow(asg);
               }
             }
