@@ -368,10 +368,11 @@ namespace SelvoTix
             Appt_StartTime = pref.Appt_StartTime;
             Appt_EndTime = pref.Appt_EndTime;
             Appt_Subject = pref.Appt_Subject;
-            // Payment and Travelers are shared by reference with the source. Every other array and
-            // Preference below is cloned element by element, so editing the copy's lists leaves
-            // the source untouched.
+            // Payment, promo codes and Travelers are shared by reference with the source. Every
+            // other array and Preference below is cloned element by element, so editing the copy's
+            // lists leaves the source untouched.
             Travel_Payment = pref.Travel_Payment;
+            Travel_PromoCode = pref.Travel_PromoCode;
             Travelers = pref.Travelers; //unchanging so far
             Travel_PreferredBookingEnabled = pref.Travel_PreferredBookingEnabled;
             //AIR.
