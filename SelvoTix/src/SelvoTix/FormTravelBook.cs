@@ -1718,6 +1718,9 @@ namespace SelvoTix
 			{
 			TravelEventPreference travPref = null;
 
+			// keep the edits of the current city
+			DataBindFrom(travPrefs[selNdx]);
+
 			// get ndx of last city
 			if(selNdx > 0)
 				selNdx--;
