@@ -23,8 +23,10 @@ namespace Velmerex.Tests {
 		}
 
 		// Opens the form for a confirmed trip, enters the recipients, presses OK; the status line afterwards.
-		static string SendTo(string recipients) {
+		static string SendTo(string recipients, Action<TravelDB.TravelRow> more = null) {
 			TravelDB.TravelRow t = TestTrips.Add("STATE_CONFIRMED", new DateTime(2027, 3, 9), "BOS", "DEN");
+			if (more != null)
+				more(t);
 			using (FormICal form = new FormICal(t.Id)) {
 				form.Show();
 				Assert.Equal("Sales meeting DEN", form.Controls.Find("txtBoxSubject", true)[0].Text);
@@ -48,11 +50,14 @@ namespace Velmerex.Tests {
 		[Fact]
 		public void MailsTheTripsCalendarEntries() {
 			// the hidden mail password is not decoded, so the mail step ends in the form's error line
-			Assert.Equal("Decrypt3DES is not supported.", SendTo("ann@example.com; bo@example.com"));
+			// a second flight from BOS, to ORD, after the trip
+			Assert.Equal("Decrypt3DES is not supported.", SendTo("ann@example.com; bo@example.com", t => TravelEngine.DB.AirResv.AddAirResvRow(t, 1, "A3",
+				"BOS", "ORD", new DateTime(2027, 3, 13, 8, 0, 0), new DateTime(2027, 3, 13, 10, 30, 0), 240f, 0, "VX7Q2M", "AIR3", "T1", "TicketConfirmed", "", true, "", "", new AirResvData())));
 
 			// local times of the airports (BOS Eastern, DEN Mountain) in UTC; hotel and car 15 minutes
-			Assert.Contains(Entry("DTSTART:20270309T130000Z", "DTEND:20270309T173000Z", "SUMMARY:BOS->DEN"), Ics("FlightDepartBOS.ics"));
-			Assert.Contains(Entry("DTSTART:20270313T003000Z", "DTEND:20270313T040000Z", "SUMMARY:DEN->BOS"), Ics("FlightDepartDEN.ics"));
+			Assert.Contains(Entry("DTSTART:20270309T130000Z", "DTEND:20270309T173000Z", "SUMMARY:BOS->DEN"), Ics("FlightDepartBOS1.ics"));
+			Assert.Contains(Entry("DTSTART:20270313T003000Z", "DTEND:20270313T040000Z", "SUMMARY:DEN->BOS"), Ics("FlightDepartDEN2.ics"));
+			Assert.Contains(Entry("DTSTART:20270313T130000Z", "DTEND:20270313T163000Z", "SUMMARY:BOS->ORD"), Ics("FlightDepartBOS3.ics"));
 			Assert.Contains(Entry("DTSTART:20270309T220000Z", "DTEND:20270309T221500Z", "SUMMARY:Grand Hyatt Check-in"), Ics("HotelCheckIn1.ics"));
 			Assert.Contains(Entry("DTSTART:20270312T180000Z", "DTEND:20270312T181500Z", "SUMMARY:Grand Hyatt Check-out"), Ics("HotelCheckOut1.ics"));
 			Assert.Contains(Entry("DTSTART:20270309T183000Z", "DTEND:20270309T184500Z", "SUMMARY:Hertz Pick-up"), Ics("CarPickup1.ics"));

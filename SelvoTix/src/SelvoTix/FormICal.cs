@@ -62,8 +62,10 @@ namespace SelvoTix
 
          if (chkBoxAir.Checked) {
             TravelDB.AirResvRow[] airRows = TrvRow.GetConfAirRows();
+            int flightNo = 0;
             foreach (TravelDB.AirResvRow r in airRows) {
-               attachment = temp + "FlightDepart" + r.Origin + ".ics";
+               flightNo++;
+               attachment = temp + "FlightDepart" + r.Origin + flightNo + ".ics";
                subject    = r.Origin + "->" + r.Dest;
                startTime  = TZHelper.ConvertTime(r.StartTime, r.OrgTZId);
                endTime    = TZHelper.ConvertTime(r.EndTime, r.DstTZId);
@@ -156,7 +158,9 @@ namespace SelvoTix
             Attachment data = new Attachment(attachment[i]);
             mail.Attachments.Add(data);
          }
-         smtpClient.Send(mail);
+         using (smtpClient)
+         using (mail)
+            smtpClient.Send(mail);
       }
 
       private string CreateIcs(string subject, string location, DateTime startTime, DateTime endTime, string body)
