@@ -205,9 +205,9 @@ namespace SelvoTix {
     /// </summary>
     private void DequeueRequest(TravelEventReqCtx req) {
       queuedRequests.Remove(req);
-      System.Threading.Timer timer;
-      if (queuedRequests.Count == 0 && (timer = Interlocked.Exchange(ref queryTimer, null)) != null) {
-        timer.Dispose();
+      if (queuedRequests.Count == 0) {
+        System.Threading.Timer timer = Interlocked.Exchange(ref queryTimer, null);
+        if (timer != null) timer.Dispose();
       }
     }
 
